@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Boss3AI : EnemyAIBase {
+	protected override void Init() {}
+}	

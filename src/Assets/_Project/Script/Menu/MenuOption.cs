@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MenuOption : OptionSetting {
+	
+	void Start()
+	{
+		Init();
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Ene5AI : EnemyAIBase
+{
+	protected override void Init()
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UICamera : MonoBehaviour {
+	
+  void Start() {
+    camera.orthographicSize = GameScreen.Size;
+  }
+}

@@ -1,0 +1,11 @@
+public enum eDamageArea
+{
+	None,
+	LeftEnd,
+	Left,
+	Center,
+	Right,
+	RightEnd,
+	Max,
+	Random
+}
