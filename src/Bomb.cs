@@ -174,7 +174,7 @@ public class Bomb : MonoBehaviour {
 				{
 					gameSystem.GetBattleEnemy().Flinch( false );
 				}
-				if( m_ActiveBombSlot == BombData.eBombSlot.eNormal )
+				if( m_ActiveBombSlot == BombData.eBombSlot.eMine )
 				{
 					gameSystem.GetPlayer().SetHp( gameSystem.GetPlayer().GetHp() - (int)GetNeedHp( m_ActiveBombLevel ) );
 				}
@@ -202,7 +202,7 @@ public class Bomb : MonoBehaviour {
 		m_SEBom.ReqPlay( );
 		
 		// 魔法爆弾
-		if( slotID != BombData.eBombSlot.eNormal )
+		if( slotID != BombData.eBombSlot.eMine )
 		{
 			PlayerData playerData = UserData.Instance.GetPlayerData( );
 			playerData.SetHp( (int)(playerData.GetHp() + playerData.GetRealHpMax() * 0.12f) );
@@ -227,7 +227,7 @@ public class Bomb : MonoBehaviour {
 			return false;
 		}
 
-		if ( slotID == BombData.eBombSlot.eNormal )
+		if ( slotID == BombData.eBombSlot.eMine )
 		{
 			PlayerAct player = gameSystem.GetPlayer();
 			if( player.GetHp() < (int)(GetNeedHp( m_BombData.GetLevel( slotID ) ) * ( m_Life * 2 )) )

@@ -141,7 +141,7 @@ public class MenuSystem : MonoBehaviour
 		
 		 case MenuSystem.ePhase.eSaveWin:	// セーブの確認ウィンドウ
 			if( !m_Message.IsOpen ){
-				if( m_Message.Result == MessageWindow.eResult.eYes ){
+				if( m_Message.Result == MessageWindow.eSelect.eYes ){
 					GameSave	save = GameSystem.Instance.GetGameSave();
 					if( null != save ){
 						save.Save();
@@ -160,7 +160,7 @@ public class MenuSystem : MonoBehaviour
 		
 		case MenuSystem.ePhase.eLoadWin:	// ロードの確認ウィンドウ
 			if( !m_Message.IsOpen ){
-				if( m_Message.Result == MessageWindow.eResult.eYes ){
+				if( m_Message.Result == MessageWindow.eSelect.eYes ){
 					gs.FadeOutToLoad();
 					m_Phase  = MenuSystem.ePhase.eEnd;
 					m_MenuCtrl.MenuStop();
@@ -174,7 +174,7 @@ public class MenuSystem : MonoBehaviour
 		
 		case MenuSystem.ePhase.eTitleWin:	// タイトルに戻るの確認ウィンドウ
 			if( !m_Message.IsOpen ){
-				if( m_Message.Result == MessageWindow.eResult.eYes ){
+				if( m_Message.Result == MessageWindow.eSelect.eYes ){
 					gs.BackTitleScreen();
 					m_Phase  = MenuSystem.ePhase.eEnd;
 					m_MenuCtrl.MenuStop();
@@ -188,7 +188,7 @@ public class MenuSystem : MonoBehaviour
 
 		case MenuSystem.ePhase.eWebWin:		// Web
 			if( !m_Message.IsOpen ){
-				if( m_Message.Result == MessageWindow.eResult.eYes ){
+				if( m_Message.Result == MessageWindow.eSelect.eYes ){
 					Application.OpenURL(m_ViewWebURL);
 				}
 				SetItemList();

@@ -193,6 +193,10 @@ public class Ene1Anim : EnemyAnimBase
 		null,
 		// -
 		null,
+		// -
+		null,
+		// -
+		null,
 	};
 
 	public Ene1Anim()

@@ -357,7 +357,7 @@ public class MenuEquip : MonoBehaviour
             case ePhase.eRepair:
                 if (m_Message.IsOpen == false)
                 {
-                    if (m_Message.Result == MessageWindow.eButton.eClickButton1)
+                    if (m_Message.Result == MessageWindow.eSelect.eYes)
                     { 
                         m_It.SubItem(GameItem.eID.eRepairKit); 
                         m_It.ConsumeWeaponEdge(m_ItemArray[m_ItemNum], -GameItem.GetWeaponEdgeMax(m_ItemArray[m_ItemNum])); 

@@ -381,7 +381,7 @@ public class MenuHelp : MonoBehaviour
 		int listID = 0 ;
 		for( int  i=0 ; i<m_HelpMax ; i++ )
 		{
-			string name = GameMessage.Get( GameMessage.eID.eMsgTutorialListNone0+i ) ;
+			string name = GameMessage.Get( GameMessage.eID.eNameTutorialVillage+i ) ;
 			m_HelpPlate[listID].SetGUIText( i , name ) ;
 			listID ++ ;
 		}

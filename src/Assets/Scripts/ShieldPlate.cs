@@ -90,7 +90,7 @@ public class ShieldPlate : MonoBehaviour {
 		m_UIBattleMode = GameSystem.Instance.GetUIBattleMode();
 		m_UIBattleMode.SetPosition( m_ScrStartPos.x );
 
-		Helper.SetRenderOrder( m_Renderer, (int)RenderOrder.eShield );
+		Helper.SetRenderOrder( m_Renderer, (int)GameRenderOrder.eID.eShield );
 
 		Deactivate();
 	}

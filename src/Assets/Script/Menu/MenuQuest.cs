@@ -316,7 +316,7 @@ public class MenuQuest : MonoBehaviour {
                         if ((int)work.m_QuestID != (int)i) {continue;}
                         
                         desc += "----------------- ";
-                        if (info.m_Type == GameQuest.eType.eBeatEnemy__Item || info.m_Type == GameQuest.eType.eBeatEnemy__Leader) {
+                        if (info.m_Type == GameQuest.eType.eBeatEnemy__Item || info.m_Type == GameQuest.eType.eBeatEnemy__Money) {
                             desc += GameMessage.Get(GameMessage.eID.eMsgTheRest) + work.m_IParam[1] + GameMessage.Get(GameMessage.eID.eNameOfMeasureBody);
                         } else {
                             int no = work.m_IParam[1] - UserData.Instance.GetItemData().GetItemCount((GameItem.eID)work.m_IParam[0]);

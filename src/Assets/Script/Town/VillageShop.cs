@@ -327,7 +327,7 @@ public class VillageShop : MonoBehaviour
 		
 		// メールSDKを表示中はボタン処理をしない
 		if( BBGreeObject.Instance != null ){
-			if(BBGreeObject.Instance.GetDialogStatus() == GreeAccess.eDialogStatus.eOpen ||
+			if(BBGreeObject.Instance.GetDialogStatus() == BBGreeObject.eDialog.eOpen ||
 				BBGreeObject.Instance.PaymentStatus() == BBGreeObject.ePayment.eOpen)
 			{
 				// SDK中は止める
@@ -371,7 +371,7 @@ public class VillageShop : MonoBehaviour
 		
 			if( m_Message.IsOpen == false ){
 			
-				if(m_Message.Result == MessageWindow.eButton.eYes){
+				if(m_Message.Result == MessageWindow.eSelect.eYes){
 					PlayerData player = UserData.Instance.GetPlayerData();
 
 					if( player.GetMoney() < m_InnPrice ){
@@ -1226,21 +1226,21 @@ public class VillageShop : MonoBehaviour
 			int count = 0;
 			
 			// 剣
-			for(GameItem.eID id = GameItem.eID.eSword01; id < GameItem.eID.eSwordMax; id++){
+			for(GameItem.eID id = GameItem.eID.eSword01; id < GameItem.eID.eSwordEnd; id++){
 				if(m_It.GetItemPrice(id) > 0 && m_It.CheckShopBuy(id) == true){
 					m_MyItemArray[count] = id;
 					count++;
 				}
 			}
 			// 槍
-			for(GameItem.eID id = GameItem.eID.eSpear01; id < GameItem.eID.eSpearMax; id++){
+			for(GameItem.eID id = GameItem.eID.eSpear01; id < GameItem.eID.eSpearEnd; id++){
 				if(m_It.GetItemPrice(id) > 0 && m_It.CheckShopBuy(id) == true){
 					m_MyItemArray[count] = id;
 					count++;
 				}
 			}
 			// Axe
-			for(GameItem.eID id = GameItem.eID.eAx01; id < GameItem.eID.eWeaponMax; id++){
+			for(GameItem.eID id = GameItem.eID.eAx01; id < GameItem.eID.eAxEnd; id++){
 				if(m_It.GetItemPrice(id) > 0 && m_It.CheckShopBuy(id) == true){
 					m_MyItemArray[count] = id;
 					count++;
@@ -1254,7 +1254,7 @@ public class VillageShop : MonoBehaviour
 		case eShop.eArmor: {
 			int count = 0;
 			
-			for(GameItem.eID id = GameItem.eID.eArmor01; id < GameItem.eID.eArmorMax; id++){
+			for(GameItem.eID id = GameItem.eID.eArmor01; id < GameItem.eID.eArmorEnd; id++){
 				if(m_It.GetItemPrice(id) > 0 && m_It.CheckShopBuy(id) == true){
 					m_MyItemArray[count] = id;
 					count++;
@@ -1273,14 +1273,14 @@ public class VillageShop : MonoBehaviour
 			int count = 0;
 			
 			// 素材
-			for(GameItem.eID id = GameItem.eID.eBadMeat; id <= GameItem.eID.eIronOre; id++){
+			for(GameItem.eID id = GameItem.eID.eBadMeat; id <= GameItem.eID.eExcellentCloth; id++){
 				if(m_It.CheckItem(id) == true && m_It.GetSelling(id) > 0){
 					m_MyItemArray[count] = id;
 					count++;
 				}
 			}
 			// 装備追加品
-			for(GameItem.eID id = GameItem.eID.eGoldenMass; id <= GameItem.eID.eGoldMeal; id++){
+			for(GameItem.eID id = GameItem.eID.eGoldenMass; id <= GameItem.eID.eGoldenMass; id++){
 				if(m_It.CheckItem(id) == true && m_It.GetSelling(id) > 0){
 					m_MyItemArray[count] = id;
 					count++;
@@ -1491,10 +1491,10 @@ public class VillageShop : MonoBehaviour
 		string str = string.Empty;
 		
 		GameItem.ItemInfo info = GameItem.GetItemInfo(id);
-		if(id < GameItem.eID.eWeaponMax){
+		if(id < GameItem.eID.eAxEnd){
 			str = "ATK+" + ((GameItem.WeaponInfo)info).m_Atk;
 		}
-		else if(id < GameItem.eID.eArmorMax){
+		else if(id < GameItem.eID.eArmorEnd){
 			str = "DEF+" + ((GameItem.ArmorInfo)info).m_Def;
 		}
 		return str;

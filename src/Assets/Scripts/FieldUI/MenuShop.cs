@@ -108,7 +108,7 @@ public class MenuShop : ItemListBase
 		case ePay.eOpen:
 			if (!m_Message.IsOpen)
 			{
-				if (m_Message.Result == MessageWindow.eResult.eYes)
+				if (m_Message.Result == MessageWindow.eSelect.eYes)
 				{
 					if (null != m_BBGree)
 					{
@@ -618,7 +618,7 @@ public class MenuShop : ItemListBase
 	private void ImpNoPurchase()
 	{
 		int work = (UserData.Instance.m_ImpCancel < 10) ? 0 : (UserData.Instance.m_ImpCancel - 10);
-		string text = GameMessage.Get((GameMessage.eID)((int)GameMessage.eID.eImpCancel_1 + work));
+		string text = GameMessage.Get((GameMessage.eID)((int)GameMessage.eID.eMsgImpNoPurchase0 + work));
 		m_Message.Open(text, TextAnchor.UpperLeft, MessageWindow.eButton.eClose, true);
 
 		UserData.Instance.m_ImpCancel++;

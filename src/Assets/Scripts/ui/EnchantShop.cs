@@ -246,7 +246,7 @@ public class EnchantShop : MonoBehaviour
 				this.PhotoAlpha();
 				if (this.m_Message.IsOpen == false)
 				{
-					if (this.m_Message.Result == MessageWindow.eID.eOK)
+					if (this.m_Message.Result == MessageWindow.eSelect.eYes)
 					{
 						if (this.m_BBGree != null)
 						{

@@ -137,7 +137,7 @@ public class MenuCtrl : MonoBehaviour
 		}
 
 		if (BBGreeObject.Instance != null) {
-			if (BBGreeObject.Instance.GetDialogStatus() == BBGreeObject.eDailog.eNone ||
+			if (BBGreeObject.Instance.GetDialogStatus() == BBGreeObject.eDialog.eOpen ||
 				BBGreeObject.Instance.PaymentStatus() == BBGreeObject.ePayment.eOpen) {
 				return;
 			}
@@ -359,7 +359,7 @@ public class MenuCtrl : MonoBehaviour
 		MenuPause(true);
 
 		// メッセージ表示
-		string msg =GameMessage.Get(GameMessage.eID.ePRESENT_COMMENT_0 + UserData.Instance.m_ImpComment);
+		string msg =GameMessage.Get(GameMessage.eID.eMsgImpPurchase0 + UserData.Instance.m_ImpComment);
 		m_Message.Open(msg, TextAnchor.UpperLeft, MessageWindow.eButton.eClose, true);
 		m_Message.SetCloseFrames(5 * Frame.GAME_FPS);
 

@@ -383,7 +383,7 @@ public class VillageBar : MonoBehaviour
 					{
 						this.ThumbnailDone();
 					}
-					else if (this.m_BBGree.ThumbnailStatus() != BBGreeObject.eRequest.eNone)
+					else if (this.m_BBGree.ThumbnailStatus() != BBGreeObject.eRequest.eCall)
 					{
 						this.ThumbnailError();
 					}

@@ -80,7 +80,7 @@ public class Field : MonoBehaviour
 		if( m_Animation != null )
 		{
 			EventData svData = UserData.Instance.GetEventData();
-			if( GameSystem.Instance.GetDifficulty() == GameSystem.eDifficulty.eEASY && gameObject.name == "lv4bsrm2" && svData.IsCompleted( GameEventInfo.eID.eEpilog_Halt ) == true ) {
+			if( (GameSystem.eDifficulty)GameSystem.Instance.GetDifficulty() == GameSystem.eDifficulty.eEASY && gameObject.name == "lv4bsrm2" && svData.IsCompleted( GameEventInfo.eID.eEpilog_Halt ) == true ) {
 				m_Animation.Stop();
 			} else {
 				m_Animation.wrapMode = WrapMode.Loop;

@@ -239,31 +239,31 @@ public class ItemListBase : MonoBehaviour
 		}
 		for (int i = 0; i < 10; i++) {
 			if (m_It.m_EnchantAtk[i].m_Count > 0) {
-				m_ItemArray[count] = (GameItem.eID)((int)GameItem.eID.ePowerUp_abc + i);
+				m_ItemArray[count] = (GameItem.eID)((int)GameItem.eID.eEnchantAtk_Lv1 + i);
 				count++;
 			}
 		}
 		for (int i = 0; i < 10; i++) {
 			if (m_It.m_EnchantDef[i].m_Count > 0) {
-				m_ItemArray[count] = (GameItem.eID)((int)GameItem.eID.eDefenseUp_abc + i);
+				m_ItemArray[count] = (GameItem.eID)((int)GameItem.eID.eEnchantDef_Lv1 + i);
 				count++;
 			}
 		}
 		for (int i = 0; i < 10; i++) {
 			if (m_It.m_EnchantAtkFollow[i].m_Count > 0) {
-				m_ItemArray[count] = (GameItem.eID)((int)GameItem.eID.eAtkFollowUp_abc + i);
+				m_ItemArray[count] = (GameItem.eID)((int)GameItem.eID.eEnchantAtkFollow_Lv1 + i);
 				count++;
 			}
 		}
 		for (int i = 0; i < 10; i++) {
 			if (m_It.m_EnchantAp[i].m_Count > 0) {
-				m_ItemArray[count] = (GameItem.eID)((int)GameItem.eID.eApUp_abc + i);
+				m_ItemArray[count] = (GameItem.eID)((int)GameItem.eID.eEnchantAp_Lv1 + i);
 				count++;
 			}
 		}
 		for (int i = 0; i < 10; i++) {
 			if (m_It.m_EnchantInvincible[i].m_Count > 0) {
-				m_ItemArray[count] = (GameItem.eID)((int)GameItem.eID.eInvincibleUp_abc + i);
+				m_ItemArray[count] = (GameItem.eID)((int)GameItem.eID.eEnchantInvincible_Lv1 + i);
 				count++;
 			}
 		}

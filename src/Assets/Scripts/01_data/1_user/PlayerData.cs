@@ -246,7 +246,7 @@ public sealed class PlayerData {
 		if( fieldID >= GameFieldInfo.eFieldID.eStartProtection && fieldID <= GameFieldInfo.eFieldID.eLastFieldID && gs.GetPlayer() != null ){
 			ItemData	itemData = UserData.Instance.GetItemData();
 
-			if( !itemData.CheckItem((GameItem.eID)(GameItem.eID.eCrystal_EasyProtection + (int)gs.GetDifficulty())) ){
+			if( !itemData.CheckItem((GameItem.eID)(GameItem.eID.eSolientesPendant + (int)gs.GetDifficulty())) ){
 				float	f = ((int)fieldID - (int)GameFieldInfo.eFieldID.eStartProtection) / (float)((int)GameFieldInfo.eFieldID.eLastFieldID - (int)GameFieldInfo.eFieldID.eStartProtection + 1);
 
 				return (int)(GetHpMax() * Mathf.Lerp(0.9f, 0.2f, f));

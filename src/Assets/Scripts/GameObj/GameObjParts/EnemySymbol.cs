@@ -239,7 +239,7 @@ public class EnemySymbol : FieldObject
             
             GameQuest.QuestInfo questInfo = GameQuest.GetQuestInfo( m_CurrentInfo.GetQuestID());
             //討伐対象のクエストでなければ削除
-            if ( questInfo.m_Type != GameQuest.eType.eBeatEnemy__Item && questInfo.m_Type != GameQuest.eType.eBeatEnemy )
+            if ( questInfo.m_Type != GameQuest.eType.eBeatEnemy__Item && questInfo.m_Type != GameQuest.eType.eBeatEnemy__Money )
             {
                 this.Done();
                 break;

@@ -259,7 +259,7 @@ public class UIBomb : MonoBehaviour {
 	/// アイテムを初期化
 	/// </summary>
 	void InitItem() {
-		for ( BombData.eBombSlot	i=BombData.eBombSlot.eMine ; i<BombData.eBombSlot.max ; i++ ) {
+		for ( BombData.eBombSlot	i=BombData.eBombSlot.eMine ; i<BombData.eBombSlot.eSlotNum ; i++ ) {
 			int j = (int)i;
 			m_Item[j].m_ID = i;
 			m_Item[j].m_Icon = spriteManager.AddSpriteBB(this.gameObject, 48.0f, 48.0f, 0, 256, 48, 48);
@@ -274,7 +274,7 @@ public class UIBomb : MonoBehaviour {
 	void SetItem( ) {
 		BombData.eBombSlot	SlotID;
 		int cnt = 0;
-		for ( int i=0; i<(int)BombData.eBombSlot.max; i++ ) {
+		for ( int i=0; i<(int)BombData.eBombSlot.eSlotNum; i++ ) {
 			SlotID = (BombData.eBombSlot)i;
 			if (m_BombData.GetLevel(SlotID)>=0) {
 				m_Item[cnt].m_ID = SlotID;

@@ -148,13 +148,13 @@ public class UIStatusBar : MonoBehaviour
 		ChangeWeaponIcon(UserData.Instance.GetPlayerData().GetWeapon());
 
 		// ステータス
-		m_Disease = new Sprite[ (int)PlayerData.eDisease.eNum ];
-		m_DiseaseLv = new Sprite[ (int)PlayerData.eDisease.eNum ];
-		for( int i=0; i<(int)PlayerData.eDisease.eNum; ++i )
+		m_Disease = new Sprite[ (int)PlayerData.eDisease.eMax ];
+		m_DiseaseLv = new Sprite[ (int)PlayerData.eDisease.eMax ];
+		for( int i=0; i<(int)PlayerData.eDisease.eMax; ++i )
 		{
 			m_Disease[ i ] = spriteManager.AddSpriteBB(gameObject, 24, 24, 96 + i * 24, 32, 24, 24);
 			m_Disease[ i ].alpha = 0;
-			if( i == (int)PlayerData.eDisease.ePoison || i == (int)PlayerData.eDisease.eDark )
+			if( i == (int)PlayerData.eDisease.ePoison || i == (int)PlayerData.eDisease.eBlind )
 			{
 				m_DiseaseLv[ i ] = spriteManager.AddSpriteBB(gameObject, 10, 12, (int)NUM_UV.x, (int)NUM_UV.y, NUM_W, NUM_H);
 				m_DiseaseLv[ i ].alpha = 0;
@@ -631,7 +631,7 @@ public class UIStatusBar : MonoBehaviour
 		float x = 0;
 
 		// 状態アイコンの表示
-		for( int i=0; i<(int)PlayerData.eDisease.eNum; ++i )
+		for( int i=0; i<(int)PlayerData.eDisease.eMax; ++i )
 		{
 			// 状態アイコンを表示
 			if( player.IsDiseased( (PlayerData.eDisease)i ) == true )
@@ -912,10 +912,10 @@ public class UIStatusBar : MonoBehaviour
 		=m_ActionBarDisable.alpha = 0;
 
 		// ステータス異常
-		for( int i=0; i<(int)PlayerData.eDisease.eNum; ++i )
+		for( int i=0; i<(int)PlayerData.eDisease.eMax; ++i )
 		{
 			m_Disease[ i ].alpha = 0;
-			if( i == (int)PlayerData.eDisease.ePoison || i == (int)PlayerData.eDisease.eDark )
+			if( i == (int)PlayerData.eDisease.ePoison || i == (int)PlayerData.eDisease.eBlind )
 			{
 				m_DiseaseLv[ i ].alpha = 0;
 			}

@@ -75,7 +75,7 @@ public class MenuItems : ItemListBase {
 		case ePhase.eOpen:
 			// 選択したアイテムを使用
 			if ( !m_Message.IsOpen ){
-				if ( m_Message.Result == MessageWindow.eResult.eYes ){
+				if ( m_Message.Result == MessageWindow.eSelect.eYes ){
 					ItemData itemData = UserData.Instance.GetItemData();
 					if ( itemData.UseItem( m_Item[m_ItemNum].m_ID ) ){
 						itemData.SubItem( m_Item[m_ItemNum].m_ID );

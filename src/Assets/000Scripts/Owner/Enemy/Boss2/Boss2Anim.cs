@@ -44,8 +44,6 @@ public class Boss2Anim : EnemyAnimBase {
 		"",
 		"",
 		"",
-		"",
-		"",
 		"damage_s01",
 		"damage_l01_start",
 		"damage_l01_loop",

@@ -2913,8 +2913,8 @@ public class PlayerAct :
 			}
 			break;
 		case GameSystem.eMode.eMode_BattleToField:
-			EnemySymbol eSym = GameSystem.Instance.GetBattleEnemySymbol();
-			if( eSym != null)
+			EnemySymbol btlSym = GameSystem.Instance.GetBattleEnemySymbol();
+			if( btlSym != null)
 			{
 				UpdateDirectionToDir( m_ForwardToRevert, 180f, 0.25f);
 			}

@@ -100,7 +100,7 @@ public class VillageMain : MonoBehaviour
 		{
 			return;
 		}
-		if (BBGreeObject.Instance != null && (BBGreeObject.Instance.GetDialogStatus() == BBGreeObject.eDialog.eYes || BBGreeObject.Instance.PaymentStatus() == BBGreeObject.ePayment.eOpen))
+		if (BBGreeObject.Instance != null && (BBGreeObject.Instance.GetDialogStatus() == BBGreeObject.eDialog.eOpen || BBGreeObject.Instance.PaymentStatus() == BBGreeObject.ePayment.eOpen))
 		{
 			return;
 		}

@@ -162,7 +162,7 @@ public class VillageOut : MonoBehaviour
 		case ePhase.eWin:
 			if (!m_Message.IsOpen)
 			{
-				if (m_Message.Result == MessageWindow.eResult.eYes)
+				if (m_Message.Result == MessageWindow.eSelect.eYes)
 				{
 					m_TextName.guiText.enabled = false;
 					GameSystem.Instance.SetLabyrinthID((GameLabyrinthInfo.eID)m_Difficulty);

@@ -406,6 +406,11 @@ public class MessageWindow : MonoBehaviour
 		line = strList.Length;
 	}
 
+	public void Open(string mess, TextAnchor anchor, eButton btn)
+	{
+		Open(mess, anchor, btn, true);
+	}
+
 	public void Open(string mess, TextAnchor anchor, eButton btn, bool typing)
 	{
 		int len;

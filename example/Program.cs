@@ -1,0 +1,41 @@
+// The host's part: what Unity itself would do. Loads the first scene, steps frames and feeds touches from
+// standard input: `frames N`, `tap X Y`, `drag X1 Y1 X2 Y2 N`, `quit`.
+using System;
+using System.IO;
+using UnityEngine;
+
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		Application.persistentDataPath = Environment.GetEnvironmentVariable("GAME_DATA_DIR")
+			?? Path.Combine(Path.GetTempPath(), "game-data");
+		Directory.CreateDirectory(Application.persistentDataPath);
+		Scenes.Register();
+		string first = args.Length > 0 ? args[0] : Scenes.FIRST;
+		Host.Load(first);
+		Player player = new Player();
+		player.Frames(1);
+		player.Report();
+		string line;
+		while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
+		{
+			string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (w.Length == 0) continue;
+			try
+			{
+				switch (w[0])
+				{
+					case "frames": player.Frames(int.Parse(w[1])); break;
+					case "tap": player.Tap(float.Parse(w[1]), float.Parse(w[2])); break;
+					case "drag": player.Drag(float.Parse(w[1]), float.Parse(w[2]), float.Parse(w[3]), float.Parse(w[4]), w.Length > 5 ? int.Parse(w[5]) : 10); break;
+					case "quit": Application.Quit(); break;
+					default: Console.WriteLine("unknown command: " + w[0]); continue;
+				}
+			}
+			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) { Console.WriteLine("usage: frames N | tap X Y | drag X1 Y1 X2 Y2 N | quit"); continue; }
+			player.Report();
+		}
+		return 0;
+	}
+}

@@ -1,0 +1,45 @@
+using UnityEngine;
+
+/**
+ * ゲーム内のフレーム時間
+ * ゲームは GAME_FPS を 1 フレームとして数える。delta はこのフレームで進んだフレーム数（ポーズ中は 0）
+ */
+public static class Frame
+{
+	public const int GAME_FPS = 30;
+
+	private static bool m_Pause = false;
+
+	// ポーズに関係なく進んだフレーム数
+	public static float deltaOrg
+	{
+		get { return Time.deltaTime * GAME_FPS; }
+	}
+
+	// 進んだフレーム数（ポーズ中は 0）
+	public static float delta
+	{
+		get { return m_Pause ? 0f : deltaOrg; }
+	}
+
+	// 進んだ秒数（ポーズ中は 0）
+	public static float deltaSec
+	{
+		get { return delta / GAME_FPS; }
+	}
+
+	public static void Pause( bool pause )
+	{
+		m_Pause = pause;
+	}
+
+	public static float FrameToSecond( float frame )
+	{
+		return frame / GAME_FPS;
+	}
+
+	public static int SecondToFrame( float sec )
+	{
+		return Mathf.RoundToInt( sec * GAME_FPS );
+	}
+}
