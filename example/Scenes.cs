@@ -1,5 +1,7 @@
 // Scene builders: for each scene that the game loads, the GameObjects that its scripts look up, with the
 // game's components and the fields Unity's inspector would have set. The game's logic stays in src/.
+// Each scene's builder is in its own file (Scenes.<Name>.cs) and is registered here.
+using System;
 using UnityEngine;
 
 public static partial class Scenes
@@ -8,5 +10,32 @@ public static partial class Scenes
 
 	public static void Register()
 	{
+	}
+
+	// an object at a path ("A/B/C"): the missing ones on the way are made
+	public static GameObject Make(string path, params Type[] components)
+	{
+		Transform parent = null;
+		GameObject go = null;
+		foreach (string name in path.Trim('/').Split('/'))
+		{
+			Transform t = parent != null ? parent.Find(name) : Root(name);
+			if (t == null)
+			{
+				go = new GameObject(name);
+				go.transform.SetParent(parent, false);
+				t = go.transform;
+			}
+			parent = t;
+		}
+		go = parent.gameObject;
+		foreach (Type c in components) go.AddComponent(c);
+		return go;
+	}
+
+	static Transform Root(string name)
+	{
+		GameObject go = GameObject.Find("/" + name);
+		return go != null ? go.transform : null;
 	}
 }

@@ -22,7 +22,7 @@ public class SpriteManager : MonoBehaviour
 		Renderer r = GetComponent<Renderer>() ?? gameObject.AddComponent<MeshRenderer>();
 		if (material == null) material = r.sharedMaterial;
 		r.material = material;
-		m_Mesh = mf.mesh;
+		m_Mesh = mf.mesh = new Mesh();	// its own mesh, also for a clone
 	}
 
 	// a sprite of width x height units, showing the texture's pixels from (leftPixelX, topPixelY), pixelWidth x pixelHeight

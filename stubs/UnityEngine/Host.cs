@@ -15,6 +15,8 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<string, AsyncOperation>> s_PendingLoads = new List<KeyValuePair<string, AsyncOperation>>();
 		static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
 		static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
+		static readonly List<Component> s_PendingAwake = new List<Component>();
+		static bool s_Building;
 
 		// what the host prints of Debug.Log; the example and tests may replace it
 		public static Action<string> Log = s => Console.WriteLine(s);
@@ -27,7 +29,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject go in s_Objects.ToArray()) if (go.transform.parent == null) DestroyNow(go);
-			s_Objects.Clear(); s_DestroyQueue.Clear(); s_DestroyLater.Clear(); s_PendingLoads.Clear();
+			s_Objects.Clear(); s_DestroyQueue.Clear(); s_PendingAwake.Clear(); s_Building = false; s_DestroyLater.Clear(); s_PendingLoads.Clear();
 			Time.Reset(); Input.Reset(); QuitRequested = false;
 			Application.s_LoadedLevelName = ""; Application.s_LoadedLevel = -1;
 		}
@@ -93,8 +95,36 @@ namespace UnityEngine
 				Time.s_LevelLoadTime = Time.time;
 			}
 			Action build;
-			if (s_Scenes.TryGetValue(name, out build)) build();
+			if (s_Scenes.TryGetValue(name, out build)) Build(build);
 			else Debug.LogError("Level '" + name + "' (-1) couldn't be loaded because it has not been added to the build settings.");
+		}
+
+		// as Unity does on a scene load: every object of the scene exists, with its fields set, before any Awake
+		public static void Build(Action build)
+		{
+			bool outer = !s_Building;
+			s_Building = true;
+			try { build(); }
+			finally { if (outer) s_Building = false; }
+			if (!outer) return;
+			while (s_PendingAwake.Count > 0)
+			{
+				Component c = s_PendingAwake[0];
+				s_PendingAwake.RemoveAt(0);
+				if (!c.m_Destroyed && c.gameObject.activeInHierarchy) AwakeComponent(c);
+			}
+		}
+
+		// a prefab: an asset object tree outside the scene (not found, not updated, never awake); Instantiate makes live copies
+		public static GameObject NewPrefab(string name)
+		{
+			GameObject go = new GameObject(name);
+			MakePrefab(go);
+			return go;
+		}
+		public static void MakePrefab(GameObject go)
+		{
+			foreach (Transform t in go.transform.AllInTree()) { t.gameObject.m_IsPrefab = true; s_Objects.Remove(t.gameObject); }
 		}
 
 		internal static void Register(GameObject go) { s_Objects.Add(go); }
@@ -148,7 +178,8 @@ namespace UnityEngine
 		internal static void AwakeComponent(Component c)
 		{
 			MonoBehaviour b = c as MonoBehaviour;
-			if (b == null || b.m_Awoken) return;
+			if (b == null || b.m_Awoken || c.gameObject.m_IsPrefab) return;
+			if (s_Building) { if (!s_PendingAwake.Contains(c)) s_PendingAwake.Add(c); return; }
 			b.m_Awoken = true;
 			Call(b, "Awake", null);
 		}

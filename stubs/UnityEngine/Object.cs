@@ -79,6 +79,7 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> m_Components = new List<Component>();
 		internal bool m_ActiveSelf = true;
+		internal bool m_IsPrefab;
 		Transform m_Transform;
 		public string tag = "Untagged";
 		public int layer;
@@ -101,7 +102,7 @@ namespace UnityEngine
 		public bool activeSelf { get { return m_ActiveSelf; } }
 		public bool activeInHierarchy
 		{
-			get { for (Transform t = transform; t != null; t = t.parent) if (!t.gameObject.m_ActiveSelf) return false; return !m_Destroyed; }
+			get { for (Transform t = transform; t != null; t = t.parent) if (!t.gameObject.m_ActiveSelf || t.gameObject.m_IsPrefab) return false; return !m_Destroyed; }
 		}
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		public void SetActive(bool value)

@@ -53,6 +53,8 @@ namespace UnityEngine
 				m_LocalScale = new Vector3(ps.x != 0 ? s.x / ps.x : s.x, ps.y != 0 ? s.y / ps.y : s.y, ps.z != 0 ? s.z / ps.z : s.z);
 			}
 		}
+		public void SetParent(Transform p) { parent = p; }
+		public void SetParent(Transform p, bool worldPositionStays) { if (worldPositionStays) parent = p; else SetParentKeepLocal(p); }
 		internal void SetParentKeepLocal(Transform p)
 		{
 			if (m_Parent != null) m_Parent.m_Children.Remove(this);
