@@ -1,12 +1,37 @@
 // The host's hands: steps frames and feeds touches to the engine stand-in's Input, as a player would.
 using System;
+using System.Reflection;
 using UnityEngine;
 
 public class Player
 {
+	static readonly FieldInfo s_MessageText = typeof(MessageWindow).GetField("m_Message", BindingFlags.Instance | BindingFlags.NonPublic);
+	string m_LastMessage;
+
+	// each text the message window opens with (or changes to), once; null: not printed
+	public Action<string> OnMessage = s => Console.WriteLine("[message] " + s.TrimEnd().Replace("\n", "\n          "));
+
 	public void Frames(int n)
 	{
-		for (int i = 0; i < n && !Host.QuitRequested; i++) { Input.SetTouches(); Host.Step(); }
+		for (int i = 0; i < n && !Host.QuitRequested; i++) { Input.SetTouches(); Host.Step(); WatchMessage(); }
+	}
+
+	// the open message window's text, when it changes
+	public string Message
+	{
+		get
+		{
+			GameObject go = GameObject.Find("MessageWindow");
+			MessageWindow w = go != null ? go.GetComponent<MessageWindow>() : null;
+			return w != null && w.IsOpen ? (string)s_MessageText.GetValue(w) : null;
+		}
+	}
+
+	void WatchMessage()
+	{
+		string text = Message;
+		if (text != null && text != m_LastMessage && OnMessage != null) OnMessage(text);
+		m_LastMessage = text;
 	}
 
 	static Touch At(float x, float y, TouchPhase phase, Vector2 delta)
@@ -45,6 +70,7 @@ public class Player
 		if (Host.QuitRequested) return;
 		Input.SetTouches(t);
 		Host.Step();
+		WatchMessage();
 	}
 
 	public void Report()

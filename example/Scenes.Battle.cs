@@ -31,12 +31,11 @@ public static partial class Scenes
 			: GameEnemyInfo.eEnemyID.eEnemy1 + (int.Parse(kind.Substring(3)) - 1);
 		float height = boss ? 3.5f : 1.8f;
 
-		GameObject root = Make("/Enemy");
-		GameObject act = new GameObject(kind);
-		act.transform.SetParent(root.transform, false);
+		GameObject root = new GameObject("Enemy");
+		GameObject act = Child(root.transform, kind);
 
 		// model and the bones the Act finds (look-at, shadow base, stagger ring, projectiles)
-		GameObject mdl = Make("/Enemy/" + kind + "/" + model);
+		GameObject mdl = Child(act.transform, model);
 		mdl.AddComponent<SkinnedMeshRenderer>();
 		List<string> bones = new List<string> {
 			GameEnemyInfo.GetLookAtBone(id), GameEnemyInfo.GetShadowBaseBone(id), GameEnemyInfo.GetStaggerTransformName(id) };
@@ -49,7 +48,7 @@ public static partial class Scenes
 			for (int i = 1; i <= 8; i++) bones.Add("boss3/root/A_01/A_02/A_03/A_04/ring_01/blade_0" + i + "/blade_0" + i + "_L");
 		foreach (string b in bones)
 		{
-			GameObject bone = Make("/Enemy/" + kind + "/" + b);
+			GameObject bone = Child(act.transform, b);
 			if (bone.name == "A_01") bone.transform.localPosition = new Vector3(0f, height * 0.5f, 0f);
 			if (bone.name == "LookAtTarget_Gr") bone.transform.localPosition = new Vector3(0f, height * 0.7f, 0f);
 		}
@@ -61,16 +60,14 @@ public static partial class Scenes
 		body.height = height;
 		act.layer = (int)GameLayer.eLayerID.eLayer_BattleEnemyCollision;
 
-		GameObject shadow = new GameObject("BlobShadow");
-		shadow.transform.SetParent(act.transform, false);
+		GameObject shadow = Child(act.transform, "BlobShadow");
 		shadow.AddComponent<MeshRenderer>();
 		shadow.AddComponent<BlobShadow>();
 
 		foreach (EnemyAnimBase.eSE_ID se in Enum.GetValues(typeof(EnemyAnimBase.eSE_ID)))
 		{
 			if (se == EnemyAnimBase.eSE_ID.Max) continue;
-			GameObject snd = new GameObject("SE_" + se.ToString().ToLower());
-			snd.transform.SetParent(act.transform, false);
+			GameObject snd = Child(act.transform, "SE_" + se.ToString().ToLower());
 			snd.AddComponent<AudioSource>().playOnAwake = false;
 			snd.GetComponent<AudioSource>().clip = new AudioClip { name = snd.name, length = 0.5f };
 			snd.AddComponent<SndPlayer>();
@@ -109,12 +106,29 @@ public static partial class Scenes
 	// boss 3's laser (copied per beam by its Act), energy ball and photon sword, beside the boss under "Enemy"
 	static void Boss3Parts(Transform root)
 	{
-		GameObject laser = Make("/Enemy/Laser", typeof(LineRenderer));
-		Make("/Enemy/Laser/LaserEmitLight", typeof(MeshRenderer));
-		GameObject ball = Make("/Enemy/E-Ball");
-		Make("/Enemy/E-Ball/Aura", typeof(MeshRenderer)).GetComponent<MeshRenderer>().material = new Material((Shader)null) { name = "EneSymAuraMat" };
-		Make("/Enemy/E-Ball/Core", typeof(MeshRenderer));
-		ball.AddComponent<E_Ball>();
-		Make("/Enemy/photon", typeof(ParticleRenderer), typeof(ParticleEmitter));
+		Child(root, "Laser").AddComponent<LineRenderer>();
+		Child(root, "Laser/LaserEmitLight").AddComponent<MeshRenderer>();
+		Child(root, "E-Ball/Aura").AddComponent<MeshRenderer>().material = new Material((Shader)null) { name = "EneSymAuraMat" };
+		Child(root, "E-Ball/Core").AddComponent<MeshRenderer>();
+		Child(root, "E-Ball").AddComponent<E_Ball>();
+		GameObject photon = Child(root, "photon");
+		photon.AddComponent<ParticleRenderer>();
+		photon.AddComponent<ParticleEmitter>();
+	}
+
+	// the object at a path under parent ("a/b/c"): the missing ones on the way are made
+	static GameObject Child(Transform parent, string path)
+	{
+		foreach (string name in path.Split('/'))
+		{
+			Transform t = parent.Find(name);
+			if (t == null)
+			{
+				t = new GameObject(name).transform;
+				t.SetParent(parent, false);
+			}
+			parent = t;
+		}
+		return parent.gameObject;
 	}
 }

@@ -6,6 +6,8 @@ public static partial class Scenes
 {
 	static void Village()
 	{
+		Common();
+		Make("/GameCommon/FieldUI/FieldCtrl", typeof(UIMap));
 		SpriteMgr("Village/SpriteManagerBase");
 		Make("Village/VillageCtrl", typeof(VillageMain));
 		Bgm("Village/BGM");

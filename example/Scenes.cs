@@ -10,12 +10,18 @@ public static partial class Scenes
 
 	public static void Register()
 	{
+		Host.AddScene("Title", Title);
+		RegisterEnemyScenes();
+		RegisterDebugScenes();
+		RegisterWeaponScenes();
+		RegisterFieldScenes();
 		Host.AddScene("Village", Village);
 		Host.AddScene("VillageShop", VillageShop);
 		Host.AddScene("VillageBar", VillageBar);
 		Host.AddScene("VillageQuest", VillageQuest);
 		Host.AddScene("VillageOut", VillageOut);
 		Host.AddScene("BGM_field", BGM_field);
+		Host.AddScene("Menu", Menu);
 	}
 
 	// an object at a path ("A/B/C"): the missing ones on the way are made

@@ -143,7 +143,7 @@ public class BBwww : MonoBehaviour
 
 	private static bool m_bCritialSection;
 
-	private static string SERVER_URL = System.Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "https://www.game-server.example";
+	private static string SERVER_URL => System.Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "https://www.game-server.example";
 
 	private WWW m_WWW;
 

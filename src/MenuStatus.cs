@@ -85,7 +85,7 @@ public class MenuStatus : MonoBehaviour
 		m_StParam = new UnityEngine.Transform[m_Stmax];
 		m_Line = new Sprite[m_Stmax];
 
-		m_GUIText = ((GameObject)Instantiate(m_MenuCtrl.m_StatusPrefab,
+		m_GUIText = ((Transform)Instantiate(m_MenuCtrl.m_StatusPrefab,
 									  	  Vector3.zero,
 									  	  Quaternion.identity)).transform ;
 		m_GUIText.parent = GameObject.Find("/MenuUI").transform;

@@ -146,7 +146,7 @@ namespace UnityEngine
 			else s_Mouse = false;
 		}
 		public static void SetKeyDown(KeyCode k, bool down) { if (down) s_KeysDown.Add(k); else s_KeysDown.Remove(k); }
-		internal static void Reset() { s_Touches.Clear(); s_Mouse = s_MouseDown = s_MouseUp = false; s_KeysDown.Clear(); }
+		internal static void Reset() { s_Touches.Clear(); s_Mouse = s_MouseDown = s_MouseUp = false; s_MousePosition = Vector3.zero; s_KeysDown.Clear(); }
 	}
 
 	public static partial class Debug

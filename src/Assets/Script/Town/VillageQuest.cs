@@ -140,6 +140,9 @@ public class VillageQuest : MonoBehaviour
 		// スクロール
 		if(UITouch.m_TouchMove == true){
 			m_ListY += GameScreen.VecScreenToUI(UITouch.m_DeltaPos).y;
+			for(int i = 0; i < m_ListMax; i++){
+				m_Quest[i].Up();	// なぞった時は選ばない
+			}
 			SetItemPosition();
 		}
 

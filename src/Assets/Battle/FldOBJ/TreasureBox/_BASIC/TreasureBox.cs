@@ -76,7 +76,8 @@ public class TreasureBox : FieldObject
       Helper.SetRenderColor(m_mrArray, color);
     }
 
-    if (gs.IsPausedGimmick())
+    // 開ける間はプレイヤー以外を止めている（eWorldExceptPlayer）ので、蓋はワールド停止のときだけ止める
+    if (gs.IsPaused(GameSystem.ePause.eWorld))
     {
       return;
     }

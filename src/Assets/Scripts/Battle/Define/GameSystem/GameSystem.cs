@@ -285,12 +285,15 @@ public class GameSystem : MonoBehaviour
 			if( m_BattleEnemy != null && m_BattleEnemy.IsBattlePrepare()
 			 && ( m_BattleCamera == null || m_BattleCamera.IsCompletedToBeIn() ) ) {
 				m_Mode = eMode.eMode_Battle;
+				SetBattleParts( true );
 			}
 			break;
 
 		case eMode.eMode_Battle:
 			if( m_BattleEnemy != null && m_BattleEnemy.IsDead() && m_BattleEnemy.IsCompleteToDown() ) {
 				m_Mode = eMode.eMode_BattleResult;
+				PlayerData pd = UserData.Instance.GetPlayerData();
+				pd.SetMoney( (int)pd.GetMoney() + m_BattleEnemy.GetGold() );
 				if( m_UIBattleResult != null ) {
 					m_UIBattleResult.DrawResult();
 				}
@@ -313,6 +316,9 @@ public class GameSystem : MonoBehaviour
 			if( m_BattleCamera == null || m_BattleCamera.IsCompletedToBeOut() ) {
 				if( m_BattleCamera != null ) {
 					m_BattleCamera.Deactivate();
+				}
+				if( m_Player != null ) {
+					m_Player.BackToField();
 				}
 				m_BattleEnemy = null;
 				m_BattleEnemySymbol = null;
@@ -355,6 +361,7 @@ public class GameSystem : MonoBehaviour
 						m_Mode = eMode.eMode_Ending;
 					} else {
 						m_Mode = m_EventModeBack;
+						PauseOff( ePause.eVillage );
 					}
 				}
 			}
@@ -496,6 +503,9 @@ public class GameSystem : MonoBehaviour
 		m_Mode = eMode.eMode_FieldToBattle;
 		m_TutorialBattle = !UserData.Instance.GetEventData().IsCompleted( GameEventInfo.eID.eTutorialBattleSpark );
 		m_EnableSave = false;
+		if( m_Player != null ) {
+			m_Player.StartBattle();
+		}
 
 		if( m_BattleCamera != null ) {
 			m_BattleCamera.Activate();
@@ -508,10 +518,22 @@ public class GameSystem : MonoBehaviour
 	//! 戦闘終了: フィールドへ戻る
 	private void EndBattle()
 	{
+		SetBattleParts( false );
+		if( m_Player != null ) {
+			m_Player.ReleaseArm();
+		}
 		if( m_BattleCamera != null ) {
 			m_BattleCamera.StartOut();
 		}
 		m_Mode = eMode.eMode_BattleToField;
+	}
+
+	// 戦闘の入力パーツ（攻撃の軌跡・盾・被ダメージ板）を有効／無効に
+	private void SetBattleParts( bool bActive )
+	{
+		if( m_AttackTrace != null ) { if( bActive ) m_AttackTrace.Activate(); else m_AttackTrace.Deactivate(); }
+		if( m_ShieldPlate != null ) { if( bActive ) m_ShieldPlate.Activate(); else m_ShieldPlate.Deactivate(); }
+		if( m_DamagePlate != null ) { if( bActive ) m_DamagePlate.Activate(); else m_DamagePlate.Deactivate(); }
 	}
 
 	//! 逃走（ItemData.cs から）
@@ -630,6 +652,9 @@ public class GameSystem : MonoBehaviour
 		if( m_Mode != eMode.eMode_Event ) {
 			m_EventModeBack = m_Mode;
 		}
+		if( m_Mode == eMode.eMode_Village ) {
+			PauseOn( ePause.eVillage );		// 村の画面はイベントが終わるまで止める
+		}
 		m_EventID = id;
 		m_Mode = eMode.eMode_Event;
 	}
@@ -699,7 +724,13 @@ public class GameSystem : MonoBehaviour
 		if( id == GameFieldInfo.eFieldID.eVillage ) {
 			return SCENE_VILLAGE;
 		}
-		return id.ToString().Replace( FIELD_SCENE_PREFIX, string.Empty );
+		// 同じ値の別名（eStartProtection 等）ではなく eField_00_ の名前から
+		foreach( string name in System.Enum.GetNames( typeof( GameFieldInfo.eFieldID ) ) ) {
+			if( name.StartsWith( FIELD_SCENE_PREFIX ) && System.Enum.Parse( typeof( GameFieldInfo.eFieldID ), name ).Equals( id ) ) {
+				return name.Replace( FIELD_SCENE_PREFIX, string.Empty );
+			}
+		}
+		return id.ToString();
 	}
 
 	public static GameFieldInfo.eFieldID GetFieldIDFromScene( string scene )

@@ -1,0 +1,151 @@
+// The labyrinth floors (lv1fl1 .. lv4bsrm2, named as GameSystem loads them) and their map scenes (MapLv1fl1 ..,
+// loaded additively by UIMap). A floor holds what its scripts look up: the Field with its floor mesh, the
+// FieldLight (two field and two battle lights), the FieldCamera, the field effects, the field UI on
+// /GameCommon/FieldUI/FieldCtrl (UIStick, UIMap, fog), the player (Scenes.AddPlayer) and one room of field
+// objects the player reaches from the start point (0,0,0) facing +z:
+//   door across z=6 (opened by the switch tile at x=3 beside it), treasure box at z=12 (opened from z=11),
+//   poison area at x=4 and recovery crystal at x=8 on z=11, slip strip x 4.5..6.5 / z 13..20, warp at
+//   (5.5, 23) to the next floor's StartPoint, stairs at (-6, 3), enemy symbols wandering in a far corner.
+using System;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	public const string START_POINT = "StartPoint";
+
+	static void RegisterFieldScenes()
+	{
+		foreach (GameFieldInfo.eFieldID id in Enum.GetValues(typeof(GameFieldInfo.eFieldID)))
+		{
+			if (!GameFieldInfo.IsLabyrinth(id)) continue;
+			GameFieldInfo.eFieldID floor = id;
+			Host.AddScene(GameSystem.GetFieldSceneName(floor), () => Floor(floor));
+			string map = MapData.GetSceneName(floor);
+			if (map != string.Empty && !Host.HasScene(map)) Host.AddScene(map, () => FloorMap(map));
+		}
+	}
+
+	static void Floor(GameFieldInfo.eFieldID id)
+	{
+		string name = GameSystem.GetFieldSceneName(id);
+		GameFieldInfo.eFieldID nextId = id < GameFieldInfo.eFieldID.eLastFieldID ? id + 1 : GameFieldInfo.eFieldID.eField_00_lv1fl1;
+		string next = GameSystem.GetFieldSceneName(nextId);
+
+		// field model, lights, camera, effects
+		GameObject field = Make(name);
+		GameObject floor = Make(name + "/floor", typeof(MeshRenderer));
+		floor.tag = "FieldFloor";
+		field.AddComponent<Field>();
+		foreach (string light in new[] { "light0", "light1", "battle_light0", "battle_light1" }) Make("FieldLight/" + light, typeof(Light));
+		Make("FieldLight", typeof(FieldLight)).GetComponent<FieldLight>().m_MatColorForUnlight = Color.white;
+		Make("FieldCamera", typeof(Camera), typeof(FieldCamera));
+		Make("WarpEffect/mesh", typeof(MeshRenderer));
+		Make("WarpEffect", typeof(WarpEffect));
+		Make("RecoveryEffect", typeof(ParticleEmitter), typeof(RecoveryEffect));
+		Make("EnemyExplosionEffect/particle", typeof(ParticleEmitter));
+		Make("EnemyExplosionEffect", typeof(EnemyExplosionEffect));
+		Make(START_POINT);
+
+		// field UI
+		Common();
+		Make("/GameCommon/FieldUI/FieldCtrl", typeof(UIStick), typeof(UIMap));
+		Make("/GameCommon/FieldUI/Fog", typeof(UIFog));
+		AddBattleUI();
+		AddPlayer(Vector3.zero);
+
+		// door and its switch
+		GameObject door = Touch("Door", new Vector3(0f, 0f, 6f), new Vector3(4f, 0.2f, 2f));
+		Solid("Door/upper", new Vector3(0f, 4f, 0f), new Vector3(4f, 2f, 0.4f)).tag = "DoorUpperSide";
+		Solid("Door/under", new Vector3(0f, 1.5f, 0f), new Vector3(4f, 3f, 0.4f)).tag = "DoorUnderSide";
+		Sound("Door/SE", 0.5f);
+		door.AddComponent<Door>().m_SwitchObjectName = "Switch";
+		Touch("Switch", new Vector3(3f, 0f, 4.5f), new Vector3(2f, 0.2f, 3f));
+		Sound("Switch/SE", 0.3f);
+		Make("Switch", typeof(Switch_Tile));
+
+		// treasure box facing the player
+		GameObject box = Touch("TreasureBox", new Vector3(0f, 0f, 12f), new Vector3(3f, 0.2f, 3f));
+		box.transform.eulerAngles = new Vector3(0f, 180f, 0f);
+		Solid("TreasureBox/body", new Vector3(0f, 0.4f, 0f), new Vector3(1.2f, 0.8f, 0.8f)).AddComponent<MeshRenderer>();
+		Make("TreasureBox/Lid", typeof(MeshRenderer)).transform.localPosition = new Vector3(0f, 0.8f, 0.4f);
+		Sound("TreasureBox/SE", 0.5f);
+		box.AddComponent<TreasureBox>().m_Item = GameItem.eID.ePortionS;
+
+		// poison, recovery, slip, warp, stairs
+		Touch("PoisonArea", new Vector3(4f, 0f, 11f), new Vector3(2f, 0.2f, 2f)).AddComponent<PoisonArea>();
+		Make("PoisonArea/mesh", typeof(MeshRenderer));
+		GameObject recovery = Make("Recovery");
+		recovery.tag = "Recovery";
+		recovery.transform.position = new Vector3(8f, 0f, 11f);
+		CapsuleCollider crystal = recovery.AddComponent<CapsuleCollider>();
+		crystal.center = new Vector3(0f, 1f, 0f);
+		Make("Recovery/pedestal", typeof(MeshRenderer));
+		Make("Recovery/Heal_01", typeof(MeshRenderer)).transform.localPosition = new Vector3(0f, 1.2f, 0f);
+		Make("Recovery/CrystalAura", typeof(MeshRenderer)).GetComponent<MeshRenderer>().material = new Material((Shader)null);
+		recovery.AddComponent<Recovery>();
+		Touch("SlipArea", new Vector3(5.5f, 0f, 16.5f), new Vector3(2f, 0.2f, 7f)).AddComponent<SlipArea>();
+		Make("SlipArea/mesh", typeof(MeshRenderer));
+		Warp warp = Touch("Warp", new Vector3(5.5f, 0f, 23f), new Vector3(2f, 0.2f, 2f)).AddComponent<Warp>();
+		warp.m_NextSceneName = next;
+		warp.m_NextStartPointName = START_POINT;
+		SceneChanger stairs = Touch("Stairs", new Vector3(-6f, 0f, 3f), new Vector3(2f, 0.2f, 2f)).AddComponent<SceneChanger>();
+		stairs.m_NextSceneName = next;
+		stairs.m_NextStartPointName = START_POINT;
+		stairs.m_MsgID = GameMessage.eID.eStairDownOrExit;
+
+		// enemy symbols wandering in their areas, far from the room
+		for (int i = 0; i < 2; i++) EnemySym("EnemySymbol" + i, new Vector3(-30f + i * 8f, 0f, -30f), GameEnemyInfo.eEnemyID.eEnemy1 + i);
+	}
+
+	// a field object's touch area: a trigger on the FieldTouch layer that PlayerAct finds under its feet
+	static GameObject Touch(string path, Vector3 position, Vector3 size)
+	{
+		GameObject go = Make(path);
+		go.transform.position = position;
+		go.layer = (int)GameLayer.eLayerID.eLayer_FieldTouch;
+		BoxCollider box = go.AddComponent<BoxCollider>();
+		box.size = size;
+		box.isTrigger = true;
+		return go;
+	}
+
+	// a solid box (a unit cube scaled to size) at a local position
+	static GameObject Solid(string path, Vector3 localPosition, Vector3 size)
+	{
+		GameObject go = Make(path);
+		go.transform.localPosition = localPosition;
+		go.transform.localScale = size;
+		go.AddComponent<BoxCollider>();
+		return go;
+	}
+
+	static void EnemySym(string name, Vector3 position, GameEnemyInfo.eEnemyID enemy)
+	{
+		GameObject go = Make(name);
+		go.tag = "EnemySymbol";
+		go.layer = (int)GameLayer.eLayerID.eLayer_EnemySymbol;
+		go.transform.position = position;
+		go.AddComponent<Rigidbody>().isKinematic = true;
+		go.AddComponent<SphereCollider>();
+		BoxCollider area = go.AddComponent<BoxCollider>();
+		area.size = new Vector3(6f, 1f, 6f);
+		area.isTrigger = true;
+		Make(name + "/Aura", typeof(MeshRenderer)).GetComponent<MeshRenderer>().material = new Material((Shader)null) { name = "EneSymAuraMat" };
+		Make(name + "/Core", typeof(MeshRenderer));
+		EnemySymbol sym = go.AddComponent<EnemySymbol>();
+		for (int i = 0; i < sym.m_InfoArray.Length; i++)
+		{
+			GameEnemyInfo.EnemyDescriptor desc = (GameEnemyInfo.EnemyDescriptor)Activator.CreateInstance(typeof(GameEnemyInfo.EnemyDescriptor), true);
+			desc.m_EneID = enemy;
+			desc.m_EneMdlType = GameEnemyInfo.eEneMdlType.eType1;
+			sym.m_InfoArray[i] = new EnemySymbol.Info { m_EneDesc = desc };
+		}
+	}
+
+	// a floor's map (additive): its texture in a SpriteManager that UIMapLoad hands to UIMap
+	static void FloorMap(string name)
+	{
+		AddSpriteManager(Make(name), 128, 128);
+		Make(name, typeof(UIMapLoad));
+	}
+}

@@ -1,0 +1,34 @@
+// The Title scene: the boot object, the logos, the title's desk and book, its sprite managers, the option screen
+// (/MenuCtrl) and the title BGM.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void Title()
+	{
+		Boot();
+		Common();
+
+		GameObject cam = NewObject(null, "MainCamera", typeof(Camera));
+		cam.tag = "MainCamera";
+
+		foreach (string name in new[] { "SpriteManagerBBLogo", "SpriteManagerPubLogo", "SpriteManagerEnglishTelop" })
+			AddSpriteManager(NewObject(null, name), 1024, 1024);
+		AddSpriteManager(NewObject(null, "SpriteManagerTitle"), 1024, 2048);
+		AddSpriteManager(NewObject(null, "SpriteManagerTitle2"), 512, 512);
+
+		GameObject menu = NewObject(null, "MenuCtrl", typeof(OptionScreen));
+		AddSpriteManager(NewObject(menu.transform, "SpriteManagerMenu"), 512, 512);
+
+		GameObject bgm = NewObject(null, "BGM");
+		bgm.tag = "BGM";
+		Sound(bgm, 60f, true);
+
+		// Title with its parts: the game-start SE, the desk and the book (its animation "Take 001")
+		GameObject title = NewObject(null, "Title", typeof(Title));
+		Sound(NewObject(title.transform, "SEGameStart"), 1f, false);
+		NewObject(NewObject(title.transform, "TitleDesk", typeof(TitleDesk)).transform, "Desk", typeof(MeshRenderer));
+		GameObject book = NewObject(NewObject(title.transform, "TitleBook", typeof(TitleBook)).transform, "Book", typeof(MeshRenderer), typeof(Animation));
+		book.GetComponent<Animation>().AddClip(new AnimationClip("Take 001", 1f), "Take 001");
+	}
+}

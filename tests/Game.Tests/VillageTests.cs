@@ -1,0 +1,134 @@
+// Issue 11: in the village, the shop buys and sells for gold (not beyond the gold held), the quest board
+// takes a request and its report, and the player sets out for the labyrinth's first floor.
+using System;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class VillageTests
+{
+	// the UI's coordinates (origin at the screen's centre) to the screen's
+	static void Tap(float x, float y) { World.Player.Tap(x + 240, y + 160); }
+
+	static void WaitFor(Func<bool> done, int frames = 300)
+	{
+		for (int i = 0; i < frames && !done(); i++) World.Player.Frames(1);
+		Assert.True(done());
+	}
+
+	static MessageWindow Message { get { return GameSystem.Instance.GetMessageWindow(); } }
+
+	static void CloseMessage()
+	{
+		WaitFor(() => Message.IsOpen);
+		for (int i = 0; i < 5 && Message.IsOpen; i++) Tap(-120, 60);
+		WaitFor(() => !Message.IsOpen);
+	}
+
+	// the Yes button of an open question, where it is shown
+	static void Yes()
+	{
+		WaitFor(() => Message.IsOpen);
+		World.Player.Frames(20);
+		object[] buttons = (object[])typeof(MessageWindow).GetField("m_button", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Message);
+		Rect r = (Rect)buttons[0].GetType().GetProperty("rect").GetValue(buttons[0]);
+		Tap(r.center.x, r.center.y);
+		WaitFor(() => !Message.IsOpen);
+	}
+
+	// where a shown text is, in the UI's coordinates (null when not shown)
+	static Vector2? TextAt(string text)
+	{
+		foreach (GUIText g in UnityEngine.Object.FindObjectsOfType(typeof(GUIText)))
+			if (g.enabled && g.text == text)
+				return new Vector2(g.transform.position.x * 480 - 240, g.transform.position.y * 320 - 160);
+		return null;
+	}
+
+	static string Name(GameItem.eID id) { return GameMessage.Get(GameItem.GetItemInfo(id).m_NameID); }
+
+	// one more of an item on the shop's list: its "+" beside the name, then the buy (sell) button
+	static void Trade(GameItem.eID id)
+	{
+		WaitFor(() => TextAt(Name(id)) != null);
+		Vector2 name = TextAt(Name(id)).Value;
+		Tap(name.x + 235, name.y - 14);
+		Tap(175, -87);
+	}
+
+	[Fact]
+	public void ShopQuestBoardAndSettingOut()
+	{
+		var dbg = new System.Collections.Generic.List<string>(); try {
+		World.StartAt("Village"); Host.Log = x => dbg.Add(x);
+		PlayerData pd = UserData.Instance.GetPlayerData();
+		ItemData it = UserData.Instance.GetItemData();
+		GameItem.eID weapon = GameItem.m_ShopWeaponArray[0];
+		GameItem.eID potion = GameItem.eID.ePortionS;
+		int gold = it.GetItemPrice(weapon) + it.GetItemPrice(potion);
+		pd.SetMoney(gold);
+		it.AddItem(GameItem.eID.eBadMeat, 6);	// brought back from the labyrinth
+		// the village's story on the first visit, told to its end
+		WaitFor(() => Message.IsOpen);
+		for (int i = 0; i < 40 && GameSystem.Instance.GetMode() != GameSystem.eMode.eMode_Village; i++) Tap(-120, 60);
+		World.Player.Frames(10);
+
+		// the shop: a weapon, then an item; then no gold is left for another
+		Tap(-60, -140);
+		CloseMessage();
+		Trade(weapon);
+		Assert.True(it.CheckItem(weapon));
+		Tap(-40, -140);
+		Trade(potion);
+		Assert.Equal(1, it.GetItemCount(potion));
+		Assert.Equal(0u, pd.GetMoney());
+		Trade(potion);
+		Assert.Equal(1, it.GetItemCount(potion));
+		Assert.Equal(0u, pd.GetMoney());
+		// selling a piece of meat
+		Tap(40, -140);
+		Trade(GameItem.eID.eBadMeat);
+		Assert.Equal(5, it.GetItemCount(GameItem.eID.eBadMeat));
+		Assert.Equal((uint)it.GetSelling(GameItem.eID.eBadMeat), pd.GetMoney());
+		Tap(198, 90);
+		WaitFor(() => GameObject.Find("/VillageController") == null);
+
+		// the quest board: take the request for five pieces of meat, then report it
+		World.Player.Frames(5);
+		dbg.Add("before office: mode " + GameSystem.Instance.GetMode() + " paused " + GameSystem.Instance.IsPaused(GameSystem.ePause.eVillage) + " phase " + typeof(VillageMain).GetField("m_Phase", BindingFlags.NonPublic|BindingFlags.Instance).GetValue(GameObject.Find("/Village/VillageCtrl").GetComponent<VillageMain>()));
+		Tap(60, -140);
+		World.Player.Frames(20);
+		dbg.Add("after office: vc " + (GameObject.Find("/VillageController") != null) + " open " + Message.IsOpen + " q " + GameObject.Find("/VillageController/Quest"));
+		foreach (var q in UnityEngine.Object.FindObjectsOfType(typeof(VillageQuest))) dbg.Add("vq phase " + typeof(VillageQuest).GetField("m_Phase", BindingFlags.NonPublic|BindingFlags.Instance).GetValue(q) + " " + ((VillageQuest)q).enabled);
+		CloseMessage();
+		GameQuest.QuestInfo food = GameQuest.GetQuestInfo(GameQuest.eID.eQuest_FoodStuff);
+		for (int i = 0; i < 20 && TextAt(food.GetName()) == null; i++)
+		{
+			World.Player.Drag(240, 60, 240, 260, 10);
+			World.Player.Frames(5);
+		}
+		Vector2 plate = TextAt(food.GetName()).Value;
+		Tap(plate.x, plate.y - 20);
+		Yes();
+		Assert.True(UserData.Instance.GetQuestData().GetAccept(GameQuest.eID.eQuest_FoodStuff));
+		CloseMessage();
+		WaitFor(() => TextAt(food.GetName()) != null);
+		plate = TextAt(food.GetName()).Value;
+		Tap(plate.x, plate.y - 20);
+		CloseMessage();
+		Assert.True(UserData.Instance.GetQuestData().GetComplete(GameQuest.eID.eQuest_FoodStuff));
+		Assert.Equal(0, it.GetItemCount(GameItem.eID.eBadMeat));
+		Assert.Equal(food.m_Garantee1, it.GetItemCount((GameItem.eID)food.m_Garantee0));
+		Tap(198, 90);
+		WaitFor(() => GameObject.Find("/VillageController") == null);
+
+		// setting out: the first floor of the labyrinth is loaded
+		World.Player.Frames(5);
+		Tap(-180, -140);
+		World.Player.Frames(20);
+		Tap(54, -90);
+		Yes();
+		WaitFor(() => Application.loadedLevelName == GameSystem.GetFieldSceneName(GameFieldInfo.GetGoOutFieldID(0)));
+		} finally { System.IO.File.WriteAllLines("/tmp/village-dbg/main.txt", dbg); }
+	}
+}
