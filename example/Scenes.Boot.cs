@@ -9,8 +9,8 @@ public static partial class Scenes
 	public static void Boot()
 	{
 		// a new one each time, as the first scene has it: a second GameStart destroys its own object
-		GameObject sys = NewObject(null, "SystemObject", typeof(GameScreen), typeof(UITouch), typeof(GameStart),
-			typeof(RealTimeClock), typeof(BBwww), typeof(BBGreeObject));
+		GameObject sys = NewObject(null, "SystemObject", typeof(GameScreen), typeof(GameStart),
+			typeof(RealTimeClock), typeof(BBwww));
 		Transform se = NewObject(sys.transform, "SystemSE").transform;
 		foreach (string name in new[] { "Cancel", "Decide", "Error", "Next" }) Sound(NewObject(se, name), 0.5f, false);
 	}
@@ -18,7 +18,8 @@ public static partial class Scenes
 	// GameCommon as a scene holds it; a builder calls it once, then adds its own parts (Make("GameCommon/...")).
 	public static void Common()
 	{
-		GameObject common = NewObject(null, "GameCommon");
+		// UITouch here, after the kept SystemObject: its InputTouch has read this frame's touches before UITouch looks
+		GameObject common = NewObject(null, "GameCommon", typeof(UITouch));
 		GameObject ui = NewObject(common.transform, "FieldUI");
 		AddSpriteManager(NewObject(ui.transform, "SpriteManager"), 512, 512);
 		AddSpriteManager(NewObject(ui.transform, "SpriteManager2"), 512, 512);

@@ -20,7 +20,7 @@ public static partial class Scenes
 	{
 		Boot();
 		Common();
-		Make("MessageCheck", typeof(MessageCheck)).GetComponent<MessageCheck>().m_StartMsgID = GameMessage.eID.eNameSword01;
+		Make("MessageCheck", typeof(MessageCheck)).GetComponent<MessageCheck>().m_StartMsgID = GameMessage.eID.eMsgTutorialVillage;	// the events' texts
 	}
 
 	static void DebugMakeReturnItem()

@@ -8,6 +8,7 @@ public static partial class Scenes
 	{
 		Boot();
 		Common();
+		NewObject(null, "BBGreeObject", typeof(BBGreeObject));	// GREE sign-in: the title's; its Start keeps it
 
 		GameObject cam = NewObject(null, "MainCamera", typeof(Camera));
 		cam.tag = "MainCamera";

@@ -31,6 +31,7 @@ namespace UnityEngine
 			foreach (GameObject go in s_Objects.ToArray()) if (go.transform.parent == null) DestroyNow(go);
 			s_Objects.Clear(); s_DestroyQueue.Clear(); s_PendingAwake.Clear(); s_Building = false; s_DestroyLater.Clear(); s_PendingLoads.Clear();
 			Time.Reset(); Input.Reset(); QuitRequested = false;
+			Log = s => Console.WriteLine(s);
 			Application.s_LoadedLevelName = ""; Application.s_LoadedLevel = -1;
 		}
 

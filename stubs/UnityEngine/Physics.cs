@@ -195,6 +195,10 @@ namespace UnityEngine
 					{
 						if (!hits.Contains(w2)) hits.Add(w2);
 						flags |= axis == 1 ? (part.y < 0 ? CollisionFlags.Below : CollisionFlags.Above) : CollisionFlags.Sides;
+						// up to the contact: the largest part of the step that is still free
+						float lo = 0f, hi = 1f;
+						for (int k = 0; k < 8; k++) { float mid = (lo + hi) * 0.5f; if (Blocked(pos + part * mid, out w2)) hi = mid; else lo = mid; }
+						pos += part * lo;
 					}
 				}
 			}

@@ -1,45 +1,81 @@
+// Issue 10: on a field the player walks into an enemy symbol; the battle is fought with drags across the
+// enemy until it is down, and the result adds experience (levels when due) and gold; or the enemy wins and
+// the game over screen leads back to the title.
 using System;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 public class BattleTests
 {
-	readonly ITestOutputHelper m_Out;
-	public BattleTests(ITestOutputHelper o) { m_Out = o; }
+	static GameSystem Gs { get { return GameSystem.Instance; } }
+
+	static void WaitFor(Func<bool> done, int frames = 600)
+	{
+		for (int i = 0; i < frames && !done(); i++) World.Player.Frames(1);
+		Assert.True(done());
+	}
+
+	// a new game on the first floor (the battle tutorial done), the stick pushed toward an enemy symbol
+	static EnemyActBase Encounter()
+	{
+		World.StartAt("lv1fl1");
+		UserData.Instance.NewGame();
+		UserData.Instance.GetEventData().SetCompleted(GameEventInfo.eID.eTutorialBattleSpark, true);
+		Gs.OutVillage(GameFieldInfo.eFieldID.eField_00_lv1fl1);
+		WaitFor(() => Gs.IsFieldMode());
+		Transform symbol = GameObject.Find("EnemySymbol1").transform;
+		for (int i = 0; i < 20 && Gs.IsFieldMode(); i++)
+		{
+			Transform t = Gs.GetPlayer().GetTransform();
+			Vector3 rel = symbol.position - t.position;
+			Vector2 stick = new Vector2(Vector3.Dot(rel, t.right), Vector3.Dot(rel, t.forward)).normalized * 100f;
+			World.Player.Drag(120, 160, 120 + stick.x, 160 + stick.y, 30);
+		}
+		Assert.Same(symbol.GetComponent<EnemySymbol>(), Gs.GetBattleEnemySymbol());
+		WaitFor(() => Gs.GetMode() == GameSystem.eMode.eMode_Battle);
+		return Gs.GetBattleEnemy();
+	}
 
 	[Fact]
-	public void Scratch()
+	public void WinAddsExperienceGoldAndLevels()
 	{
-		Host.Log = s => m_Out.WriteLine(s);
-		World.StartAt("lv1fl1");
-		GameSystem gs = GameSystem.Instance;
-		gs.OutVillage(GameFieldInfo.eFieldID.eField_00_lv1fl1);
-		for (int i = 0; i < 200 && gs.GetMode() != GameSystem.eMode.eMode_Field; i++) World.Player.Frames(1);
-		m_Out.WriteLine("mode " + gs.GetMode() + " scene " + Application.loadedLevelName);
-		PlayerAct pl = gs.GetPlayer();
-		m_Out.WriteLine("player " + pl.GetTransform().position + " fwd " + pl.GetTransform().forward);
-		foreach (EnemySymbol es in UnityEngine.Object.FindObjectsOfType(typeof(EnemySymbol))) m_Out.WriteLine("sym " + es.name + " " + es.transform.position);
-		Transform sym = GameObject.Find("EnemySymbol1").transform;
-		for (int k = 0; k < 40 && gs.IsFieldMode(); k++)
+		EnemyActBase enemy = Encounter();
+		EnemySymbol symbol = Gs.GetBattleEnemySymbol();
+		PlayerData pd = UserData.Instance.GetPlayerData();
+		uint exp = pd.GetExp(), gold = pd.GetMoney();
+		int level = pd.GetLevel();
+
+		// long strokes across the enemy, to and fro
+		for (int i = 0; i < 80 && !enemy.IsDead(); i++)
 		{
-			Transform t = pl.GetTransform();
-			Vector3 rel = sym.position - t.position;
-			Vector2 dir = new Vector2(Vector3.Dot(rel, t.right), Vector3.Dot(rel, t.forward)).normalized * 60f;
-			World.Player.Drag(120, 160, 120 + dir.x, 160 + dir.y, 10);
-			m_Out.WriteLine("player " + pl.GetTransform().position + " mode " + gs.GetMode());
-			foreach (EnemySymbol es in UnityEngine.Object.FindObjectsOfType(typeof(EnemySymbol))) m_Out.WriteLine("sym " + es.name + " " + es.transform.position);
+			float y = Gs.GetBattleCamera().GetCamera().WorldToScreenPoint(enemy.GetLookAtPos()).y;
+			float dir = i % 2 == 0 ? 1f : -1f;
+			World.Player.Drag(240 - 220 * dir, y + 10, 240 + 220 * dir, y - 10, 8);
 		}
-		for (int i = 0; i < 300 && !gs.IsFieldMode() && gs.GetMode() != GameSystem.eMode.eMode_Battle; i++) { GameSystem.eMode m = gs.GetMode(); World.Player.Frames(1); if (m != gs.GetMode()) m_Out.WriteLine("-> " + gs.GetMode() + " at " + Time.frameCount); }
-		m_Out.WriteLine("mode " + gs.GetMode() + " frame " + Time.frameCount);
-		EnemyActBase ene = gs.GetBattleEnemy();
-		for (int k = 0; k < 30 && gs.GetMode() == GameSystem.eMode.eMode_Battle; k++)
-		{
-			Vector3 sp = gs.GetBattleCamera().GetCamera().WorldToScreenPoint(ene.GetLookAtPos());
-			World.Player.Drag(sp.x - 100, sp.y + 20, sp.x + 100, sp.y - 20, 6);
-			m_Out.WriteLine("enemy " + sp + " hp " + ene.GetHp() + "/" + ene.GetHpMax() + " player hp " + pl.GetHp() + " ap " + pl.GetAp() + " mode " + gs.GetMode() + " combo " + pl.GetComboCnt());
-		}
-		for (int i = 0; i < 100 && gs.GetMode() == GameSystem.eMode.eMode_Battle; i++) World.Player.Frames(1);
-		m_Out.WriteLine("mode " + gs.GetMode() + " frame " + Time.frameCount + " exp " + UserData.Instance.GetPlayerData().GetExp() + " gold " + UserData.Instance.GetPlayerData().GetMoney());
+		Assert.True(enemy.IsDead());
+		WaitFor(() => Gs.GetMode() == GameSystem.eMode.eMode_BattleResult);
+		Assert.Equal(exp + (uint)enemy.GetExp(), pd.GetExp());
+		Assert.Equal(gold + (uint)enemy.GetGold(), pd.GetMoney());
+
+		// the result counts up (levelling up on the way) and a touch closes it
+		for (int i = 0; i < 30 && !Gs.IsFieldMode(); i++) { World.Player.Frames(15); World.Player.Tap(240, 160); }
+		Assert.True(Gs.IsFieldMode());
+		Assert.True(pd.GetLevel() > level);
+		Assert.False(symbol.IsAlive());
+	}
+
+	[Fact]
+	public void EnemyWinsGameOverBackToTitle()
+	{
+		Encounter();
+		ItemData items = UserData.Instance.GetItemData();
+		while (items.GetItemCount(GameItem.eID.eResurrection) > 0) items.SubItem(GameItem.eID.eResurrection);	// no revival
+		WaitFor(() => Gs.GetMode() == GameSystem.eMode.eMode_GameOver, 1500);
+		Assert.True(Gs.GetPlayer().IsDead());
+
+		// the game over screen's "back to title" button
+		World.Player.Frames(20);
+		World.Player.Tap(240, 50);
+		WaitFor(() => Application.loadedLevelName == GameSystem.SCENE_TITLE);
 	}
 }

@@ -1,78 +1,93 @@
-using System;
+// The labyrinth: a floor entered from the village exit, walked with the stick (left half of the screen) to
+// each kind of field object of example/Scenes.Field.cs's room, each seen reacting.
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 public class FieldTests
 {
-	readonly ITestOutputHelper m_Out;
-	public FieldTests(ITestOutputHelper o) { m_Out = o; }
-	List<string> log = new List<string>();
+	static Vector3 Pos { get { return GameSystem.Instance.GetPlayer().transform.position; } }
+	static int Hp { get { return UserData.Instance.GetPlayerData().GetHp(); } }
 
-	void State(string what)
+	// the stick: a drag in the left half, held for the given frames (forward = up, right = right)
+	static void Walk(float right, float forward, int frames)
 	{
-		PlayerAct p = GameSystem.Instance.GetPlayer();
-		log.Add(what + ": " + Application.loadedLevelName + " " + GameSystem.Instance.GetMode() + " " + (p != null ? p.transform.position.ToString() + " hp " + UserData.Instance.GetPlayerData().GetHp() + "/" + UserData.Instance.GetPlayerData().GetRealHpMax() : "no player"));
+		World.Player.Drag(120, 100, 120 + right * 100, 100 + forward * 100, frames);
+	}
+
+	// taps the message window (anywhere: next / close) until the event is over
+	static void CloseEvent()
+	{
+		for (int i = 0; i < 10 && GameSystem.Instance.GetMode() == GameSystem.eMode.eMode_Event; i++) World.Player.Tap(240, 160);
+		Assert.Equal(GameSystem.eMode.eMode_Field, GameSystem.Instance.GetMode());
+	}
+
+	static Vector2 MapClip()
+	{
+		UIMap map = GameSystem.Instance.GetUIMap();
+		Sprite sprite = (Sprite)typeof(UIMap).GetField("m_MapSprite", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(map);
+		Assert.False(sprite.hidden);
+		return sprite.lowerLeftUV;
 	}
 
 	[Fact]
-	public void Explore()
+	public void Floor_WalkedWithTheStick_EachFieldObjectReacts()
 	{
-		try {
-		Host.Log = s => log.Add(s);
+		List<string> shown = new List<string>();
 		World.StartAt("lv1fl1");
-		Host.Log = s => log.Add(s);
-		World.Player.OnMessage = s => log.Add("[msg] " + s);
+		World.Player.OnMessage = shown.Add;
 		UserData.Instance.NewGame();
-		GameSystem.Instance.OutVillage(GameFieldInfo.eFieldID.eField_00_lv1fl1);
+		GameSystem.Instance.OutVillage(GameFieldInfo.eFieldID.eField_00_lv1fl1);		// as the village exit does
 		World.Player.Frames(80);
-		State("start");
-		World.Player.Drag(120, 100, 120, 200, 40);
-		State("fwd");
-		GameObject under = GameObject.Find("Door/under");
-		log.Add("door under y " + under.transform.position.y);
-		World.Player.Drag(120, 100, 220, 100, 25);
-		State("right");
-		log.Add("switch on " + GameObject.Find("Switch").GetComponent<Switch_Tile>().IsOn());
-		RaycastHit[] hh; Helper.CheckFieldTouch(out hh, GameSystem.Instance.GetPlayer().transform.position, GameLayer.GetMask(GameLayer.eLayerID.eUserLayerStart));
-		foreach (var h in hh) log.Add("hit " + h.collider.gameObject.name);
-		log.Add("door under y " + under.transform.position.y);
-		World.Player.Drag(120, 100, 20, 100, 25);
-		State("left");
-		World.Player.Drag(120, 100, 120, 200, 40);
-		State("fwd2");
-		int potions = UserData.Instance.GetItemData().GetItemCount(GameItem.eID.ePortionS);
-		World.Player.Tap(200, 146);
+		Assert.Equal(GameSystem.eMode.eMode_Field, GameSystem.Instance.GetMode());
+		Assert.NotNull(GameSystem.Instance.GetUIMap().GetMapSpm());					// the floor's map scene is in
+		Vector2 clipAtStart = MapClip();
+
+		// the door stops the player until the switch beside it is stepped on
+		Transform door = GameObject.Find("Door/under").transform;
+		Walk(0f, 1f, 40);
+		Assert.InRange(Pos.z, 4f, 6f);
+		Assert.Equal(1.5f, door.position.y);
+		Walk(1f, 0f, 25);
+		Assert.True(door.position.y < 0f);
+		Walk(-1f, 0f, 25);
+		Walk(0f, 1f, 40);
+		Assert.True(Pos.z > 6f);
+
+		// the treasure box: "open it?" - yes - its item enters ItemData
+		Assert.Equal(GameMessage.Get(GameMessage.eID.eOpenTreasureBox), shown[shown.Count - 1]);
+		ItemData items = UserData.Instance.GetItemData();
+		int potions = items.GetItemCount(GameItem.eID.ePortionS);
+		World.Player.Tap(200, 146);					// Yes
 		World.Player.Frames(40);
-		State("opened");
-		log.Add("potions " + potions + " -> " + UserData.Instance.GetItemData().GetItemCount(GameItem.eID.ePortionS));
+		Assert.Equal(potions + 1, items.GetItemCount(GameItem.eID.ePortionS));
 		World.Player.Tap(240, 160);
-		World.Player.Frames(5);
-		State("closed");
-		World.Player.Drag(120, 100, 220, 100, 30);
-		State("right2");
-		for (int i = 0; i < 10 && GameSystem.Instance.GetMode() == GameSystem.eMode.eMode_Event; i++) World.Player.Tap(240, 160);
-		State("closed2");
-		World.Player.Drag(120, 100, 220, 100, 30);
-		State("right3");
-		for (int i = 0; i < 10 && GameSystem.Instance.GetMode() == GameSystem.eMode.eMode_Event; i++) World.Player.Tap(240, 160);
-		State("closed3");
+
+		// poison takes HP, the recovery crystal gives it back
+		int full = Hp;
+		Walk(1f, 0f, 30);
+		Assert.True(Hp < full);
+		Assert.True(UserData.Instance.GetPlayerData().IsDiseased(PlayerData.eDisease.ePoison));
+		CloseEvent();
+		Walk(1f, 0f, 30);
+		CloseEvent();
 		World.Player.Frames(30);
-		State("healed");
-		World.Player.Drag(120, 100, 20, 100, 10);
-		State("left3");
-		World.Player.Drag(120, 100, 120, 200, 20);
-		State("fwd3");
+		Assert.Equal(full, Hp);
+
+		// the slip area carries the player on after the stick is let go
+		Walk(-1f, 0f, 10);
+		Walk(0f, 1f, 20);
+		float released = Pos.z;
 		World.Player.Frames(30);
-		State("slid");
-		World.Player.Drag(120, 100, 120, 200, 20);
-		State("fwd4");
+		Assert.True(Pos.z > released + 2f);
+		Assert.NotEqual(clipAtStart, MapClip());		// the map shows the part where the player is
+
+		// the warp takes the player to the next floor
+		Walk(0f, 1f, 20);
 		World.Player.Frames(90);
-		State("warped");
-		} finally {
-		foreach (string s in log) m_Out.WriteLine(s);
-		}
+		Assert.Equal("lv1fl2", Application.loadedLevelName);
+		Assert.Equal(GameFieldInfo.eFieldID.eField_00_lv1fl2, GameSystem.Instance.GetFieldID());
+		Assert.Equal(GameSystem.eMode.eMode_Field, GameSystem.Instance.GetMode());
 	}
 }

@@ -1,11 +1,16 @@
-// Issue 12: the field menu.
+// Issue 12: on a field floor the menu opens: the status page shows the player's data, the equip page equips
+// another weapon, the item page uses a potion, the help pages through a tutorial, the system page saves into
+// the slot (which then shows date, play time, level and place) and goes back to the title.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 public class MenuTests
 {
+	// the UI's coordinates (origin at the screen's centre) to the screen's
 	static void Tap(float x, float y) { World.Player.Tap(x + 240, y + 160); }
 
 	static void WaitFor(Func<bool> done, int frames = 300)
@@ -14,29 +19,112 @@ public class MenuTests
 		Assert.True(done());
 	}
 
-	static void Dump(string what)
+	static MessageWindow Message { get { return GameSystem.Instance.GetMessageWindow(); } }
+
+	// the Yes button of an open question, where it is shown
+	static void Yes()
 	{
-		Console.WriteLine("== " + what + " mode " + GameSystem.Instance.GetMode());
+		WaitFor(() => Message.IsOpen);
+		World.Player.Frames(20);
+		object[] buttons = (object[])typeof(MessageWindow).GetField("m_button", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Message);
+		Rect r = (Rect)buttons[0].GetType().GetProperty("rect").GetValue(buttons[0]);
+		Tap(r.center.x, r.center.y);
+		WaitFor(() => !Message.IsOpen);
+	}
+
+	// a shown text (the first that starts so) and where it is, in the UI's coordinates
+	static GUIText Shown(string text)
+	{
 		foreach (GUIText g in UnityEngine.Object.FindObjectsOfType(typeof(GUIText)))
-			if (g.enabled && !string.IsNullOrEmpty(g.text))
-				Console.WriteLine("  " + g.gameObject.name + " @" + (g.transform.position.x * 480 - 240) + "," + (g.transform.position.y * 320 - 160) + ": " + g.text.Replace("\n", "|"));
+			if (g.enabled && g.text != null && g.text.StartsWith(text)) return g;
+		return null;
+	}
+
+	// the text of a shown GUIText by its object's name (a row of the status)
+	static string Row(string name)
+	{
+		foreach (GUIText g in UnityEngine.Object.FindObjectsOfType(typeof(GUIText)))
+			if (g.enabled && g.name == name) return g.text;
+		return null;
+	}
+
+	static Vector2 At(string text)
+	{
+		GUIText g = Shown(text);
+		Assert.NotNull(g);
+		return new Vector2(g.transform.position.x * 480 - 240, g.transform.position.y * 320 - 160);
+	}
+
+	static string Name(GameItem.eID id) { return GameMessage.Get(GameItem.GetItemInfo(id).m_NameID); }
+
+	// the menu's tabs along the bottom, the help button at the top
+	static void Page(MenuCtrl.eMenu page)
+	{
+		if (page == MenuCtrl.eMenu.eHelp) Tap(126, 142 - GameScreen.Header);
+		else Tap(-210 + 60 * (page == MenuCtrl.eMenu.eSystem ? 6 : (int)page), -140);
+		World.Player.Frames(5);
 	}
 
 	[Fact]
-	public void Probe()
+	public void MenuOnAField()
 	{
+		List<string> shown = new List<string>();
+		World.Player.OnMessage = s => shown.Add(s);
 		World.StartAt("Village");
 		GameSystem gs = GameSystem.Instance;
 		UserData.Instance.NewGame();
 		WaitFor(() => gs.GetMode() == GameSystem.eMode.eMode_Event);
 		for (int i = 0; i < 60 && gs.GetMode() != GameSystem.eMode.eMode_Village; i++) World.Player.Tap(240, 160);
-		Console.WriteLine("mode " + gs.GetMode());
 		gs.OutVillage(GameFieldInfo.eFieldID.eField_00_lv1fl1);
-		for (int i = 0; i < 300 && gs.GetMode() != GameSystem.eMode.eMode_Field; i++) World.Player.Frames(1);
-		Console.WriteLine("mode " + gs.GetMode() + Application.loadedLevelName);
+		WaitFor(() => gs.GetMode() == GameSystem.eMode.eMode_Field);
+		PlayerData pd = UserData.Instance.GetPlayerData();
+		ItemData it = UserData.Instance.GetItemData();
+		it.AddItem(GameItem.eID.eSword02);	// found on the way
+		pd.SetHp(100);						// and hurt
+
+		// the menu button beside the map: the status page
 		World.Player.Frames(10);
-		Tap(198, 144);
-		World.Player.Frames(20);
-		Dump("menu");
+		Tap(198, 144 - GameScreen.Header);
+		WaitFor(() => Row("Param1") == "100 / " + pd.GetHpMax());
+		Assert.Equal(pd.GetLevel().ToString(), Row("Param0"));
+		Assert.NotNull(Shown(MapData.GetLocationName(GameFieldInfo.eFieldID.eField_00_lv1fl1)));
+
+		// equip: the long sword in place of the short one
+		Page(MenuCtrl.eMenu.eEquip);
+		Vector2 p = At(Name(GameItem.eID.eSword02));
+		Tap(p.x, p.y - 16);
+		Assert.Equal(GameItem.eID.eSword02, pd.GetWeapon());
+		Assert.Equal(Name(GameItem.eID.eSword02), Row("Param5"));
+		Assert.Equal((pd.GetAtk() + GameItem.GetWeaponInfo(GameItem.eID.eSword02).m_Atk).ToString(), Row("Param3"));
+
+		// items: a potion
+		Page(MenuCtrl.eMenu.eItem);
+		p = At(Name(GameItem.eID.ePortionS));
+		Tap(p.x, p.y - 16);
+		Yes();
+		Assert.Equal(2, it.GetItemCount(GameItem.eID.ePortionS));
+		Assert.True(pd.GetHp() > 100);
+
+		// help: the field's tutorial, page by page
+		Page(MenuCtrl.eMenu.eHelp);
+		p = At(GameMessage.Get(GameMessage.eID.eNameTutorialField));
+		shown.Clear();
+		Tap(p.x, p.y - 6);
+		for (int i = 0; i < 8 && Message.IsOpen; i++) { World.Player.Frames(10); Tap(-120, 60); }
+		Assert.Equal(new[] { GameMessage.eID.eMsgTutorialField0, GameMessage.eID.eMsgTutorialField1, GameMessage.eID.eMsgTutorialField2,
+			GameMessage.eID.eMsgTutorialField3 }.Select(id => GameMessage.Get(id)), shown);
+
+		// system: save into the slot, then back to the title
+		Page(MenuCtrl.eMenu.eSystem);
+		Tap(-150, 36);
+		Yes();
+		WaitFor(() => Shown("LV: " + pd.GetLevel()) != null);
+		Assert.NotNull(Shown("DATE: " + DateTime.Now.ToString("yyyy/MM/dd")));
+		Assert.NotNull(Shown("GAMETIME: 00:0"));
+		Assert.NotNull(Shown(MapData.GetLocationName(GameFieldInfo.eFieldID.eField_00_lv1fl1)));
+		Assert.True(UserData.Instance.IsContinue());
+		Tap(-150, -44);
+		Yes();
+		WaitFor(() => Application.loadedLevelName == GameSystem.SCENE_TITLE && gs.GetMode() == GameSystem.eMode.eMode_Title);
 	}
 }

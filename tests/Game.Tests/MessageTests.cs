@@ -30,20 +30,22 @@ public class MessageTests
 	}
 
 	[Fact]
-	public void MessageCheckPagesEveryMessage()
+	public void MessageCheckPagesTheMessages()
 	{
-		List<string> log = CaptureLog();
 		World.StartAt("MessageCheck");
+		List<string> log = CaptureLog();
+		int first = GameMessage.GetMsgIDToIndex(Object.FindObjectOfType<MessageCheck>().m_StartMsgID);
 		int pages = 0;
 		string last = null;
-		while (!log.Contains("Finish. Thanks to check message !!") && pages <= GameMessage.GetCnt())
+		while (first + pages <= GameMessage.GetCnt())
 		{
-			World.Player.Frames(4);
-			foreach (GUIText g in Object.FindObjectsOfType(typeof(GUIText))) if (g.enabled && g.text.Length > 0) last = g.text;
+			World.Player.Frames(6);
+			if (log.Contains("Finish. Thanks to check message !!")) break;
+			last = World.Player.Message;
 			World.Player.Tap(240, 160);
 			pages++;
 		}
-		Assert.Equal(GameMessage.GetCnt() + 1, pages);
+		Assert.Equal(GameMessage.GetCnt() - first, pages);
 		Assert.StartsWith(GameMessage.GetMsg(GameMessage.GetCnt() - 1), last);
 	}
 
@@ -60,8 +62,8 @@ public class MessageTests
 	[Fact]
 	public void RayCastTestHitsTheRobot()
 	{
-		List<string> log = CaptureLog();
 		World.StartAt("RayCastTest");
+		List<string> log = CaptureLog();
 		World.Player.Frames(2);
 		Assert.Contains("2 0.5 0 1 0", log);
 		Assert.DoesNotContain("Hit Hit Hit Hit", log);

@@ -26,7 +26,7 @@ public class UITests
 	[Fact]
 	public void InjectedTouch_PressesTheButton()
 	{
-		Host.AddScene("UIButtonTest", () => Scenes.AddSpriteManager(Scenes.NewObject(null, "UI", typeof(ButtonOwner)), 512, 512));
+		Host.AddScene("UIButtonTest", () => { Scenes.Common(); Scenes.AddSpriteManager(Scenes.NewObject(null, "UI", typeof(ButtonOwner)), 512, 512); });
 		World.StartAt("UIButtonTest");
 		ButtonOwner owner = GameObject.Find("UI").GetComponent<ButtonOwner>();
 

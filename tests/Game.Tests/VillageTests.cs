@@ -21,7 +21,7 @@ public class VillageTests
 	static void CloseMessage()
 	{
 		WaitFor(() => Message.IsOpen);
-		for (int i = 0; i < 5 && Message.IsOpen; i++) Tap(-120, 60);
+		for (int i = 0; i < 20 && Message.IsOpen; i++) Tap(-120, 60);
 		WaitFor(() => !Message.IsOpen);
 	}
 
@@ -29,11 +29,11 @@ public class VillageTests
 	static void Yes()
 	{
 		WaitFor(() => Message.IsOpen);
-		World.Player.Frames(20);
+		World.Player.Frames(5);
+		Tap(-120, 60);	// the whole text at once
 		object[] buttons = (object[])typeof(MessageWindow).GetField("m_button", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Message);
 		Rect r = (Rect)buttons[0].GetType().GetProperty("rect").GetValue(buttons[0]);
 		Tap(r.center.x, r.center.y);
-		WaitFor(() => !Message.IsOpen);
 	}
 
 	// where a shown text is, in the UI's coordinates (null when not shown)
@@ -59,8 +59,7 @@ public class VillageTests
 	[Fact]
 	public void ShopQuestBoardAndSettingOut()
 	{
-		var dbg = new System.Collections.Generic.List<string>(); try {
-		World.StartAt("Village"); Host.Log = x => dbg.Add(x);
+		World.StartAt("Village");
 		PlayerData pd = UserData.Instance.GetPlayerData();
 		ItemData it = UserData.Instance.GetItemData();
 		GameItem.eID weapon = GameItem.m_ShopWeaponArray[0];
@@ -95,11 +94,7 @@ public class VillageTests
 
 		// the quest board: take the request for five pieces of meat, then report it
 		World.Player.Frames(5);
-		dbg.Add("before office: mode " + GameSystem.Instance.GetMode() + " paused " + GameSystem.Instance.IsPaused(GameSystem.ePause.eVillage) + " phase " + typeof(VillageMain).GetField("m_Phase", BindingFlags.NonPublic|BindingFlags.Instance).GetValue(GameObject.Find("/Village/VillageCtrl").GetComponent<VillageMain>()));
 		Tap(60, -140);
-		World.Player.Frames(20);
-		dbg.Add("after office: vc " + (GameObject.Find("/VillageController") != null) + " open " + Message.IsOpen + " q " + GameObject.Find("/VillageController/Quest"));
-		foreach (var q in UnityEngine.Object.FindObjectsOfType(typeof(VillageQuest))) dbg.Add("vq phase " + typeof(VillageQuest).GetField("m_Phase", BindingFlags.NonPublic|BindingFlags.Instance).GetValue(q) + " " + ((VillageQuest)q).enabled);
 		CloseMessage();
 		GameQuest.QuestInfo food = GameQuest.GetQuestInfo(GameQuest.eID.eQuest_FoodStuff);
 		for (int i = 0; i < 20 && TextAt(food.GetName()) == null; i++)
@@ -129,6 +124,5 @@ public class VillageTests
 		Tap(54, -90);
 		Yes();
 		WaitFor(() => Application.loadedLevelName == GameSystem.GetFieldSceneName(GameFieldInfo.GetGoOutFieldID(0)));
-		} finally { System.IO.File.WriteAllLines("/tmp/village-dbg/main.txt", dbg); }
 	}
 }

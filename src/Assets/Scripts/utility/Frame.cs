@@ -2,7 +2,7 @@ using UnityEngine;
 
 /**
  * ゲーム内のフレーム時間
- * ゲームは GAME_FPS を 1 フレームとして数える。delta はこのフレームで進んだフレーム数（ポーズ中は 0）
+ * ゲームは GAME_FPS を 1 フレームとして数える。delta はこのフレームで進んだフレーム数
  */
 public static class Frame
 {
@@ -16,13 +16,14 @@ public static class Frame
 		get { return Time.deltaTime * GAME_FPS; }
 	}
 
-	// 進んだフレーム数（ポーズ中は 0）
+	// 進んだフレーム数
+	// （ポーズ中も進む: システムページはポーズ中にメッセージウィンドウで確認し、タイトルへ戻るときはポーズのまま抜ける）
 	public static float delta
 	{
-		get { return m_Pause ? 0f : deltaOrg; }
+		get { return deltaOrg; }
 	}
 
-	// 進んだ秒数（ポーズ中は 0）
+	// 進んだ秒数
 	public static float deltaSec
 	{
 		get { return delta / GAME_FPS; }

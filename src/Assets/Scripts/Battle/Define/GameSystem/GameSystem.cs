@@ -375,9 +375,10 @@ public class GameSystem : MonoBehaviour
 	public eMode GetMode() { return m_Mode; }
 	public eMode GetModeBack() { return m_ModeBack; }
 
+	// ワープ中もフィールド（PlayerAct はフィールドの処理の中でワープを進める）
 	public bool IsFieldMode()
 	{
-		return m_Mode == eMode.eMode_Field;
+		return m_Mode == eMode.eMode_Field || m_Mode == eMode.eMode_WarpIn || m_Mode == eMode.eMode_WarpOut;
 	}
 
 	public bool IsBattleMode()
