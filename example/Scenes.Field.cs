@@ -5,7 +5,8 @@
 // objects the player reaches from the start point (0,0,0) facing +z:
 //   door across z=6 (opened by the switch tile at x=3 beside it), treasure box at z=12 (opened from z=11),
 //   poison area at x=4 and recovery crystal at x=8 on z=11, slip strip x 4.5..6.5 / z 13..20, warp at
-//   (5.5, 23) to the next floor's StartPoint, stairs at (-6, 3), enemy symbols wandering in a far corner.
+//   (5.5, 23) to the next floor's StartPoint, stairs at (-6, 3), enemy symbols wandering in far corners (one
+//   for the tutorial's forced encounter), the controls tutorial window.
 using System;
 using UnityEngine;
 
@@ -50,6 +51,7 @@ public static partial class Scenes
 		Common();
 		Make("/GameCommon/FieldUI/FieldCtrl", typeof(UIStick), typeof(UIMap));
 		Make("/GameCommon/FieldUI/Fog", typeof(UIFog));
+		Make("/GameCommon/FieldUI/HowToControl", typeof(HowToControl));
 		AddBattleUI();
 		AddPlayer(Vector3.zero);
 
@@ -95,6 +97,8 @@ public static partial class Scenes
 
 		// enemy symbols wandering in their areas, far from the room
 		for (int i = 0; i < 2; i++) EnemySym("EnemySymbol" + i, new Vector3(-30f + i * 8f, 0f, -30f), GameEnemyInfo.eEnemyID.eEnemy1 + i);
+		// the tutorial's forced encounter (EventManager starts its battle)
+		EnemySym("EnemySymbolForce", new Vector3(30f, 0f, -30f), GameEnemyInfo.eEnemyID.eEnemy1).m_PopType = EnemySymbol.ePopType.eEventForceBattleOnce;
 	}
 
 	// a field object's touch area: a trigger on the FieldTouch layer that PlayerAct finds under its feet
@@ -119,7 +123,7 @@ public static partial class Scenes
 		return go;
 	}
 
-	static void EnemySym(string name, Vector3 position, GameEnemyInfo.eEnemyID enemy)
+	static EnemySymbol EnemySym(string name, Vector3 position, GameEnemyInfo.eEnemyID enemy)
 	{
 		GameObject go = Make(name);
 		go.tag = "EnemySymbol";
@@ -140,6 +144,7 @@ public static partial class Scenes
 			desc.m_EneMdlType = GameEnemyInfo.eEneMdlType.eType1;
 			sym.m_InfoArray[i] = new EnemySymbol.Info { m_EneDesc = desc };
 		}
+		return sym;
 	}
 
 	// a floor's map (additive): its texture in a SpriteManager that UIMapLoad hands to UIMap

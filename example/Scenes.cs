@@ -22,6 +22,7 @@ public static partial class Scenes
 		Host.AddScene("VillageOut", VillageOut);
 		Host.AddScene("BGM_field", BGM_field);
 		Host.AddScene("Menu", Menu);
+		Host.AddScene("Ending", Ending);
 	}
 
 	// an object at a path ("A/B/C"): the missing ones on the way are made

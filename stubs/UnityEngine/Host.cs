@@ -28,10 +28,13 @@ namespace UnityEngine
 		// everything back to a fresh start: no objects, time 0, no input
 		public static void Reset()
 		{
-			foreach (GameObject go in s_Objects.ToArray()) if (go.transform.parent == null) DestroyNow(go);
+			Log = s => Console.WriteLine(s);
+			// the scene's objects first, then those kept across scenes (as a scene unload, then the quit)
+			foreach (GameObject go in s_Objects.ToArray()) if (go.transform.parent == null && !go.m_KeepOnLoad) DestroyNow(go);
+			foreach (GameObject go in s_Objects.ToArray()) if (go.transform.parent == null && !go.m_Destroyed) DestroyNow(go);
 			s_Objects.Clear(); s_DestroyQueue.Clear(); s_PendingAwake.Clear(); s_Building = false; s_DestroyLater.Clear(); s_PendingLoads.Clear();
 			Time.Reset(); Input.Reset(); QuitRequested = false;
-			Log = s => Console.WriteLine(s);
+			Random.seed = 0;
 			Application.s_LoadedLevelName = ""; Application.s_LoadedLevel = -1;
 		}
 

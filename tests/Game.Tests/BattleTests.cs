@@ -20,6 +20,7 @@ public class BattleTests
 	{
 		World.StartAt("lv1fl1");
 		UserData.Instance.NewGame();
+		UserData.Instance.GetEventData().SetCompleted(GameEventInfo.eID.eTutorialBattle, true);
 		UserData.Instance.GetEventData().SetCompleted(GameEventInfo.eID.eTutorialBattleSpark, true);
 		Gs.OutVillage(GameFieldInfo.eFieldID.eField_00_lv1fl1);
 		WaitFor(() => Gs.IsFieldMode());
@@ -62,6 +63,7 @@ public class BattleTests
 		Assert.True(Gs.IsFieldMode());
 		Assert.True(pd.GetLevel() > level);
 		Assert.False(symbol.IsAlive());
+		WaitFor(() => GameObject.Find("/Enemy") == null);	// the beaten enemy fades out
 	}
 
 	[Fact]

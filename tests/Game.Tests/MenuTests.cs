@@ -69,8 +69,8 @@ public class MenuTests
 	public void MenuOnAField()
 	{
 		List<string> shown = new List<string>();
-		World.Player.OnMessage = s => shown.Add(s);
 		World.StartAt("Village");
+		World.Player.OnMessage = s => shown.Add(s);
 		GameSystem gs = GameSystem.Instance;
 		UserData.Instance.NewGame();
 		WaitFor(() => gs.GetMode() == GameSystem.eMode.eMode_Event);

@@ -286,6 +286,9 @@ public class GameSystem : MonoBehaviour
 			 && ( m_BattleCamera == null || m_BattleCamera.IsCompletedToBeIn() ) ) {
 				m_Mode = eMode.eMode_Battle;
 				SetBattleParts( true );
+				if( EventManager.Instance.Check( GameEventInfo.eSituationType.eBattleStart ) ) {
+					StartEvent( GameEventInfo.eSituationType.eBattleStart );	// 戦闘開始のイベント（チュートリアル・最終戦）
+				}
 			}
 			break;
 
@@ -313,7 +316,8 @@ public class GameSystem : MonoBehaviour
 			break;
 
 		case eMode.eMode_BattleToField:
-			if( m_BattleCamera == null || m_BattleCamera.IsCompletedToBeOut() ) {
+			// カメラが戻り、敵が消えたら（EnemyActBase が自分のシーンを破棄する）フィールドへ
+			if( ( m_BattleCamera == null || m_BattleCamera.IsCompletedToBeOut() ) && m_BattleEnemy == null ) {
 				if( m_BattleCamera != null ) {
 					m_BattleCamera.Deactivate();
 				}
@@ -326,6 +330,9 @@ public class GameSystem : MonoBehaviour
 				m_BtlEnemyDesc = null;
 				m_TutorialBattle = false;
 				m_Mode = eMode.eMode_Field;
+				if( EventManager.Instance.Check( GameEventInfo.eSituationType.eBattleEnd ) ) {
+					StartEvent( GameEventInfo.eSituationType.eBattleEnd );		// ボス戦後のイベント
+				}
 			}
 			break;
 
@@ -520,6 +527,9 @@ public class GameSystem : MonoBehaviour
 	private void EndBattle()
 	{
 		SetBattleParts( false );
+		if( m_BattleEnemy != null ) {
+			m_BattleEnemy.Dissapear();
+		}
 		if( m_Player != null ) {
 			m_Player.ReleaseArm();
 		}
