@@ -12,7 +12,14 @@ public static class Program
 			?? Path.Combine(Path.GetTempPath(), "game-data");
 		Directory.CreateDirectory(Application.persistentDataPath);
 		Scenes.Register();
-		string first = args.Length > 0 ? args[0] : Scenes.FIRST;
+		// --server: the game's server stand-in on 127.0.0.1, serving the return items (ID.dat) of this folder
+		if (Array.IndexOf(args, "--server") >= 0)
+		{
+			int port = GameServer.Start(Directory.GetCurrentDirectory(), 0);
+			Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + port);
+			Console.WriteLine("server: http://127.0.0.1:" + port);
+		}
+		string first = Array.Find(args, a => !a.StartsWith("--")) ?? Scenes.FIRST;
 		Host.Load(first);
 		Player player = new Player();
 		player.Frames(1);

@@ -37,6 +37,8 @@ public class FieldTests
 		List<string> shown = new List<string>();
 		World.StartAt("lv1fl1");
 		World.Player.OnMessage = shown.Add;
+		List<string> errors = new List<string>();
+		Host.Log = l => { if (l.StartsWith("Exception")) errors.Add(l); };
 		UserData.Instance.NewGame();
 		GameSystem.Instance.OutVillage(GameFieldInfo.eFieldID.eField_00_lv1fl1);		// as the village exit does
 		World.Player.Frames(80);
@@ -89,5 +91,6 @@ public class FieldTests
 		Assert.Equal("lv1fl2", Application.loadedLevelName);
 		Assert.Equal(GameFieldInfo.eFieldID.eField_00_lv1fl2, GameSystem.Instance.GetFieldID());
 		Assert.Equal(GameSystem.eMode.eMode_Field, GameSystem.Instance.GetMode());
+		Assert.Empty(errors);
 	}
 }

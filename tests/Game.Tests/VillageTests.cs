@@ -125,4 +125,40 @@ public class VillageTests
 		Yes();
 		WaitFor(() => Application.loadedLevelName == GameSystem.GetFieldSceneName(GameFieldInfo.GetGoOutFieldID(0)));
 	}
+	// the menu's coin shop, signed in to GREE: the billing answers unpaid, so neither the item nor the repair is given
+	[Fact]
+	public void CoinShopUnpaidGivesNothing()
+	{
+		World.StartAt("Village");
+		Scenes.NewObject(null, "BBGreeObject", typeof(BBGreeObject));	// the title's sign-in object
+		World.Player.Frames(1);
+		BBGreeObject.Instance.Login();
+		ItemData it = UserData.Instance.GetItemData();
+		GameItem.eID weapon = UserData.Instance.GetPlayerData().GetWeapon();
+		it.ConsumeWeaponEdge(weapon, 10);	// worn in the labyrinth
+		float edge = it.GetWeaponEdge(weapon);
+		WaitFor(() => Message.IsOpen);
+		for (int i = 0; i < 40 && GameSystem.Instance.GetMode() != GameSystem.eMode.eMode_Village; i++) Tap(-120, 60);
+		World.Player.Frames(10);
+
+		Tap(198, 144 - GameScreen.Header);	// the menu
+		World.Player.Frames(20);
+		Tap(90, -140);						// its shop
+		string ticket = Name(GameItem.eID.eImpKankoLimoTicket);
+		WaitFor(() => TextAt(ticket) != null);
+		Vector2 p = TextAt(ticket).Value;
+		Tap(p.x, p.y - 16);
+		Yes();
+		CloseMessage();
+		Assert.Equal(0, it.GetItemCount(GameItem.eID.eImpKankoLimoTicket));
+
+		Tap(200, 80);						// the repair tab
+		string name = Name(weapon);
+		WaitFor(() => TextAt(name) != null);
+		p = TextAt(name).Value;
+		Tap(p.x, p.y - 16);
+		Yes();
+		CloseMessage();
+		Assert.Equal(edge, it.GetWeaponEdge(weapon));
+	}
 }
