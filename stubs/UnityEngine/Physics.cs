@@ -38,7 +38,22 @@ namespace UnityEngine
 		// the nearest point of the shape to p, and whether p is inside
 		internal abstract Vector3 Closest(Vector3 p, out bool inside);
 		internal float Distance(Vector3 p) { bool inside; Vector3 c = Closest(p, out inside); return inside ? 0f : (p - c).magnitude; }
-		public Bounds bounds { get { Vector3 s = transform.lossyScale; return new Bounds(transform.position, new Vector3(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z)) * 2f); } }
+		// the world box around the shape: its nearest points from far out on each axis
+		public Bounds bounds
+		{
+			get
+			{
+				Vector3 c = transform.position, min = c, max = c; bool inside;
+				for (int axis = 0; axis < 3; axis++)
+				{
+					Vector3 far = Vector3.zero; far[axis] = 1E4f;
+					min[axis] = Closest(c - far, out inside)[axis];
+					max[axis] = Closest(c + far, out inside)[axis];
+				}
+				Bounds b = new Bounds(); b.center = (min + max) * 0.5f; b.extents = (max - min) * 0.5f;
+				return b;
+			}
+		}
 		// ray against the shape: march to the surface by the distance to it
 		public bool Raycast(Ray ray, out RaycastHit hit, float max)
 		{

@@ -143,8 +143,10 @@ public class VillageTests
 
 		Tap(198, 144 - GameScreen.Header);	// the menu
 		World.Player.Frames(20);
-		Tap(90, -140);						// its shop
+		Tap(210, -140);						// its shop (the last tab)
 		string ticket = Name(GameItem.eID.eImpKankoLimoTicket);
+		World.Player.Frames(60);
+		{ var sb = new System.Text.StringBuilder(GameSystem.Instance.GetMode() + " " + Application.loadedLevelName + " " + (GameObject.Find("/MenuUI")!=null) + " ticket=" + ticket + "\n"); foreach (GUIText g in UnityEngine.Object.FindObjectsOfType(typeof(GUIText))) sb.Append(g.name + " " + g.enabled + " [" + g.text + "] " + g.transform.position + "\n"); System.IO.File.WriteAllText("/tmp/village2-dbg.txt", sb.ToString()); }
 		WaitFor(() => TextAt(ticket) != null);
 		Vector2 p = TextAt(ticket).Value;
 		Tap(p.x, p.y - 16);

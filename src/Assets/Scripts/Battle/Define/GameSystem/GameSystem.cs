@@ -433,6 +433,7 @@ public class GameSystem : MonoBehaviour
 		m_FieldID = GameFieldInfo.eFieldID.eVillage;
 		m_Mode = eMode.eMode_Village;
 		m_ModeBack = eMode.eMode_Village;
+		m_EnableSave = true;	// 村ではメニュー（セーブ）可
 		ResetRecoveryLife();
 		GetFader().FadeIn( FADE_FRAME );
 		AutoSave();
