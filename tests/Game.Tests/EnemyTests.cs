@@ -64,7 +64,7 @@ public class EnemyTests
 		Host.Log = s => System.Console.WriteLine(s);
 		GameSystem gs = GameSystem.Instance;
 		UserData.Instance.NewGame();
-		UserData.Instance.GetEventData().SetCompleted(GameEventInfo.eID.eTutorialBattleDefence, true);
+		UserData.Instance.GetEventData().SetCompleted(GameEventInfo.eID.eTutorialBattle, true);
 		UserData.Instance.GetEventData().SetCompleted(GameEventInfo.eID.eTutorialBattleSpark, true);
 		gs.OutVillage(GameFieldInfo.eFieldID.eField_00_lv1fl1);
 		for (int i = 0; i < 200 && gs.GetMode() != GameSystem.eMode.eMode_Field; i++) World.Player.Frames(1);
