@@ -19,8 +19,8 @@ public static class Program
 			Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + port);
 			Console.WriteLine("server: http://127.0.0.1:" + port);
 		}
-		string first = Array.Find(args, a => !a.StartsWith("--")) ?? Scenes.FIRST;
-		Host.Load(first);
+		// always the program's start, the title with its licence check
+		Host.Load(Scenes.FIRST);
 		Player player = new Player();
 		player.Frames(1);
 		player.Report();

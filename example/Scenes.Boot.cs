@@ -26,7 +26,7 @@ public static partial class Scenes
 
 		NewObject(ui.transform, "MessageWindow", typeof(MessageWindow)).GetComponent<MessageWindow>().m_GUITextPrefab = GuiTextPrefab("MessageText");
 		NewObject(common.transform, "DrawText", typeof(DrawTextControll)).GetComponent<DrawTextControll>().m_Prefab = GuiTextPrefab("Text");
-		//NewObject(common.transform, "GameSave", typeof(GameSave));	// every save (menu, autosave, shops) goes through it
+		NewObject(common.transform, "GameSave", typeof(GameSave));	// every save (menu, autosave, shops) goes through it
 
 		GameObject fader = Host.NewPrefab("Fader");
 		AddSpriteManager(fader, 2, 2);

@@ -22,8 +22,8 @@ public class EventTests
 		for (int i = 0; i < 40 && Gs.GetMode() == GameSystem.eMode.eMode_Event; i++)
 		{
 			World.Player.Frames(6);
-			if (until != null && World.Player.Message == until) { World.Player.Tap(400, 300); return; }	// the typing done: the buttons
-			World.Player.Tap(400, 300);
+			if (until != null && World.Player.Message == until) { World.Player.Tap(240, 220); return; }	// the typing done: the buttons
+			World.Player.Tap(240, 220);
 		}
 		Assert.Null(until);
 	}

@@ -61,7 +61,7 @@ public class MenuTests
 	static void Page(MenuCtrl.eMenu page)
 	{
 		if (page == MenuCtrl.eMenu.eHelp) Tap(126, 142 - GameScreen.Header);
-		else Tap(-210 + 60 * (page == MenuCtrl.eMenu.eSystem ? 6 : (int)page), -140);
+		else Tap(-210 + 60 * (page == MenuCtrl.eMenu.eSystem ? 6 : (int)page), -140);	// the system tab sits 7th
 		World.Player.Frames(5);
 	}
 
@@ -73,6 +73,7 @@ public class MenuTests
 		World.Player.OnMessage = s => shown.Add(s);
 		GameSystem gs = GameSystem.Instance;
 		UserData.Instance.NewGame();
+		UserData.Instance.GetSystemData().m_AutoSave = false;	// the slot holds only what the menu saves
 		WaitFor(() => gs.GetMode() == GameSystem.eMode.eMode_Event);
 		for (int i = 0; i < 60 && gs.GetMode() != GameSystem.eMode.eMode_Village; i++) World.Player.Tap(240, 160);
 		gs.OutVillage(GameFieldInfo.eFieldID.eField_00_lv1fl1);
@@ -116,6 +117,7 @@ public class MenuTests
 
 		// system: save into the slot, then back to the title
 		Page(MenuCtrl.eMenu.eSystem);
+		Assert.Null(Shown("LV: "));
 		Tap(-150, 36);
 		Yes();
 		WaitFor(() => Shown("LV: " + pd.GetLevel()) != null);

@@ -1,5 +1,6 @@
 // Issue 11: in the village, the shop buys and sells for gold (not beyond the gold held), the quest board
-// takes a request and its report, and the player sets out for the labyrinth's first floor.
+// takes a request and its report, and the player sets out for the labyrinth's first floor; the menu's coin shop
+// (paid items, repair) gives nothing while the GREE billing answers unpaid.
 using System;
 using System.Reflection;
 using UnityEngine;
@@ -125,7 +126,8 @@ public class VillageTests
 		Yes();
 		WaitFor(() => Application.loadedLevelName == GameSystem.GetFieldSceneName(GameFieldInfo.GetGoOutFieldID(0)));
 	}
-	// the menu's coin shop, signed in to GREE: the billing answers unpaid, so neither the item nor the repair is given
+
+	// the field menu's coin shop, signed in to GREE: the billing answers unpaid, so neither the item nor the repair is given
 	[Fact]
 	public void CoinShopUnpaidGivesNothing()
 	{
@@ -133,20 +135,23 @@ public class VillageTests
 		Scenes.NewObject(null, "BBGreeObject", typeof(BBGreeObject));	// the title's sign-in object
 		World.Player.Frames(1);
 		BBGreeObject.Instance.Login();
+		GameSystem gs = GameSystem.Instance;
+		UserData.Instance.NewGame();
+		UserData.Instance.GetEventData().SetCompleted(GameEventInfo.eID.eTutorialImp, true);	// the imp has been met
+		WaitFor(() => gs.GetMode() == GameSystem.eMode.eMode_Event);
+		for (int i = 0; i < 60 && gs.GetMode() != GameSystem.eMode.eMode_Village; i++) World.Player.Tap(240, 160);
+		gs.OutVillage(GameFieldInfo.eFieldID.eField_00_lv1fl1);
+		WaitFor(() => gs.GetMode() == GameSystem.eMode.eMode_Field);
 		ItemData it = UserData.Instance.GetItemData();
 		GameItem.eID weapon = UserData.Instance.GetPlayerData().GetWeapon();
 		it.ConsumeWeaponEdge(weapon, 10);	// worn in the labyrinth
 		float edge = it.GetWeaponEdge(weapon);
-		WaitFor(() => Message.IsOpen);
-		for (int i = 0; i < 40 && GameSystem.Instance.GetMode() != GameSystem.eMode.eMode_Village; i++) Tap(-120, 60);
-		World.Player.Frames(10);
 
+		World.Player.Frames(10);
 		Tap(198, 144 - GameScreen.Header);	// the menu
-		World.Player.Frames(20);
+		World.Player.Frames(30);
 		Tap(210, -140);						// its shop (the last tab)
 		string ticket = Name(GameItem.eID.eImpKankoLimoTicket);
-		World.Player.Frames(60);
-		{ var sb = new System.Text.StringBuilder(GameSystem.Instance.GetMode() + " " + Application.loadedLevelName + " " + (GameObject.Find("/MenuUI")!=null) + " ticket=" + ticket + "\n"); foreach (GUIText g in UnityEngine.Object.FindObjectsOfType(typeof(GUIText))) sb.Append(g.name + " " + g.enabled + " [" + g.text + "] " + g.transform.position + "\n"); System.IO.File.WriteAllText("/tmp/village2-dbg.txt", sb.ToString()); }
 		WaitFor(() => TextAt(ticket) != null);
 		Vector2 p = TextAt(ticket).Value;
 		Tap(p.x, p.y - 16);
