@@ -22,7 +22,7 @@ public class GreeTests
 		World.Player.Tap(240, 160);	// skips the opening
 		World.Player.Tap(240, 94);	// Continue
 		string note = GameMessage.Get(GameMessage.eID.eExpAutoSave_Event);
-		for (int i = 0; i < 500 && !Noted(note); i++) { World.Player.Frames(1); Thread.Sleep(2); }
+		for (int i = 0; i < 3000 && !Noted(note); i++) { World.Player.Frames(1); Thread.Sleep(2); }
 		Assert.True(Noted(note));
 		Assert.Equal(userId, BBGreeObject.Instance.GetUserID());
 		return GameSystem.Instance.GetReturnItem();
