@@ -1,6 +1,7 @@
 // Issue 11: in the village, the shop buys and sells for gold (not beyond the gold held), the quest board
 // takes a request and its report, and the player sets out for the labyrinth's first floor; the menu's coin shop
-// (paid items, repair) gives nothing while the GREE billing answers unpaid.
+// (paid items, repair) gives nothing while the GREE billing answers unpaid; the enchant shop, with no photos on the
+// device, says so and enchants nothing.
 using System;
 using System.Reflection;
 using UnityEngine;
@@ -167,5 +168,33 @@ public class VillageTests
 		Yes();
 		CloseMessage();
 		Assert.Equal(edge, it.GetWeaponEdge(weapon));
+	}
+
+	// the shop's enchant tab, signed in to GREE: the device has no photos, so the player is told so and nothing is bought or paid
+	[Fact]
+	public void EnchantShopWithoutPhotos()
+	{
+		World.StartAt("Village");
+		Scenes.NewObject(null, "BBGreeObject", typeof(BBGreeObject));	// the title's sign-in object
+		World.Player.Frames(1);
+		BBGreeObject.Instance.Login();
+		PlayerData pd = UserData.Instance.GetPlayerData();
+		pd.SetMoney(500);
+		WaitFor(() => Message.IsOpen);
+		for (int i = 0; i < 40 && GameSystem.Instance.GetMode() != GameSystem.eMode.eMode_Village; i++) Tap(-120, 60);
+		World.Player.Frames(10);
+		ItemData it = UserData.Instance.GetItemData();
+		Func<int> enchants = () => { int n = 0; foreach (ItemData.Enchant[] a in new[] { it.m_EnchantAtk, it.m_EnchantDef, it.m_EnchantAtkFollow, it.m_EnchantAp, it.m_EnchantInvincible }) foreach (ItemData.Enchant e in a) n += e.m_Count; return n; };
+		int held = enchants();
+
+		Tap(-60, -140);		// the shop
+		CloseMessage();
+		Tap(200, -140);		// its enchant tab
+		WaitFor(() => Message.IsOpen);
+		Assert.Equal(GameMessage.Get(GameMessage.eID.eNoPhoto), World.Player.Message.TrimEnd());
+		CloseMessage();
+		Assert.Equal(500u, pd.GetMoney());
+		Assert.Equal(held, enchants());
+		Assert.NotEqual(BBGreeObject.ePayment.eDone, BBGreeObject.Instance.PaymentStatus());
 	}
 }
