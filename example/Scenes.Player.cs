@@ -82,7 +82,8 @@ public static partial class Scenes
 		damage.AddComponent<DamagePlate>();
 		Make("StaggerRing/ring", typeof(MeshRenderer));
 		Make("StaggerRing", typeof(StaggerRing));
-		Make("Bomb/blast", typeof(MeshRenderer));
+		// Bomb.LateUpdate lights one of 12 blast frames at a time: the core, the flash, then a loop of 10
+		for (int i = 0; i < 12; i++) Make("Bomb/blast" + i.ToString("00"), typeof(MeshRenderer));
 		Sound("Bomb/SE_bom", 1f);
 		Sound("Bomb/SE_boming", 1f);
 		Make("Bomb", typeof(Bomb));

@@ -1,6 +1,7 @@
 // Issue 10: on a field the player walks into an enemy symbol; the battle is fought with drags across the
 // enemy until it is down, and the result adds experience (levels when due) and gold; or the enemy wins and
-// the game over screen leads back to the title.
+// the game over screen leads back to the title. In a battle the player also guards with the shield plate (two
+// fingers), drinks a potion, throws the bomb and runs away with a run-away ball, each through its icon.
 using System;
 using UnityEngine;
 using Xunit;
@@ -79,5 +80,59 @@ public class BattleTests
 		World.Player.Frames(20);
 		World.Player.Tap(240, 50);
 		WaitFor(() => Application.loadedLevelName == GameSystem.SCENE_TITLE);
+	}
+
+	// two fingers held down at x (the shield follows the rightmost) until done, then lifted
+	static void Hold(float x, Func<bool> done)
+	{
+		Touch a = new Touch(), b = new Touch();
+		a.fingerId = 0; a.position = new Vector2(x, 200); a.phase = TouchPhase.Began;
+		b.fingerId = 1; b.position = new Vector2(x - 30, 120); b.phase = TouchPhase.Began;
+		for (int i = 0; i < 600 && !done(); i++)
+		{
+			Input.SetTouches(a, b);
+			Host.Step();
+			a.phase = b.phase = TouchPhase.Stationary;
+		}
+		World.Player.Frames(2);
+		Assert.True(done());
+	}
+
+	[Fact]
+	public void GuardPotionBombAndRunAway()
+	{
+		EnemyActBase enemy = Encounter();
+		EnemySymbol symbol = Gs.GetBattleEnemySymbol();
+		PlayerAct player = Gs.GetPlayer();
+		ItemData items = UserData.Instance.GetItemData();
+		AudioSource guardSe = GameObject.Find("Player/SE/SE_grd").GetComponent<AudioSource>();
+
+		// an unguarded hit hurts
+		int hp = player.GetHp();
+		WaitFor(() => player.GetHp() < hp, 900);
+		hp = player.GetHp();
+
+		// the shield slid to the right end guards the next hit: it costs nothing
+		Hold(470, () => guardSe.isPlaying);
+		Assert.Equal(hp, player.GetHp());
+
+		// the potion icon (top left) heals
+		int potions = items.GetItemCount(GameItem.eID.ePortionS);
+		World.Player.Tap(56, 272);
+		Assert.True(player.GetHp() > hp);
+		Assert.Equal(potions - 1, items.GetItemCount(GameItem.eID.ePortionS));
+
+		// the bomb icon (bottom right) blasts the enemy
+		int enemyHp = enemy.GetHp();
+		World.Player.Tap(432, 24);
+		WaitFor(() => !Gs.GetBomb().IsActivate());
+		Assert.True(enemy.GetHp() < enemyHp);
+
+		// the battle item (bottom left): its arrow to the run-away ball, then its icon until the ball works
+		World.Player.Tap(100, 26);
+		for (int i = 0; i < 3 && Gs.IsBattleMode(); i++) World.Player.Tap(56, 32);
+		WaitFor(() => Gs.IsFieldMode());
+		Assert.True(items.GetItemCount(GameItem.eID.eRunAwayBall) < 3);
+		Assert.True(symbol.IsAlive());	// escaped, not beaten
 	}
 }

@@ -1,5 +1,6 @@
 // Issue 12: on a field floor the menu opens: the status page shows the player's data, the equip page equips
-// another weapon, the item page uses a potion, the help pages through a tutorial, the system page saves into
+// another weapon, the item page uses a potion, the help pages through a tutorial, the key items page lists a key
+// item, the option page raises the message speed, the menu closes to the field and opens again, the system page saves into
 // the slot (which then shows date, play time, level and place) and goes back to the title.
 using System;
 using System.Collections.Generic;
@@ -61,7 +62,7 @@ public class MenuTests
 	static void Page(MenuCtrl.eMenu page)
 	{
 		if (page == MenuCtrl.eMenu.eHelp) Tap(126, 142 - GameScreen.Header);
-		else Tap(-210 + 60 * (page == MenuCtrl.eMenu.eSystem ? 6 : (int)page), -140);	// the system tab sits 7th
+		else Tap(-210 + 60 * (page == MenuCtrl.eMenu.eSystem ? 6 : page == MenuCtrl.eMenu.eOption ? 5 : (int)page), -140);	// option 6th, system 7th
 		World.Player.Frames(5);
 	}
 
@@ -81,6 +82,7 @@ public class MenuTests
 		PlayerData pd = UserData.Instance.GetPlayerData();
 		ItemData it = UserData.Instance.GetItemData();
 		it.AddItem(GameItem.eID.eSword02);	// found on the way
+		it.AddItem(GameItem.eID.eResearchGroupDiary);
 		pd.SetHp(100);						// and hurt
 
 		// the menu button beside the map: the status page
@@ -114,6 +116,21 @@ public class MenuTests
 		for (int i = 0; i < 8 && Message.IsOpen; i++) { World.Player.Frames(10); Tap(-120, 60); }
 		Assert.Equal(new[] { GameMessage.eID.eMsgTutorialField0, GameMessage.eID.eMsgTutorialField1, GameMessage.eID.eMsgTutorialField2,
 			GameMessage.eID.eMsgTutorialField3 }.Select(id => GameMessage.Get(id)), shown);
+
+		// key items: the diary; option: the message speed one up (the row's + button)
+		Page(MenuCtrl.eMenu.eKeyItem);
+		Assert.NotNull(Shown(Name(GameItem.eID.eResearchGroupDiary)));
+		Page(MenuCtrl.eMenu.eOption);
+		int speed = UserData.Instance.GetSystemData().m_MessSpeed;
+		Tap(OptionSetting.PLUS_X, OptionSetting.GetRowY(OptionSetting.eRow.eMessSpeed));
+		Assert.Equal(speed + 1, UserData.Instance.GetSystemData().m_MessSpeed);
+
+		// back to the field, and the menu again
+		Tap(198, 142 - GameScreen.Header);
+		WaitFor(() => gs.GetMode() == GameSystem.eMode.eMode_Field && GameObject.Find("/MenuUI") == null);
+		World.Player.Frames(10);
+		Tap(198, 144 - GameScreen.Header);
+		WaitFor(() => Row("Param0") != null);
 
 		// system: save into the slot, then back to the title
 		Page(MenuCtrl.eMenu.eSystem);

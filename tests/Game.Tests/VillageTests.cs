@@ -1,7 +1,7 @@
 // Issue 11: in the village, the shop buys and sells for gold (not beyond the gold held), the quest board
 // takes a request and its report, and the player sets out for the labyrinth's first floor; the menu's coin shop
 // (paid items, repair) gives nothing while the GREE billing answers unpaid; the enchant shop, with no photos on the
-// device, says so and enchants nothing.
+// device, says so and enchants nothing; the bar lists the GREE friends and lends a friend's bomb.
 using System;
 using System.Reflection;
 using UnityEngine;
@@ -196,5 +196,40 @@ public class VillageTests
 		Assert.Equal(500u, pd.GetMoney());
 		Assert.Equal(held, enchants());
 		Assert.NotEqual(BBGreeObject.ePayment.eDone, BBGreeObject.Instance.PaymentStatus());
+	}
+
+	// the bar, signed in to GREE with two friends: after its tutorial the friends are listed, and a bomb borrowed from the second is held
+	[Fact]
+	public void BarBorrowsBombFromFriend()
+	{
+		string friends = Environment.GetEnvironmentVariable("GREE_FRIENDS");
+		Environment.SetEnvironmentVariable("GREE_FRIENDS", "20001:Alice,20002:Bob");
+		try
+		{
+			World.StartAt("Village");
+			Scenes.NewObject(null, "BBGreeObject", typeof(BBGreeObject));	// the title's sign-in object
+			World.Player.Frames(1);
+			BBGreeObject.Instance.Login();
+			WaitFor(() => Message.IsOpen);
+			for (int i = 0; i < 40 && GameSystem.Instance.GetMode() != GameSystem.eMode.eMode_Village; i++) Tap(-120, 60);
+			World.Player.Frames(10);
+			BombData bombs = UserData.Instance.GetBombData();
+			Assert.False(UserData.Instance.GetEventData().IsCompleted(GameEventInfo.eID.eTutorialBar));
+
+			Tap(180, -140);		// the bar: its welcome, then its tutorial, told to its end
+			WaitFor(() => Message.IsOpen);
+			for (int i = 0; i < 60 && (Message.IsOpen || GameSystem.Instance.GetMode() != GameSystem.eMode.eMode_Village); i++) Tap(-120, 60);
+			Assert.True(UserData.Instance.GetEventData().IsCompleted(GameEventInfo.eID.eTutorialBar));
+			WaitFor(() => BBGreeObject.Instance.GetFriendsTotal() == 2);
+			World.Player.Frames(30);	// the friends' pictures and names fade in
+			Tap(0, 8);			// the second friend's picture
+			World.Player.Frames(5);
+			Assert.Equal("20002", bombs.GetUserID(BombData.eBombSlot.eFriend0));
+			Assert.Equal("Bob", bombs.GetUserName(BombData.eBombSlot.eFriend0));
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("GREE_FRIENDS", friends);
+		}
 	}
 }
