@@ -6,20 +6,16 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
-	public enum AnimationBlendMode { Blend, Additive }
 
 	public partial class AnimationClip : Object
 	{
 		public float length = 1f;
-		public float frameRate = 30f;
 		public WrapMode wrapMode;
 		public AnimationClip() { }
 		public AnimationClip(string name, float length) { this.name = name; this.length = length; }
 	}
 
-	public partial class AnimationState : TrackedReference
+	public partial class AnimationState
 	{
 		internal Animation m_Owner;
 		public string name;
@@ -28,27 +24,18 @@ namespace UnityEngine
 		public bool enabled;
 		public WrapMode wrapMode;
 		public int layer;
-		public AnimationBlendMode blendMode;
-		public float normalizedTime { get { return length > 0f ? time / length : 0f; } set { time = value * length; } }
-		public float normalizedSpeed { get { return length > 0f ? speed / length : 0f; } set { speed = value * length; } }
 		internal WrapMode Wrap { get { return wrapMode != WrapMode.Default ? wrapMode : (m_Owner.wrapMode != WrapMode.Default ? m_Owner.wrapMode : clip.wrapMode); } }
-		public void AddMixingTransform(Transform mix) { }
-		public void AddMixingTransform(Transform mix, bool recursive) { }
 	}
-	public partial class TrackedReference { }
 
 	public partial class Animation : Behaviour, IEnumerable, IFrameUpdate
 	{
 		internal List<AnimationState> m_States = new List<AnimationState>();
 		readonly List<AnimationState> m_Queue = new List<AnimationState>();
 		public AnimationClip clip;
-		public bool playAutomatically = true, animatePhysics;
 		public WrapMode wrapMode = WrapMode.Default;
 
 		public AnimationState this[string name] { get { return m_States.Find(s => s.name == name); } }
 		public IEnumerator GetEnumerator() { return m_States.ToArray().GetEnumerator(); }
-		public int GetClipCount() { return m_States.Count; }
-		public AnimationClip GetClip(string name) { AnimationState s = this[name]; return s != null ? s.clip : null; }
 
 		public void AddClip(AnimationClip c, string name)
 		{
@@ -57,9 +44,6 @@ namespace UnityEngine
 			s.clip = c; s.length = c.length;
 			if (clip == null) clip = c;
 		}
-		public void AddClip(AnimationClip c, string name, int first, int last) { AddClip(c, name); }
-		public void RemoveClip(string name) { m_States.RemoveAll(s => s.name == name); }
-		public void RemoveClip(AnimationClip c) { m_States.RemoveAll(s => s.clip == c); }
 		AnimationState State(string name)
 		{
 			AnimationState s = this[name];
@@ -70,40 +54,25 @@ namespace UnityEngine
 		public bool isPlaying { get { return m_States.Exists(s => s.enabled); } }
 		public bool IsPlaying(string name) { AnimationState s = this[name]; return (s != null && s.enabled) || m_Queue.Exists(q => q.name == name + " - Queued Clone"); }
 		public bool Play() { return clip != null && Play(clip.name); }
-		public bool Play(PlayMode mode) { return Play(); }
-		public bool Play(string name) { return Play(name, PlayMode.StopSameLayer); }
-		public bool Play(string name, PlayMode mode)
+		public bool Play(string name)
 		{
 			AnimationState s = State(name);
-			foreach (AnimationState o in m_States) if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) { o.enabled = false; o.time = 0f; o.weight = 0f; }
+			foreach (AnimationState o in m_States) if (o != s && o.layer == s.layer) { o.enabled = false; o.time = 0f; o.weight = 0f; }
 			s.enabled = true; s.weight = 1f;
 			if (s.time >= s.length && s.Wrap != WrapMode.Loop) s.time = 0f;
 			return true;
 		}
-		public void CrossFade(string name) { CrossFade(name, 0.3f, PlayMode.StopSameLayer); }
-		public void CrossFade(string name, float fade) { CrossFade(name, fade, PlayMode.StopSameLayer); }
-		public void CrossFade(string name, float fade, PlayMode mode) { AnimationState s = State(name); if (!s.enabled) s.time = 0f; Play(name, mode); }
-		public void Blend(string name) { Blend(name, 1f, 0.3f); }
-		public void Blend(string name, float target) { Blend(name, target, 0.3f); }
-		public void Blend(string name, float target, float fade) { AnimationState s = State(name); s.enabled = true; s.weight = target; }
-		public AnimationState PlayQueued(string name) { return PlayQueued(name, QueueMode.CompleteOthers, PlayMode.StopSameLayer); }
-		public AnimationState PlayQueued(string name, QueueMode q) { return PlayQueued(name, q, PlayMode.StopSameLayer); }
-		public AnimationState PlayQueued(string name, QueueMode q, PlayMode mode)
+		public void CrossFade(string name, float fade) { AnimationState s = State(name); if (!s.enabled) s.time = 0f; Play(name); }
+		public AnimationState PlayQueued(string name)
 		{
 			AnimationState src = State(name);
-			if (q == QueueMode.PlayNow || !isPlaying) { src.time = 0f; Play(name, mode); return src; }
+			if (!isPlaying) { src.time = 0f; Play(name); return src; }
 			AnimationState s = new AnimationState();
 			s.m_Owner = this; s.name = name + " - Queued Clone"; s.clip = src.clip; s.length = src.length; s.wrapMode = src.wrapMode; s.speed = src.speed;
 			m_Queue.Add(s);
 			return s;
 		}
-		public AnimationState CrossFadeQueued(string name) { return PlayQueued(name); }
-		public AnimationState CrossFadeQueued(string name, float fade, QueueMode q) { return PlayQueued(name, q); }
 		public void Stop() { foreach (AnimationState s in m_States) { s.enabled = false; s.time = 0f; } m_Queue.Clear(); }
-		public void Stop(string name) { AnimationState s = this[name]; if (s != null) { s.enabled = false; s.time = 0f; } }
-		public void Rewind() { foreach (AnimationState s in m_States) s.time = 0f; }
-		public void Rewind(string name) { AnimationState s = this[name]; if (s != null) s.time = 0f; }
-		public void Sample() { }
 
 		void IFrameUpdate.FrameUpdate(float dt)
 		{
@@ -129,11 +98,8 @@ namespace UnityEngine
 		internal override void CopyFieldsTo(Object dst, Dictionary<Object, Object> map)
 		{
 			Animation a = (Animation)dst;
-			a.clip = clip; a.playAutomatically = playAutomatically; a.wrapMode = wrapMode; a.m_Enabled = m_Enabled;
+			a.clip = clip; a.wrapMode = wrapMode; a.m_Enabled = m_Enabled;
 			foreach (AnimationState s in m_States) { a.AddClip(s.clip, s.name); a[s.name].wrapMode = s.wrapMode; a[s.name].speed = s.speed; a[s.name].layer = s.layer; }
 		}
 	}
-
-	// Unity 4 Animator is unused by the game's logic but named
-	public partial class Animator : Behaviour { public float speed = 1f; }
 }

@@ -35,7 +35,7 @@ namespace UnityEngine
 			s_Objects.Clear(); s_DestroyQueue.Clear(); s_PendingAwake.Clear(); s_Building = false; s_DestroyLater.Clear(); s_PendingLoads.Clear();
 			Time.Reset(); Input.Reset(); QuitRequested = false;
 			Random.seed = 0;
-			Application.s_LoadedLevelName = ""; Application.s_LoadedLevel = -1;
+			Application.s_LoadedLevelName = "";
 		}
 
 		// loads a scene now, as the first scene of a run
@@ -95,8 +95,6 @@ namespace UnityEngine
 				foreach (GameObject go in s_Objects.ToArray())
 					if (!go.m_Destroyed && go.transform.parent == null && !go.m_KeepOnLoad) DestroyNow(go);
 				Application.s_LoadedLevelName = name;
-				Application.s_LoadedLevel = Application.LevelIndex(name);
-				Time.s_LevelLoadTime = Time.time;
 			}
 			Action build;
 			if (s_Scenes.TryGetValue(name, out build)) Build(build);

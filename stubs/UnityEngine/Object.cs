@@ -16,7 +16,6 @@ namespace UnityEngine
 		string m_Name = "";
 
 		public virtual string name { get { return m_Name; } set { m_Name = value ?? ""; } }
-		public int GetInstanceID() { return m_InstanceID; }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 		public override bool Equals(object o) { return this == (o as Object); }
 		public override int GetHashCode() { return m_InstanceID; }
@@ -111,11 +110,6 @@ namespace UnityEngine
 			m_ActiveSelf = value;
 			if (value && activeInHierarchy) Host.AwakeTree(this);
 		}
-		public void SetActiveRecursively(bool value)
-		{
-			foreach (Transform t in transform.AllInTree()) t.gameObject.m_ActiveSelf = value;
-			if (value && activeInHierarchy) Host.AwakeTree(this);
-		}
 		public bool CompareTag(string t) { return tag == t; }
 
 		public Component AddComponent(Type t)
@@ -158,23 +152,14 @@ namespace UnityEngine
 		}
 		public T GetComponentInParent<T>() { for (Transform t = transform; t != null; t = t.parent) { T c = t.gameObject.GetComponent<T>(); if (c != null) return c; } return default(T); }
 
-		public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string method, SendMessageOptions o) { SendMessage(method, null, o); }
-		public void SendMessage(string method, object value, SendMessageOptions o)
+		public void SendMessage(string method, object value)
 		{
 			foreach (Component c in m_Components.ToArray())
 				if (c is MonoBehaviour && !c.m_Destroyed) Host.Call(c, method, value);
 		}
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions o = SendMessageOptions.RequireReceiver)
-		{
-			foreach (Transform t in transform.AllInTree()) t.gameObject.SendMessage(method, value, o);
-		}
 
 		public static GameObject Find(string name) { return Host.Find(name); }
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject FindGameObjectWithTag(string tag) { foreach (GameObject go in Host.AllObjects()) if (go.tag == tag && go.activeInHierarchy) return go; return null; }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { List<GameObject> l = new List<GameObject>(); foreach (GameObject go in Host.AllObjects()) if (go.tag == tag && go.activeInHierarchy) l.Add(go); return l.ToArray(); }
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
@@ -198,8 +183,6 @@ namespace UnityEngine
 		public Component GetComponent(Type t) { return m_GameObject.GetComponent(t); }
 		public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
 		public Component GetComponent(string t) { return m_GameObject.GetComponent(t); }
-		public Component[] GetComponents(Type t) { return m_GameObject.GetComponents(t); }
-		public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
 		public Component GetComponentInChildren(Type t) { return m_GameObject.GetComponentInChildren(t); }
 		public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(); }
@@ -207,10 +190,6 @@ namespace UnityEngine
 		public Component[] GetComponentsInChildren(Type t) { return m_GameObject.GetComponentsInChildren(t); }
 		public Component[] GetComponentsInChildren(Type t, bool includeInactive) { return m_GameObject.GetComponentsInChildren(t, includeInactive); }
 		public T GetComponentInParent<T>() { return m_GameObject.GetComponentInParent<T>(); }
-		public void SendMessage(string method) { m_GameObject.SendMessage(method); }
-		public void SendMessage(string method, object value) { m_GameObject.SendMessage(method, value); }
-		public void SendMessage(string method, object value, SendMessageOptions o) { m_GameObject.SendMessage(method, value, o); }
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) { m_GameObject.BroadcastMessage(method, value, o); }
 
 		public Renderer renderer { get { return m_GameObject.renderer; } }
 		public Animation animation { get { return m_GameObject.animation; } }
@@ -238,13 +217,7 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(IEnumerator routine) { Coroutine c = new Coroutine(this, routine); m_Coroutines.Add(c); c.Step(); return c; }
 		public Coroutine StartCoroutine(string method) { return StartCoroutine((IEnumerator)Host.Call(this, method, null)); }
 		public Coroutine StartCoroutine(string method, object value) { return StartCoroutine((IEnumerator)Host.Call(this, method, value)); }
-		public void StopCoroutine(string method) { foreach (Coroutine c in m_Coroutines) if (c.m_Name == method) c.m_Done = true; }
-		public void StopAllCoroutines() { foreach (Coroutine c in m_Coroutines) c.m_Done = true; }
 		public void Invoke(string method, float time) { m_Invokes.Add(new KeyValuePair<string, float>(method, Time.time + time)); }
-		public void CancelInvoke() { m_Invokes.Clear(); }
-		public void CancelInvoke(string method) { m_Invokes.RemoveAll(kv => kv.Key == method); }
-		public bool IsInvoking(string method) { return m_Invokes.Exists(kv => kv.Key == method); }
-		public static void print(object message) { Debug.Log(message); }
 		internal override void CopyFieldsTo(Object dst, Dictionary<Object, Object> map)
 		{
 			base.CopyFieldsTo(dst, map);
@@ -252,20 +225,18 @@ namespace UnityEngine
 		}
 	}
 
-	public partial class YieldInstruction { }
-	public sealed partial class WaitForSeconds : YieldInstruction
+	public sealed partial class WaitForSeconds
 	{
 		internal float m_Seconds;
 		public WaitForSeconds(float seconds) { m_Seconds = seconds; }
 	}
-	public sealed partial class WaitForEndOfFrame : YieldInstruction { }
-	public sealed partial class WaitForFixedUpdate : YieldInstruction { }
+	public sealed partial class WaitForEndOfFrame { }
+	public sealed partial class WaitForFixedUpdate { }
 
-	public sealed partial class Coroutine : YieldInstruction
+	public sealed partial class Coroutine
 	{
 		readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
 		readonly MonoBehaviour m_Owner;
-		internal string m_Name;
 		internal bool m_Done;
 		object m_Wait;
 		float m_WaitUntil;
@@ -273,9 +244,6 @@ namespace UnityEngine
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			m_Owner = owner;
-			m_Name = routine == null ? "" : routine.GetType().Name;
-			int lt = m_Name.IndexOf('<'), gt = m_Name.IndexOf('>');
-			if (lt >= 0 && gt > lt) m_Name = m_Name.Substring(lt + 1, gt - lt - 1);
 			if (routine != null) m_Stack.Push(routine); else m_Done = true;
 		}
 		internal bool IsDone { get { return m_Done; } }
@@ -309,8 +277,5 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string m) { } }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 }

@@ -5,8 +5,6 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic }
-	public enum ForceMode { Force, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
-	public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
 	[System.Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 
 	public partial struct RaycastHit
@@ -17,14 +15,6 @@ namespace UnityEngine
 		public Collider collider { get { return m_Collider; } }
 		public Transform transform { get { return m_Collider != null ? m_Collider.transform : null; } }
 		public Rigidbody rigidbody { get { return m_Collider != null ? m_Collider.attachedRigidbody : null; } }
-	}
-
-	public partial struct LayerMask
-	{
-		public int value;
-		public static implicit operator int(LayerMask m) { return m.value; }
-		public static implicit operator LayerMask(int v) { LayerMask m; m.value = v; return m; }
-		public static int NameToLayer(string n) { return 0; }
 	}
 
 	public abstract partial class Collider : Component
@@ -79,7 +69,6 @@ namespace UnityEngine
 	public partial class BoxCollider : Collider
 	{
 		public Vector3 center = Vector3.zero, size = Vector3.one;
-		public Vector3 extents { get { return size * 0.5f; } set { size = value * 2f; } }
 		internal override Vector3 Closest(Vector3 p, out bool inside)
 		{
 			Vector3 s = transform.lossyScale;
@@ -122,7 +111,6 @@ namespace UnityEngine
 	public partial class MeshCollider : Collider
 	{
 		public Mesh sharedMesh;
-		public bool convex;
 		internal override Vector3 Closest(Vector3 p, out bool inside)
 		{
 			Bounds b = sharedMesh != null ? sharedMesh.bounds : new Bounds(Vector3.zero, Vector3.one);
@@ -135,25 +123,18 @@ namespace UnityEngine
 
 	public partial class Rigidbody : Component
 	{
-		public bool isKinematic, useGravity = true, detectCollisions = true, freezeRotation;
-		public float mass = 1f, drag, angularDrag = 0.05f;
-		public Vector3 velocity, angularVelocity;
+		public bool isKinematic, detectCollisions = true;
+		public float drag;
+		public Vector3 velocity;
 		public CollisionDetectionMode collisionDetectionMode;
-		public RigidbodyConstraints constraints;
-		public void AddForce(Vector3 f) { velocity += f / mass * Time.deltaTime; }
-		public void AddForce(Vector3 f, ForceMode m) { velocity += m == ForceMode.VelocityChange ? f : (m == ForceMode.Impulse ? f / mass : f / mass * Time.deltaTime); }
-		public void MovePosition(Vector3 p) { transform.position = p; }
-		public void MoveRotation(Quaternion q) { transform.rotation = q; }
 		public void Sleep() { velocity = Vector3.zero; }
-		public void WakeUp() { }
 	}
 
 	public partial class ControllerColliderHit
 	{
 		internal CharacterController m_Controller;
 		internal Collider m_Collider;
-		public Vector3 point, normal, moveDirection;
-		public float moveLength;
+		public Vector3 point, normal;
 		public CharacterController controller { get { return m_Controller; } }
 		public Collider collider { get { return m_Collider; } }
 		public GameObject gameObject { get { return m_Collider.gameObject; } }
@@ -165,10 +146,7 @@ namespace UnityEngine
 	{
 		readonly HashSet<Collider> m_Inside = new HashSet<Collider>();
 		public Vector3 center = Vector3.zero;
-		public float radius = 0.5f, height = 2f, slopeLimit = 45f, stepOffset = 0.3f;
-		public Vector3 velocity;
-		public bool isGrounded;
-		public CollisionFlags collisionFlags;
+		public float radius = 0.5f, height = 2f;
 		public bool detectCollisions = true;
 		internal override Vector3 Closest(Vector3 p, out bool inside)
 		{
@@ -218,28 +196,20 @@ namespace UnityEngine
 				}
 			}
 			transform.position = pos;
-			isGrounded = (flags & CollisionFlags.Below) != 0;
-			collisionFlags = flags;
-			velocity = Time.deltaTime > 0f ? (pos - start) / Time.deltaTime : Vector3.zero;
 			foreach (Collider c in hits)
 			{
 				ControllerColliderHit h = new ControllerColliderHit();
 				h.m_Controller = this; h.m_Collider = c; h.point = c.Closest(pos, out bool _); h.normal = (pos - h.point).normalized;
-				h.moveDirection = motion.normalized; h.moveLength = motion.magnitude;
 				gameObject.SendMessage("OnControllerColliderHit", h);
 			}
 			Physics.UpdateTriggers(this, m_Inside);
 			return flags;
 		}
-		public bool SimpleMove(Vector3 speed) { Move(speed * Time.deltaTime); return isGrounded; }
 	}
 
 	public static partial class Physics
 	{
-		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		public const int DefaultRaycastLayers = -5;
-		public const int AllLayers = -1;
-		public const int IgnoreRaycastLayer = 4;
 
 		internal static List<Collider> All()
 		{
@@ -275,27 +245,14 @@ namespace UnityEngine
 			return best;
 		}
 
-		public static bool Raycast(Vector3 origin, Vector3 direction) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, Mathf.Infinity, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, distance, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int mask) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, distance, mask); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { return Raycast(new Ray(origin, direction), out hit, Mathf.Infinity, DefaultRaycastLayers); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance) { return Raycast(new Ray(origin, direction), out hit, distance, DefaultRaycastLayers); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance, int mask) { return Raycast(new Ray(origin, direction), out hit, distance, mask); }
-		public static bool Raycast(Ray ray) { RaycastHit h; return Raycast(ray, out h, Mathf.Infinity, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray, float distance) { RaycastHit h; return Raycast(ray, out h, distance, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray, float distance, int mask) { RaycastHit h; return Raycast(ray, out h, distance, mask); }
-		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, Mathf.Infinity, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { return Raycast(ray, out hit, distance, DefaultRaycastLayers); }
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int mask)
 		{
 			RaycastHit[] all = RaycastAll(ray, distance, mask);
 			hit = all.Length > 0 ? all[0] : new RaycastHit();
 			return all.Length > 0;
 		}
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float distance, int mask) { return RaycastAll(new Ray(origin, direction), distance, mask); }
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float distance) { return RaycastAll(new Ray(origin, direction), distance, DefaultRaycastLayers); }
-		public static RaycastHit[] RaycastAll(Ray ray) { return RaycastAll(ray, Mathf.Infinity, DefaultRaycastLayers); }
-		public static RaycastHit[] RaycastAll(Ray ray, float distance) { return RaycastAll(ray, distance, DefaultRaycastLayers); }
 		// every collider the ray meets, nearest first
 		public static RaycastHit[] RaycastAll(Ray ray, float distance, int mask)
 		{
@@ -310,11 +267,6 @@ namespace UnityEngine
 			l.Sort((x, y) => x.distance.CompareTo(y.distance));
 			return l.ToArray();
 		}
-		public static bool CapsuleCast(Vector3 p1, Vector3 p2, float radius, Vector3 direction) { RaycastHit h; return CapsuleCast(p1, p2, radius, direction, out h, Mathf.Infinity, DefaultRaycastLayers); }
-		public static bool CapsuleCast(Vector3 p1, Vector3 p2, float radius, Vector3 direction, out RaycastHit hit) { return CapsuleCast(p1, p2, radius, direction, out hit, Mathf.Infinity, DefaultRaycastLayers); }
-		public static bool CapsuleCast(Vector3 p1, Vector3 p2, float radius, Vector3 direction, out RaycastHit hit, float distance) { return CapsuleCast(p1, p2, radius, direction, out hit, distance, DefaultRaycastLayers); }
-		public static bool CapsuleCast(Vector3 p1, Vector3 p2, float radius, Vector3 direction, float distance, int mask) { RaycastHit h; return CapsuleCast(p1, p2, radius, direction, out h, distance, mask); }
-		public static bool CapsuleCast(Vector3 p1, Vector3 p2, float radius, Vector3 direction, float distance) { RaycastHit h; return CapsuleCast(p1, p2, radius, direction, out h, distance, DefaultRaycastLayers); }
 		// sweeps the capsule along direction in small steps; the first collider it touches
 		public static bool CapsuleCast(Vector3 p1, Vector3 p2, float radius, Vector3 direction, out RaycastHit hit, float distance, int mask)
 		{
@@ -338,10 +290,6 @@ namespace UnityEngine
 			}
 			return false;
 		}
-		public static bool CheckSphere(Vector3 p, float radius) { foreach (Collider c in All()) if (!c.isTrigger && c.Distance(p) <= radius) return true; return false; }
-		public static Collider[] OverlapSphere(Vector3 p, float radius) { List<Collider> l = new List<Collider>(); foreach (Collider c in All()) if (c.Distance(p) <= radius) l.Add(c); return l.ToArray(); }
-		public static void IgnoreCollision(Collider a, Collider b) { }
-		public static void IgnoreLayerCollision(int a, int b, bool ignore) { }
 
 		// trigger messages for a mover: OnTriggerEnter / OnTriggerExit to both sides
 		internal static void UpdateTriggers(CharacterController mover, HashSet<Collider> inside)

@@ -69,12 +69,9 @@ namespace UnityEngine
 			catch (Exception e) { m_Error = e.Message; return new byte[0]; }
 		}
 		public bool isDone { get { return m_Task.IsCompleted; } }
-		public float progress { get { return isDone ? 1f : 0f; } }
 		public string error { get { return isDone ? m_Error : null; } }
-		public byte[] bytes { get { return isDone ? m_Task.Result : new byte[0]; } }
 		public string text { get { return isDone ? Encoding.UTF8.GetString(m_Task.Result) : ""; } }
 		public Texture2D texture { get { return new Texture2D(2, 2); } }
-		public void LoadImageIntoTexture(Texture2D t) { }
 		public void Dispose() { }
 		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
 		public static string EscapeURL(string s, Encoding e) { return System.Web.HttpUtility.UrlEncode(s, e); }
