@@ -13,7 +13,7 @@ public class Player
 
 	public void Frames(int n)
 	{
-		for (int i = 0; i < n && !Host.QuitRequested; i++) { Input.SetTouches(); Host.Step(); WatchMessage(); }
+		for (int i = 0; i < n && !Host.QuitRequested; i++) Step();
 	}
 
 	// the open message window's text, when it changes
@@ -65,10 +65,11 @@ public class Player
 		Frames(2);
 	}
 
-	void Step(Touch t)
+	// one frame with these touches down (none: no touch)
+	void Step(params Touch[] touches)
 	{
 		if (Host.QuitRequested) return;
-		Input.SetTouches(t);
+		Input.SetTouches(touches);
 		Host.Step();
 		WatchMessage();
 	}

@@ -67,10 +67,7 @@ public static partial class Scenes
 		foreach (EnemyAnimBase.eSE_ID se in Enum.GetValues(typeof(EnemyAnimBase.eSE_ID)))
 		{
 			if (se == EnemyAnimBase.eSE_ID.Max) continue;
-			GameObject snd = Child(act.transform, "SE_" + se.ToString().ToLower());
-			snd.AddComponent<AudioSource>().playOnAwake = false;
-			snd.GetComponent<AudioSource>().clip = new AudioClip { name = snd.name, length = 0.5f };
-			snd.AddComponent<SndPlayer>();
+			Sound(Child(act.transform, "SE_" + se.ToString().ToLower()), 0.5f, false);
 		}
 
 		EnemyAnimBase anim = (EnemyAnimBase)act.AddComponent(GameType(kind + "Anim"));
@@ -108,27 +105,11 @@ public static partial class Scenes
 	{
 		Child(root, "Laser").AddComponent<LineRenderer>();
 		Child(root, "Laser/LaserEmitLight").AddComponent<MeshRenderer>();
-		Child(root, "E-Ball/Aura").AddComponent<MeshRenderer>().material = new Material((Shader)null) { name = "EneSymAuraMat" };
-		Child(root, "E-Ball/Core").AddComponent<MeshRenderer>();
-		Child(root, "E-Ball").AddComponent<E_Ball>();
+		GameObject ball = Child(root, "E-Ball");
+		AuraAndCore(ball.transform);
+		ball.AddComponent<E_Ball>();
 		GameObject photon = Child(root, "photon");
 		photon.AddComponent<ParticleRenderer>();
 		photon.AddComponent<ParticleEmitter>();
-	}
-
-	// the object at a path under parent ("a/b/c"): the missing ones on the way are made
-	static GameObject Child(Transform parent, string path)
-	{
-		foreach (string name in path.Split('/'))
-		{
-			Transform t = parent.Find(name);
-			if (t == null)
-			{
-				t = new GameObject(name).transform;
-				t.SetParent(parent, false);
-			}
-			parent = t;
-		}
-		return parent.gameObject;
 	}
 }

@@ -13,14 +13,10 @@ public static partial class Scenes
 		Sound(NewObject(null, "BGM_Ending"), 135f, false);
 		NewObject(null, "GameSave", typeof(GameSave));
 
-		// the desk and the book (its animation "Take 001") are made first: their Start comes before Ending's
-		GameObject desk = NewObject(null, "TitleDesk", typeof(TitleDesk));
-		NewObject(desk.transform, "Desk", typeof(MeshRenderer));
-		GameObject book = NewObject(null, "TitleBook", typeof(TitleBook));
-		NewObject(book.transform, "Book", typeof(MeshRenderer), typeof(Animation)).GetComponent<Animation>().AddClip(new AnimationClip("Take 001", 1f), "Take 001");
+		// the desk and the book are made first: their Start comes before Ending's
+		GameObject[] deskAndBook = DeskAndBook(null);
 		GameObject ending = NewObject(null, "Ending");
-		desk.transform.SetParent(ending.transform, false);
-		book.transform.SetParent(ending.transform, false);
+		foreach (GameObject go in deskAndBook) go.transform.SetParent(ending.transform, false);
 		ending.AddComponent<global::Ending>();
 	}
 }

@@ -134,8 +134,7 @@ public static partial class Scenes
 		BoxCollider area = go.AddComponent<BoxCollider>();
 		area.size = new Vector3(6f, 1f, 6f);
 		area.isTrigger = true;
-		Make(name + "/Aura", typeof(MeshRenderer)).GetComponent<MeshRenderer>().material = new Material((Shader)null) { name = "EneSymAuraMat" };
-		Make(name + "/Core", typeof(MeshRenderer));
+		AuraAndCore(go.transform);
 		EnemySymbol sym = go.AddComponent<EnemySymbol>();
 		for (int i = 0; i < sym.m_InfoArray.Length; i++)
 		{
@@ -145,6 +144,13 @@ public static partial class Scenes
 			sym.m_InfoArray[i] = new EnemySymbol.Info { m_EneDesc = desc };
 		}
 		return sym;
+	}
+
+	// an enemy symbol's look (also boss 3's energy ball): the aura (its material named as the scripts look for it) and the core
+	static void AuraAndCore(Transform parent)
+	{
+		Child(parent, "Aura").AddComponent<MeshRenderer>().material = new Material((Shader)null) { name = "EneSymAuraMat" };
+		Child(parent, "Core").AddComponent<MeshRenderer>();
 	}
 
 	// a floor's map (additive): its texture in a SpriteManager that UIMapLoad hands to UIMap

@@ -101,12 +101,5 @@ public static partial class Scenes
 		Sound("/GameCommon/FieldUI/SE/GameOver", 3f);
 	}
 
-	static void Sound(string path, float length)
-	{
-		GameObject go = Make(path);
-		AudioSource audio = go.AddComponent<AudioSource>();
-		audio.playOnAwake = false;
-		audio.clip = new AudioClip { name = go.name, length = length };
-		go.AddComponent<SndPlayer>();
-	}
+	static void Sound(string path, float length) { Sound(Make(path), length, false); }
 }

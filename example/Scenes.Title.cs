@@ -28,8 +28,16 @@ public static partial class Scenes
 		// Title with its parts: the game-start SE, the desk and the book (its animation "Take 001")
 		GameObject title = NewObject(null, "Title", typeof(Title));
 		Sound(NewObject(title.transform, "SEGameStart"), 1f, false);
-		NewObject(NewObject(title.transform, "TitleDesk", typeof(TitleDesk)).transform, "Desk", typeof(MeshRenderer));
-		GameObject book = NewObject(NewObject(title.transform, "TitleBook", typeof(TitleBook)).transform, "Book", typeof(MeshRenderer), typeof(Animation));
-		book.GetComponent<Animation>().AddClip(new AnimationClip("Take 001", 1f), "Take 001");
+		DeskAndBook(title.transform);
+	}
+
+	// the title's desk and book (its animation "Take 001"), under parent (a root when null)
+	static GameObject[] DeskAndBook(Transform parent)
+	{
+		GameObject desk = NewObject(parent, "TitleDesk", typeof(TitleDesk));
+		NewObject(desk.transform, "Desk", typeof(MeshRenderer));
+		GameObject book = NewObject(parent, "TitleBook", typeof(TitleBook));
+		NewObject(book.transform, "Book", typeof(MeshRenderer), typeof(Animation)).GetComponent<Animation>().AddClip(new AnimationClip("Take 001", 1f), "Take 001");
+		return new[] { desk, book };
 	}
 }

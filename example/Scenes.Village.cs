@@ -60,12 +60,8 @@ public static partial class Scenes
 		return Make("VillageController/" + path);
 	}
 
-	static GameObject SpriteMgr(string path)
-	{
-		GameObject go = Make(path);
-		go.AddComponent<SpriteManager>().material = new Material((Shader)null);
-		return go;
-	}
+	// a SpriteManager on the material's default texture (256 x 256)
+	static void SpriteMgr(string path) { AddSpriteManager(Make(path), 256, 256); }
 
 	static void Bgm(string path)
 	{

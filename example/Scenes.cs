@@ -28,22 +28,25 @@ public static partial class Scenes
 	// an object at a path ("A/B/C"): the missing ones on the way are made
 	public static GameObject Make(string path, params Type[] components)
 	{
-		Transform parent = null;
-		GameObject go = null;
+		GameObject go = Child(null, path);
+		foreach (Type c in components) go.AddComponent(c);
+		return go;
+	}
+
+	// the object at a path under parent (a root's path when parent is null): the missing ones on the way are made
+	static GameObject Child(Transform parent, string path)
+	{
 		foreach (string name in path.Trim('/').Split('/'))
 		{
 			Transform t = parent != null ? parent.Find(name) : Root(name);
 			if (t == null)
 			{
-				go = new GameObject(name);
-				go.transform.SetParent(parent, false);
-				t = go.transform;
+				t = new GameObject(name).transform;
+				t.SetParent(parent, false);
 			}
 			parent = t;
 		}
-		go = parent.gameObject;
-		foreach (Type c in components) go.AddComponent(c);
-		return go;
+		return parent.gameObject;
 	}
 
 	static Transform Root(string name)

@@ -41,8 +41,6 @@ namespace UnityEngine
 		// loads a scene now, as the first scene of a run
 		public static void Load(string name) { LoadScene(name, false); }
 
-		public static void Frames(int n) { for (int i = 0; i < n && !QuitRequested; i++) Step(); }
-
 		public static void Step()
 		{
 			Time.Advance();

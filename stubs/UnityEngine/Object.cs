@@ -10,7 +10,6 @@ namespace UnityEngine
 	{
 		static int s_NextID = 1;
 		internal bool m_Destroyed;
-		internal bool m_DestroyQueued;
 		internal bool m_KeepOnLoad;
 		readonly int m_InstanceID = s_NextID++;
 		string m_Name = "";
@@ -35,7 +34,6 @@ namespace UnityEngine
 		{
 			if (IsNull(o)) return;
 			if (t > 0f) { Host.DestroyLater(o, Time.time + t); return; }
-			o.m_DestroyQueued = true;
 			Host.QueueDestroy(o);
 		}
 		public static void DestroyImmediate(Object o) { if (!IsNull(o)) Host.DestroyNow(o); }

@@ -5,26 +5,16 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static World;
 
 public class BattleTests
 {
 	static GameSystem Gs { get { return GameSystem.Instance; } }
 
-	static void WaitFor(Func<bool> done, int frames = 600)
-	{
-		for (int i = 0; i < frames && !done(); i++) World.Player.Frames(1);
-		Assert.True(done());
-	}
-
 	// a new game on the first floor (the battle tutorial done), the stick pushed toward an enemy symbol
 	static EnemyActBase Encounter()
 	{
-		World.StartAt("lv1fl1");
-		UserData.Instance.NewGame();
-		UserData.Instance.GetEventData().SetCompleted(GameEventInfo.eID.eTutorialBattle, true);
-		UserData.Instance.GetEventData().SetCompleted(GameEventInfo.eID.eTutorialBattleSpark, true);
-		Gs.OutVillage(GameFieldInfo.eFieldID.eField_00_lv1fl1);
-		WaitFor(() => Gs.IsFieldMode());
+		World.OnFloor(GameFieldInfo.eFieldID.eField_00_lv1fl1, GameEventInfo.eID.eTutorialBattle, GameEventInfo.eID.eTutorialBattleSpark);
 		Transform symbol = GameObject.Find("EnemySymbol1").transform;
 		for (int i = 0; i < 20 && Gs.IsFieldMode(); i++)
 		{
@@ -34,7 +24,7 @@ public class BattleTests
 			World.Player.Drag(120, 160, 120 + stick.x, 160 + stick.y, 30);
 		}
 		Assert.Same(symbol.GetComponent<EnemySymbol>(), Gs.GetBattleEnemySymbol());
-		WaitFor(() => Gs.GetMode() == GameSystem.eMode.eMode_Battle);
+		WaitFor(() => Gs.GetMode() == GameSystem.eMode.eMode_Battle, 600);
 		return Gs.GetBattleEnemy();
 	}
 
@@ -55,7 +45,7 @@ public class BattleTests
 			World.Player.Drag(240 - 220 * dir, y + 10, 240 + 220 * dir, y - 10, 8);
 		}
 		Assert.True(enemy.IsDead());
-		WaitFor(() => Gs.GetMode() == GameSystem.eMode.eMode_BattleResult);
+		WaitFor(() => Gs.GetMode() == GameSystem.eMode.eMode_BattleResult, 600);
 		Assert.Equal(exp + (uint)enemy.GetExp(), pd.GetExp());
 		Assert.Equal(gold + (uint)enemy.GetGold(), pd.GetMoney());
 
@@ -64,7 +54,7 @@ public class BattleTests
 		Assert.True(Gs.IsFieldMode());
 		Assert.True(pd.GetLevel() > level);
 		Assert.False(symbol.IsAlive());
-		WaitFor(() => GameObject.Find("/Enemy") == null);	// the beaten enemy fades out
+		WaitFor(() => GameObject.Find("/Enemy") == null, 600);	// the beaten enemy fades out
 	}
 
 	[Fact]
@@ -79,7 +69,7 @@ public class BattleTests
 		// the game over screen's "back to title" button
 		World.Player.Frames(20);
 		World.Player.Tap(240, 50);
-		WaitFor(() => Application.loadedLevelName == GameSystem.SCENE_TITLE);
+		WaitFor(() => Application.loadedLevelName == GameSystem.SCENE_TITLE, 600);
 	}
 
 	// two fingers held down at x (the shield follows the rightmost) until done, then lifted
@@ -125,13 +115,13 @@ public class BattleTests
 		// the bomb icon (bottom right) blasts the enemy
 		int enemyHp = enemy.GetHp();
 		World.Player.Tap(432, 24);
-		WaitFor(() => !Gs.GetBomb().IsActivate());
+		WaitFor(() => !Gs.GetBomb().IsActivate(), 600);
 		Assert.True(enemy.GetHp() < enemyHp);
 
 		// the battle item (bottom left): its arrow to the run-away ball, then its icon until the ball works
 		World.Player.Tap(100, 26);
 		for (int i = 0; i < 3 && Gs.IsBattleMode(); i++) World.Player.Tap(56, 32);
-		WaitFor(() => Gs.IsFieldMode());
+		WaitFor(() => Gs.IsFieldMode(), 600);
 		Assert.True(items.GetItemCount(GameItem.eID.eRunAwayBall) < 3);
 		Assert.True(symbol.IsAlive());	// escaped, not beaten
 	}

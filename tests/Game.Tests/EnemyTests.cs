@@ -60,14 +60,8 @@ public class EnemyTests
 	// a new game on the first floor, past the battle tutorials, in battle with the first symbol made that enemy
 	static GameSystem Battle(GameEnemyInfo.eEnemyID id, GameEnemyInfo.eEneMdlType type)
 	{
-		World.StartAt("lv1fl1");
-		Host.Log = s => System.Console.WriteLine(s);
+		World.OnFloor(GameFieldInfo.eFieldID.eField_00_lv1fl1, GameEventInfo.eID.eTutorialBattle, GameEventInfo.eID.eTutorialBattleSpark);
 		GameSystem gs = GameSystem.Instance;
-		UserData.Instance.NewGame();
-		UserData.Instance.GetEventData().SetCompleted(GameEventInfo.eID.eTutorialBattle, true);
-		UserData.Instance.GetEventData().SetCompleted(GameEventInfo.eID.eTutorialBattleSpark, true);
-		gs.OutVillage(GameFieldInfo.eFieldID.eField_00_lv1fl1);
-		for (int i = 0; i < 200 && gs.GetMode() != GameSystem.eMode.eMode_Field; i++) World.Player.Frames(1);
 		EnemySymbol sym = GameObject.Find("EnemySymbol0").GetComponent<EnemySymbol>();
 		sym.GetEnemyDesc().Make(id, type, 1, 0, 1f);
 		gs.StartBattle(sym);

@@ -1,20 +1,14 @@
 // Issue 13: the events of GameEventInfo run through EventManager where the game starts them (GameSystem.StartEvent,
 // as the event touches, the village and the battles call it), page their messages by touch, take their answers
 // on the window's buttons and are marked in EventData; the last answer leads to the ending's staff roll and the title.
-using System;
 using UnityEngine;
 using Xunit;
+using static World;
 
 public class EventTests
 {
 	static GameSystem Gs { get { return GameSystem.Instance; } }
 	static EventData Events { get { return UserData.Instance.GetEventData(); } }
-
-	static void WaitFor(Func<bool> done, int frames = 300)
-	{
-		for (int i = 0; i < frames && !done(); i++) World.Player.Frames(1);
-		Assert.True(done());
-	}
 
 	// taps the window (the typing, then next / close) until the event is over or shows the given text with its buttons
 	static void Page(string until = null)
@@ -26,15 +20,6 @@ public class EventTests
 			World.Player.Tap(240, 220);
 		}
 		Assert.Null(until);
-	}
-
-	// a new game on a floor, as the village exit leads there
-	static void OnFloor(GameFieldInfo.eFieldID id)
-	{
-		World.StartAt(GameSystem.GetFieldSceneName(id));
-		UserData.Instance.NewGame();
-		Gs.OutVillage(id);
-		WaitFor(() => Gs.GetMode() == GameSystem.eMode.eMode_Field);
 	}
 
 	[Fact]

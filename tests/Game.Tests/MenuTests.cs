@@ -5,58 +5,35 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static World;
 
 public class MenuTests
 {
-	// the UI's coordinates (origin at the screen's centre) to the screen's
-	static void Tap(float x, float y) { World.Player.Tap(x + 240, y + 160); }
-
-	static void WaitFor(Func<bool> done, int frames = 300)
-	{
-		for (int i = 0; i < frames && !done(); i++) World.Player.Frames(1);
-		Assert.True(done());
-	}
-
-	static MessageWindow Message { get { return GameSystem.Instance.GetMessageWindow(); } }
-
 	// the Yes button of an open question, where it is shown
 	static void Yes()
 	{
 		WaitFor(() => Message.IsOpen);
 		World.Player.Frames(20);
-		object[] buttons = (object[])typeof(MessageWindow).GetField("m_button", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Message);
-		Rect r = (Rect)buttons[0].GetType().GetProperty("rect").GetValue(buttons[0]);
-		Tap(r.center.x, r.center.y);
+		Vector2 yes = World.YesButton();
+		Tap(yes.x, yes.y);
 		WaitFor(() => !Message.IsOpen);
 	}
 
-	// a shown text (the first that starts so) and where it is, in the UI's coordinates
-	static GUIText Shown(string text)
-	{
-		foreach (GUIText g in UnityEngine.Object.FindObjectsOfType(typeof(GUIText)))
-			if (g.enabled && g.text != null && g.text.StartsWith(text)) return g;
-		return null;
-	}
+	// a shown text (the first that starts so)
+	static GUIText Shown(string text) { return World.Shown(g => g.text != null && g.text.StartsWith(text)); }
 
 	// the text of a shown GUIText by its object's name (a row of the status)
-	static string Row(string name)
-	{
-		foreach (GUIText g in UnityEngine.Object.FindObjectsOfType(typeof(GUIText)))
-			if (g.enabled && g.name == name) return g.text;
-		return null;
-	}
+	static string Row(string name) { GUIText g = World.Shown(t => t.name == name); return g != null ? g.text : null; }
 
+	// where a shown text is, in the UI's coordinates
 	static Vector2 At(string text)
 	{
 		GUIText g = Shown(text);
 		Assert.NotNull(g);
-		return new Vector2(g.transform.position.x * 480 - 240, g.transform.position.y * 320 - 160);
+		return World.At(g);
 	}
-
-	static string Name(GameItem.eID id) { return GameMessage.Get(GameItem.GetItemInfo(id).m_NameID); }
 
 	// the menu's tabs along the bottom, the help button at the top
 	static void Page(MenuCtrl.eMenu page)
@@ -75,10 +52,7 @@ public class MenuTests
 		GameSystem gs = GameSystem.Instance;
 		UserData.Instance.NewGame();
 		UserData.Instance.GetSystemData().m_AutoSave = false;	// the slot holds only what the menu saves
-		WaitFor(() => gs.GetMode() == GameSystem.eMode.eMode_Event);
-		for (int i = 0; i < 60 && gs.GetMode() != GameSystem.eMode.eMode_Village; i++) World.Player.Tap(240, 160);
-		gs.OutVillage(GameFieldInfo.eFieldID.eField_00_lv1fl1);
-		WaitFor(() => gs.GetMode() == GameSystem.eMode.eMode_Field);
+		World.OutOfVillage();
 		PlayerData pd = UserData.Instance.GetPlayerData();
 		ItemData it = UserData.Instance.GetItemData();
 		it.AddItem(GameItem.eID.eSword02);	// found on the way
@@ -86,23 +60,22 @@ public class MenuTests
 		pd.SetHp(100);						// and hurt
 
 		// the menu button beside the map: the status page
-		World.Player.Frames(10);
-		Tap(198, 144 - GameScreen.Header);
+		World.OpenMenu();
 		WaitFor(() => Row("Param1") == "100 / " + pd.GetHpMax());
 		Assert.Equal(pd.GetLevel().ToString(), Row("Param0"));
 		Assert.NotNull(Shown(MapData.GetLocationName(GameFieldInfo.eFieldID.eField_00_lv1fl1)));
 
 		// equip: the long sword in place of the short one
 		Page(MenuCtrl.eMenu.eEquip);
-		Vector2 p = At(Name(GameItem.eID.eSword02));
+		Vector2 p = At(ItemName(GameItem.eID.eSword02));
 		Tap(p.x, p.y - 16);
 		Assert.Equal(GameItem.eID.eSword02, pd.GetWeapon());
-		Assert.Equal(Name(GameItem.eID.eSword02), Row("Param5"));
+		Assert.Equal(ItemName(GameItem.eID.eSword02), Row("Param5"));
 		Assert.Equal((pd.GetAtk() + GameItem.GetWeaponInfo(GameItem.eID.eSword02).m_Atk).ToString(), Row("Param3"));
 
 		// items: a potion
 		Page(MenuCtrl.eMenu.eItem);
-		p = At(Name(GameItem.eID.ePortionS));
+		p = At(ItemName(GameItem.eID.ePortionS));
 		Tap(p.x, p.y - 16);
 		Yes();
 		Assert.Equal(2, it.GetItemCount(GameItem.eID.ePortionS));
@@ -119,7 +92,7 @@ public class MenuTests
 
 		// key items: the diary; option: the message speed one up (the row's + button)
 		Page(MenuCtrl.eMenu.eKeyItem);
-		Assert.NotNull(Shown(Name(GameItem.eID.eResearchGroupDiary)));
+		Assert.NotNull(Shown(ItemName(GameItem.eID.eResearchGroupDiary)));
 		Page(MenuCtrl.eMenu.eOption);
 		int speed = UserData.Instance.GetSystemData().m_MessSpeed;
 		Tap(OptionSetting.PLUS_X, OptionSetting.GetRowY(OptionSetting.eRow.eMessSpeed));
@@ -128,8 +101,7 @@ public class MenuTests
 		// back to the field, and the menu again
 		Tap(198, 142 - GameScreen.Header);
 		WaitFor(() => gs.GetMode() == GameSystem.eMode.eMode_Field && GameObject.Find("/MenuUI") == null);
-		World.Player.Frames(10);
-		Tap(198, 144 - GameScreen.Header);
+		World.OpenMenu();
 		WaitFor(() => Row("Param0") != null);
 
 		// system: save into the slot, then back to the title

@@ -3,12 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static World;
 
 public class MessageTests
 {
 	static List<string> CaptureLog() { List<string> log = new List<string>(); Host.Log = log.Add; return log; }
-
-	static MessageWindow Message { get { return GameSystem.Instance.GetMessageWindow(); } }
 
 	// the shop's question (MenuShop: Open(text, UpperCenter, eYesNo, false)); a one-line text puts Yes at
 	// the UI's (-40, -14) and No at (40, -14): the screen's (200, 146) and (280, 146)

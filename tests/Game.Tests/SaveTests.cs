@@ -1,7 +1,5 @@
 // Issue 5: a game saved with changed gold, level and options loads back into a fresh UserData; a save made
 // on another device (auth id) loads nothing.
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -9,8 +7,7 @@ public class SaveTests
 {
 	static void Fresh()
 	{
-		Host.Reset();
-		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+		World.Fresh();
 		GameSystem.Create();
 	}
 

@@ -3,23 +3,12 @@
 // (paid items, repair) gives nothing while the GREE billing answers unpaid; the enchant shop, with no photos on the
 // device, says so and enchants nothing; the bar lists the GREE friends and lends a friend's bomb.
 using System;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static World;
 
 public class VillageTests
 {
-	// the UI's coordinates (origin at the screen's centre) to the screen's
-	static void Tap(float x, float y) { World.Player.Tap(x + 240, y + 160); }
-
-	static void WaitFor(Func<bool> done, int frames = 300)
-	{
-		for (int i = 0; i < frames && !done(); i++) World.Player.Frames(1);
-		Assert.True(done());
-	}
-
-	static MessageWindow Message { get { return GameSystem.Instance.GetMessageWindow(); } }
-
 	static void CloseMessage()
 	{
 		WaitFor(() => Message.IsOpen);
@@ -33,27 +22,38 @@ public class VillageTests
 		WaitFor(() => Message.IsOpen);
 		World.Player.Frames(5);
 		Tap(-120, 60);	// the whole text at once
-		object[] buttons = (object[])typeof(MessageWindow).GetField("m_button", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Message);
-		Rect r = (Rect)buttons[0].GetType().GetProperty("rect").GetValue(buttons[0]);
-		Tap(r.center.x, r.center.y);
+		Vector2 yes = YesButton();
+		Tap(yes.x, yes.y);
 	}
 
 	// where a shown text is, in the UI's coordinates (null when not shown)
 	static Vector2? TextAt(string text)
 	{
-		foreach (GUIText g in UnityEngine.Object.FindObjectsOfType(typeof(GUIText)))
-			if (g.enabled && g.text == text)
-				return new Vector2(g.transform.position.x * 480 - 240, g.transform.position.y * 320 - 160);
-		return null;
+		GUIText g = Shown(t => t.text == text);
+		return g != null ? At(g) : (Vector2?)null;
 	}
 
-	static string Name(GameItem.eID id) { return GameMessage.Get(GameItem.GetItemInfo(id).m_NameID); }
+	// the village's story on the first visit, told to its end
+	static void Prologue()
+	{
+		WaitFor(() => Message.IsOpen);
+		for (int i = 0; i < 40 && GameSystem.Instance.GetMode() != GameSystem.eMode.eMode_Village; i++) Tap(-120, 60);
+		World.Player.Frames(10);
+	}
+
+	// signed in to GREE through the title's sign-in object
+	static void SignIn()
+	{
+		Scenes.NewObject(null, "BBGreeObject", typeof(BBGreeObject));
+		World.Player.Frames(1);
+		BBGreeObject.Instance.Login();
+	}
 
 	// one more of an item on the shop's list: its "+" beside the name, then the buy (sell) button
 	static void Trade(GameItem.eID id)
 	{
-		WaitFor(() => TextAt(Name(id)) != null);
-		Vector2 name = TextAt(Name(id)).Value;
+		WaitFor(() => TextAt(ItemName(id)) != null);
+		Vector2 name = TextAt(ItemName(id)).Value;
 		Tap(name.x + 235, name.y - 14);
 		Tap(175, -87);
 	}
@@ -69,10 +69,7 @@ public class VillageTests
 		int gold = it.GetItemPrice(weapon) + it.GetItemPrice(potion);
 		pd.SetMoney(gold);
 		it.AddItem(GameItem.eID.eBadMeat, 6);	// brought back from the labyrinth
-		// the village's story on the first visit, told to its end
-		WaitFor(() => Message.IsOpen);
-		for (int i = 0; i < 40 && GameSystem.Instance.GetMode() != GameSystem.eMode.eMode_Village; i++) Tap(-120, 60);
-		World.Player.Frames(10);
+		Prologue();
 
 		// the shop: a weapon, then an item; then no gold is left for another
 		Tap(-60, -140);
@@ -133,26 +130,19 @@ public class VillageTests
 	public void CoinShopUnpaidGivesNothing()
 	{
 		World.StartAt("Village");
-		Scenes.NewObject(null, "BBGreeObject", typeof(BBGreeObject));	// the title's sign-in object
-		World.Player.Frames(1);
-		BBGreeObject.Instance.Login();
-		GameSystem gs = GameSystem.Instance;
+		SignIn();
 		UserData.Instance.NewGame();
 		UserData.Instance.GetEventData().SetCompleted(GameEventInfo.eID.eTutorialImp, true);	// the imp has been met
-		WaitFor(() => gs.GetMode() == GameSystem.eMode.eMode_Event);
-		for (int i = 0; i < 60 && gs.GetMode() != GameSystem.eMode.eMode_Village; i++) World.Player.Tap(240, 160);
-		gs.OutVillage(GameFieldInfo.eFieldID.eField_00_lv1fl1);
-		WaitFor(() => gs.GetMode() == GameSystem.eMode.eMode_Field);
+		OutOfVillage();
 		ItemData it = UserData.Instance.GetItemData();
 		GameItem.eID weapon = UserData.Instance.GetPlayerData().GetWeapon();
 		it.ConsumeWeaponEdge(weapon, 10);	// worn in the labyrinth
 		float edge = it.GetWeaponEdge(weapon);
 
-		World.Player.Frames(10);
-		Tap(198, 144 - GameScreen.Header);	// the menu
+		OpenMenu();
 		World.Player.Frames(30);
 		Tap(210, -140);						// its shop (the last tab)
-		string ticket = Name(GameItem.eID.eImpKankoLimoTicket);
+		string ticket = ItemName(GameItem.eID.eImpKankoLimoTicket);
 		WaitFor(() => TextAt(ticket) != null);
 		Vector2 p = TextAt(ticket).Value;
 		Tap(p.x, p.y - 16);
@@ -161,7 +151,7 @@ public class VillageTests
 		Assert.Equal(0, it.GetItemCount(GameItem.eID.eImpKankoLimoTicket));
 
 		Tap(200, 80);						// the repair tab
-		string name = Name(weapon);
+		string name = ItemName(weapon);
 		WaitFor(() => TextAt(name) != null);
 		p = TextAt(name).Value;
 		Tap(p.x, p.y - 16);
@@ -175,14 +165,10 @@ public class VillageTests
 	public void EnchantShopWithoutPhotos()
 	{
 		World.StartAt("Village");
-		Scenes.NewObject(null, "BBGreeObject", typeof(BBGreeObject));	// the title's sign-in object
-		World.Player.Frames(1);
-		BBGreeObject.Instance.Login();
+		SignIn();
 		PlayerData pd = UserData.Instance.GetPlayerData();
 		pd.SetMoney(500);
-		WaitFor(() => Message.IsOpen);
-		for (int i = 0; i < 40 && GameSystem.Instance.GetMode() != GameSystem.eMode.eMode_Village; i++) Tap(-120, 60);
-		World.Player.Frames(10);
+		Prologue();
 		ItemData it = UserData.Instance.GetItemData();
 		Func<int> enchants = () => { int n = 0; foreach (ItemData.Enchant[] a in new[] { it.m_EnchantAtk, it.m_EnchantDef, it.m_EnchantAtkFollow, it.m_EnchantAp, it.m_EnchantInvincible }) foreach (ItemData.Enchant e in a) n += e.m_Count; return n; };
 		int held = enchants();
@@ -207,12 +193,8 @@ public class VillageTests
 		try
 		{
 			World.StartAt("Village");
-			Scenes.NewObject(null, "BBGreeObject", typeof(BBGreeObject));	// the title's sign-in object
-			World.Player.Frames(1);
-			BBGreeObject.Instance.Login();
-			WaitFor(() => Message.IsOpen);
-			for (int i = 0; i < 40 && GameSystem.Instance.GetMode() != GameSystem.eMode.eMode_Village; i++) Tap(-120, 60);
-			World.Player.Frames(10);
+			SignIn();
+			Prologue();
 			BombData bombs = UserData.Instance.GetBombData();
 			Assert.False(UserData.Instance.GetEventData().IsCompleted(GameEventInfo.eID.eTutorialBar));
 

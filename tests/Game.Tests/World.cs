@@ -1,6 +1,8 @@
-// Test helper: a fresh world per test, started at a scene through the example's builders.
+// Test helper: a fresh world per test, started at a scene through the example's builders, and the ways the
+// tests wait for, touch and read the game's UI.
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -27,7 +29,8 @@ public static class World
 		Player.Frames(1);
 	}
 
-	static void Fresh()
+	// no objects, a new data folder, the example's scenes
+	public static void Fresh()
 	{
 		Host.Reset();
 		Player.OnMessage = null;	// a test that wants the window's texts sets it after the start
@@ -35,4 +38,62 @@ public static class World
 		Directory.CreateDirectory(Application.persistentDataPath);
 		Scenes.Register();
 	}
+
+	// a new game on a floor, as the village exit leads there (after the given events)
+	public static void OnFloor(GameFieldInfo.eFieldID id, params GameEventInfo.eID[] seen)
+	{
+		StartAt(GameSystem.GetFieldSceneName(id));
+		UserData.Instance.NewGame();
+		foreach (GameEventInfo.eID e in seen) UserData.Instance.GetEventData().SetCompleted(e, true);
+		GameSystem.Instance.OutVillage(id);
+		WaitFor(() => GameSystem.Instance.GetMode() == GameSystem.eMode.eMode_Field);
+	}
+
+	// in the village (a new game begun): its event touched through, then out to the labyrinth's first floor
+	public static void OutOfVillage()
+	{
+		GameSystem gs = GameSystem.Instance;
+		WaitFor(() => gs.GetMode() == GameSystem.eMode.eMode_Event);
+		for (int i = 0; i < 60 && gs.GetMode() != GameSystem.eMode.eMode_Village; i++) Player.Tap(240, 160);
+		gs.OutVillage(GameFieldInfo.eFieldID.eField_00_lv1fl1);
+		WaitFor(() => gs.GetMode() == GameSystem.eMode.eMode_Field);
+	}
+
+	// on a field: the menu button beside the map
+	public static void OpenMenu()
+	{
+		Player.Frames(10);
+		Tap(198, 144 - GameScreen.Header);
+	}
+
+	public static void WaitFor(Func<bool> done, int frames = 300)
+	{
+		for (int i = 0; i < frames && !done(); i++) Player.Frames(1);
+		Assert.True(done());
+	}
+
+	public static MessageWindow Message { get { return GameSystem.Instance.GetMessageWindow(); } }
+
+	// a tap at the UI's coordinates (origin at the screen's centre)
+	public static void Tap(float x, float y) { Player.Tap(x + 240, y + 160); }
+
+	// the Yes button of the open question, in the UI's coordinates
+	public static Vector2 YesButton()
+	{
+		object[] buttons = (object[])typeof(MessageWindow).GetField("m_button", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Message);
+		return ((Rect)buttons[0].GetType().GetProperty("rect").GetValue(buttons[0])).center;
+	}
+
+	// the first shown GUIText that matches (null: none)
+	public static GUIText Shown(Func<GUIText, bool> match)
+	{
+		foreach (GUIText g in UnityEngine.Object.FindObjectsOfType(typeof(GUIText)))
+			if (g.enabled && match(g)) return g;
+		return null;
+	}
+
+	// where a GUIText is, in the UI's coordinates
+	public static Vector2 At(GUIText g) { return new Vector2(g.transform.position.x * 480 - 240, g.transform.position.y * 320 - 160); }
+
+	public static string ItemName(GameItem.eID id) { return GameMessage.Get(GameItem.GetItemInfo(id).m_NameID); }
 }

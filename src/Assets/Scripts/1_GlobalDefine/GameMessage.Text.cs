@@ -145,17 +145,8 @@ public static partial class GameMessage
 	// 敵の名前（敵 01〜05、ボス 01〜03 それぞれランク 01〜05）
 	public static string GetEnemyName(GameEnemyInfo.eEnemyID id, GameEnemyInfo.eEneMdlType type)
 	{
-		int rankNum = (int)eID.eMsgEnemy02Rank01 - (int)eID.eMsgEnemy01Rank01;
-		int no;
-		if (id >= GameEnemyInfo.eEnemyID.eEnemy1 && id < GameEnemyInfo.eEnemyID.eEnemyIDMax)
-		{
-			no = (int)id - (int)GameEnemyInfo.eEnemyID.eEnemy1;
-		}
-		else if (id >= GameEnemyInfo.eEnemyID.eBoss1 && id < GameEnemyInfo.eEnemyID.eBossIDMax)
-		{
-			no = ((int)eID.eMsgBoss01Rank01 - (int)eID.eMsgEnemy01Rank01) / rankNum + (int)id - (int)GameEnemyInfo.eEnemyID.eBoss1;
-		}
-		else
+		if ((id < GameEnemyInfo.eEnemyID.eEnemy1 || id >= GameEnemyInfo.eEnemyID.eEnemyIDMax)
+		 && (id < GameEnemyInfo.eEnemyID.eBoss1 || id >= GameEnemyInfo.eEnemyID.eBossIDMax))
 		{
 			return id.ToString();
 		}
@@ -163,7 +154,7 @@ public static partial class GameMessage
 		{
 			type = GameEnemyInfo.eEneMdlType.eType1;
 		}
-		return Get((eID)((int)eID.eMsgEnemy01Rank01 + no * rankNum + (int)type));
+		return GameEnemyInfo.GetName(id, type);
 	}
 
 	/*==========================*/

@@ -95,28 +95,15 @@ public class OptionSetting : MonoBehaviour
     }
 
     for(int i = 0; i < (int)eRow.eMax; i++){
-      if(CheckButton(m_MinusButton[i])){
+      m_MinusButton[i].Update();
+      if(m_MinusButton[i].IsPush()){
         Change((eRow)i, -1);
       }
-      if(CheckButton(m_PlusButton[i])){
+      m_PlusButton[i].Update();
+      if(m_PlusButton[i].IsPush()){
         Change((eRow)i, 1);
       }
     }
-  }
-
-  //!< 押して離されたら true
-  private bool CheckButton(UIButton button)
-  {
-    UITouch.Status touchStatus = UITouch.Check(button.rect);
-    if(touchStatus == UITouch.Status.eDown){
-      button.Down();
-    } else if((button.push == true) && (touchStatus == UITouch.Status.eUp)){
-      button.Up();
-      return true;
-    } else if((button.push == true) && (touchStatus == UITouch.Status.eOut)){
-      button.Up();
-    }
-    return false;
   }
 
   //!< 設定を変える（dir: -1 = 下げる/OFF, 1 = 上げる/ON）

@@ -8,8 +8,6 @@ public static class Frame
 {
 	public const int GAME_FPS = 30;
 
-	private static bool m_Pause = false;
-
 	// ポーズに関係なく進んだフレーム数
 	public static float deltaOrg
 	{
@@ -29,9 +27,9 @@ public static class Frame
 		get { return delta / GAME_FPS; }
 	}
 
+	// delta はポーズで止めない（上記）ので、呼び出しを受けるだけ
 	public static void Pause( bool pause )
 	{
-		m_Pause = pause;
 	}
 
 	public static float FrameToSecond( float frame )

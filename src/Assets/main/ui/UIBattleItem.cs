@@ -96,10 +96,6 @@ public class UIBattleItem : MonoBehaviour
             }
             return;
         }
-        if (!m_IsShow)
-        {
-            ShowItem(true);
-        }
 
         // 攻撃中・行動不能・敵撃破時、アイテム使用不可の状態異常なら使えない
         EnemyActBase eb = gs.GetBattleEnemy();

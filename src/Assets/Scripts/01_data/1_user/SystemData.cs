@@ -62,20 +62,16 @@ public sealed class SystemData {
 	}
 
 	public void SetVolume_BGM(float volume) {
-		m_VolumeBGM = Clamp01(volume);
+		m_VolumeBGM = UnityEngine.Mathf.Clamp01(volume);
 	}
 	public float GetVolume_BGM() {
 		return m_VolumeBGM;
 	}
 
 	public void SetVolume_SE(float volume) {
-		m_VolumeSE = Clamp01(volume);
+		m_VolumeSE = UnityEngine.Mathf.Clamp01(volume);
 	}
 	public float GetVolume_SE() {
 		return m_VolumeSE;
-	}
-
-	private static float Clamp01(float v) {
-		return (v < 0.0f) ? 0.0f : ((v > 1.0f) ? 1.0f : v);
 	}
 };

@@ -22,9 +22,6 @@ public sealed class EffectManager
 
 	private EffectManager()
 	{
-		m_Warp = null;
-		m_Recovery = null;
-		m_EnemyExplosion = null;
 	}
 
 	// 登録 / Regist

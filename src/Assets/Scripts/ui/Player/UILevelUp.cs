@@ -14,7 +14,6 @@ public class UILevelUp : MonoBehaviour {
 		none		// 存在しない
 	};
 	private ePhase							m_Phase = ePhase.none;
-	private float							m_Frame;
 	private float							m_FrameCount;
 	private DrawText						m_Title;				// レベルアップ
 	private DrawText						m_Param;				// 上がったパラメータ

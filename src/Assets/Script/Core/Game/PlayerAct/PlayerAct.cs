@@ -1914,7 +1914,7 @@ public class PlayerAct :
 	private void UpdateWeapon()
 	{
 		// 武器の準備ができていない場合は何もしない.
-		if( !CheckPreparationWeapon())
+		if( m_WeaponRoot == null)
 		{
 			return;
 		}

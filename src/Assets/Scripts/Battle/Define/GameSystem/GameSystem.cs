@@ -201,7 +201,6 @@ public class GameSystem : MonoBehaviour
 	private const int	MENU_FADE_FRAME		= 6;
 	private const float	RECOVERY_LIFE_FRAME	= 30f * 10f;	// 回復帯の寿命（回復している時間）
 
-	private eMode		m_NextMode = eMode.eMode_None;		// シーン切り替え後のモード
 	private eMode		m_EventModeBack = eMode.eMode_None;	// イベント前のモード
 	private string		m_NextSceneName = null;
 	private bool		m_bMsgPause;
@@ -250,7 +249,8 @@ public class GameSystem : MonoBehaviour
 			if( m_Step == 0 ) {
 				GetFader().FadeIn( FADE_FRAME );
 				m_Step = 1;
-			} else if( GetFader().IsComplete ) {
+			} else if( GetFader().IsComplete && ( m_Player == null || m_Player.CheckPreparationWeapon() ) ) {
+				// 武器のシーンが読み込まれるまで待つ（MenuCtrl と同じ）
 				m_Mode = eMode.eMode_Field;
 				AutoSave();
 			}
@@ -324,7 +324,6 @@ public class GameSystem : MonoBehaviour
 				if( m_Player != null ) {
 					m_Player.BackToField();
 				}
-				m_BattleEnemy = null;
 				m_BattleEnemySymbol = null;
 				m_BattleTreasureBox = null;
 				m_BtlEnemyDesc = null;
@@ -554,9 +553,6 @@ public class GameSystem : MonoBehaviour
 		if( !bSuccess || !IsBattleMode() ) {
 			return;
 		}
-		if( m_BattleEnemy != null ) {
-			m_BattleEnemy.Dissapear();
-		}
 		EndBattle();
 	}
 
@@ -591,7 +587,6 @@ public class GameSystem : MonoBehaviour
 		}
 		m_NextSceneName = SCENE_TITLE;
 		m_NextStartPointName = null;
-		m_NextMode = eMode.eMode_Title;
 		m_Mode = eMode.eMode_BackTitle;
 		GetFader().FadeOut( FADE_FRAME );
 	}
@@ -855,7 +850,6 @@ public class GameSystem : MonoBehaviour
 	private void FindFade()
 	{
 		if( m_Fade == null ) {
-			m_Fade = null;
 			UIFade fade = (UIFade)Object.FindObjectOfType( typeof( UIFade ) );
 			if( fade != null ) {
 				SetFader( fade );
