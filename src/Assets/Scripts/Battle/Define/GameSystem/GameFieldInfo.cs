@@ -138,31 +138,18 @@ public static class GameFieldInfo
   // 「第１層」などのレベル名
   public static string GetLevelName(eFieldID fldID)
   {
-    if (fldID == eFieldID.eInvalid)
-    {
-      return string.Empty;
-    }
-    MapData.MapInfo mapInfo = MapData.GetMapInfo(fldID);
-    if (mapInfo.m_MapName == GameMessage.eID.eInvalid)
-    {
-      return string.Empty;
-    }
-    return GameMessage.Get(mapInfo.m_MapName);
+    return (fldID == eFieldID.eInvalid) ? string.Empty : GetName(MapData.GetMapInfo(fldID).m_MapName);
   }
 
   // 「１Ｆ」などのフロア名
   public static string GetFloorName(eFieldID fldID)
   {
-    if (fldID == eFieldID.eInvalid)
-    {
-      return string.Empty;
-    }
-    MapData.MapInfo mapInfo = MapData.GetMapInfo(fldID);
-    if (mapInfo.m_FloorName == GameMessage.eID.eInvalid)
-    {
-      return string.Empty;
-    }
-    return GameMessage.Get(mapInfo.m_FloorName);
+    return (fldID == eFieldID.eInvalid) ? string.Empty : GetName(MapData.GetMapInfo(fldID).m_FloorName);
+  }
+
+  private static string GetName(GameMessage.eID msgID)
+  {
+    return (msgID == GameMessage.eID.eInvalid) ? string.Empty : GameMessage.Get(msgID);
   }
 
 }
