@@ -1,6 +1,7 @@
 // The program's start: the Title scene behind the licence check, and the way from the title into a new game.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -28,8 +29,9 @@ public class TitleTests
 		GameSystem.GENUINE_APPLY = 1;		// the test's own: behind the check, before the title's Start
 		List<string> shown = new List<string>();
 		World.Player.OnMessage = s => shown.Add(s.TrimEnd());	// signed in, the window ends each line with a break
-		World.Player.Frames(400);			// publisher and studio logos, then the desk
-		World.Player.Tap(240, 160);			// skips the opening to the title menu
+		World.Player.Frames(640);			// untouched: logos, the desk, the book, the sword, to the title menu
+		object title = UnityEngine.Object.FindObjectOfType(typeof(Title));
+		Assert.Equal("eTitle", typeof(Title).GetField("m_Mode", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(title).ToString());
 		Assert.Equal(GameSystem.eMode.eMode_Title, GameSystem.Instance.GetMode());
 
 		SystemData sd = UserData.Instance.GetSystemData();

@@ -1,7 +1,7 @@
 // Issue 11: in the village, the shop buys and sells for gold (not beyond the gold held), the quest board
 // takes a request and its report, and the player sets out for the labyrinth's first floor; the menu's coin shop
 // (paid items, repair) gives nothing while the GREE billing answers unpaid; the enchant shop, with no photos on the
-// device, says so and enchants nothing; the bar lists the GREE friends and lends a friend's bomb.
+// device, says so and enchants nothing; the bar lists the GREE friends and lends a friend's bomb, and its info ends.
 using System;
 using UnityEngine;
 using Xunit;
@@ -208,6 +208,12 @@ public class VillageTests
 			World.Player.Frames(5);
 			Assert.Equal("20002", bombs.GetUserID(BombData.eBombSlot.eFriend0));
 			Assert.Equal("Bob", bombs.GetUserName(BombData.eBombSlot.eFriend0));
+
+			Tap(0, 80);			// the bar's info: its pages told to the end, then Back leaves the bar
+			CloseMessage();
+			World.Player.Frames(5);
+			Tap(198, 90);
+			WaitFor(() => GameObject.Find("/VillageController") == null);
 		}
 		finally
 		{

@@ -419,7 +419,7 @@ public class Title : MonoBehaviour
             case eMode.eBookDissapear:
                 {
                     m_Frame += Frame.delta;
-                    if (m_Frame > m_Time)
+                    if (m_Frame >= m_Time)
                     {
                         m_Frame = m_Time;
                         m_Mode = eMode.eSpeared;

@@ -444,7 +444,7 @@ public class VillageBar : MonoBehaviour
 			else if (this.m_Message.IsNext && this.m_InfoMsgCnt > 0)
 			{
 				GameMessage.eID id = (GameMessage.eID)(3000087 + this.m_InfoMsgCnt);
-				this.m_Message.Next(GameMessage.Get(id), TextAnchor.UpperLeft, (this.m_InfoMsgCnt == 2) ? MessageWindow.eButton.eNone : MessageWindow.eButton.eNext, false);
+				this.m_Message.Next(GameMessage.Get(id), TextAnchor.UpperLeft, (this.m_InfoMsgCnt == 2) ? MessageWindow.eButton.eClose : MessageWindow.eButton.eNext, false);
 				this.m_InfoMsgCnt++;
 				if (this.m_InfoMsgCnt > 2)
 				{
