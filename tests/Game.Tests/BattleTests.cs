@@ -1,7 +1,8 @@
 // Issue 10: on a field the player walks into an enemy symbol; the battle is fought with drags across the
-// enemy until it is down, and the result adds experience (levels when due) and gold; or the enemy wins and
+// enemy until it is down (the field's fog hidden meanwhile), and the result adds experience (levels when due) and gold; or the enemy wins and
 // the game over screen leads back to the title. In a battle the player also guards with the shield plate (two
-// fingers), drinks a potion, throws the bomb and runs away with a run-away ball, each through its icon.
+// fingers), drinks a potion, throws the bomb and runs away with a run-away ball, each through its icon. A new game's
+// first battle is the tutorial: the guard, then the spark, then it is won as a normal one.
 using System;
 using UnityEngine;
 using Xunit;
@@ -11,10 +12,11 @@ public class BattleTests
 {
 	static GameSystem Gs { get { return GameSystem.Instance; } }
 
-	// a new game on the first floor (the battle tutorial done), the stick pushed toward an enemy symbol
-	static EnemyActBase Encounter()
+	// a new game on the first floor (the battle tutorial done unless told), the stick pushed toward an enemy symbol
+	static EnemyActBase Encounter(bool tutorialDone = true)
 	{
-		World.OnFloor(GameFieldInfo.eFieldID.eField_00_lv1fl1, GameEventInfo.eID.eTutorialBattle, GameEventInfo.eID.eTutorialBattleSpark);
+		World.OnFloor(GameFieldInfo.eFieldID.eField_00_lv1fl1, tutorialDone
+			? new[] { GameEventInfo.eID.eTutorialBattle, GameEventInfo.eID.eTutorialBattleSpark } : new GameEventInfo.eID[0]);
 		Transform symbol = GameObject.Find("EnemySymbol1").transform;
 		for (int i = 0; i < 20 && Gs.IsFieldMode(); i++)
 		{
@@ -24,8 +26,16 @@ public class BattleTests
 			World.Player.Drag(120, 160, 120 + stick.x, 160 + stick.y, 30);
 		}
 		Assert.Same(symbol.GetComponent<EnemySymbol>(), Gs.GetBattleEnemySymbol());
-		WaitFor(() => Gs.GetMode() == GameSystem.eMode.eMode_Battle, 600);
+		WaitFor(() => Gs.GetMode() == GameSystem.eMode.eMode_Battle || Gs.GetMode() == GameSystem.eMode.eMode_Event, 600);	// or its tutorial
 		return Gs.GetBattleEnemy();
+	}
+
+	// a long stroke across the enemy, to and fro by turns
+	static void Swipe(EnemyActBase enemy, int i)
+	{
+		float y = Gs.GetBattleCamera().GetCamera().WorldToScreenPoint(enemy.GetLookAtPos()).y;
+		float dir = i % 2 == 0 ? 1f : -1f;
+		World.Player.Drag(240 - 220 * dir, y + 10, 240 + 220 * dir, y - 10, 8);
 	}
 
 	[Fact]
@@ -33,17 +43,13 @@ public class BattleTests
 	{
 		EnemyActBase enemy = Encounter();
 		EnemySymbol symbol = Gs.GetBattleEnemySymbol();
+		Sprite fog = ((UIFog)UnityEngine.Object.FindObjectOfType(typeof(UIFog))).m_FogSprite;
+		Assert.True(fog.hidden);	// the field's fog is hidden in battle
 		PlayerData pd = UserData.Instance.GetPlayerData();
 		uint exp = pd.GetExp(), gold = pd.GetMoney();
 		int level = pd.GetLevel();
 
-		// long strokes across the enemy, to and fro
-		for (int i = 0; i < 80 && !enemy.IsDead(); i++)
-		{
-			float y = Gs.GetBattleCamera().GetCamera().WorldToScreenPoint(enemy.GetLookAtPos()).y;
-			float dir = i % 2 == 0 ? 1f : -1f;
-			World.Player.Drag(240 - 220 * dir, y + 10, 240 + 220 * dir, y - 10, 8);
-		}
+		for (int i = 0; i < 80 && !enemy.IsDead(); i++) Swipe(enemy, i);
 		Assert.True(enemy.IsDead());
 		WaitFor(() => Gs.GetMode() == GameSystem.eMode.eMode_BattleResult, 600);
 		Assert.Equal(exp + (uint)enemy.GetExp(), pd.GetExp());
@@ -52,6 +58,7 @@ public class BattleTests
 		// the result counts up (levelling up on the way) and a touch closes it
 		for (int i = 0; i < 30 && !Gs.IsFieldMode(); i++) { World.Player.Frames(15); World.Player.Tap(240, 160); }
 		Assert.True(Gs.IsFieldMode());
+		Assert.False(fog.hidden);
 		Assert.True(pd.GetLevel() > level);
 		Assert.False(symbol.IsAlive());
 		WaitFor(() => GameObject.Find("/Enemy") == null, 600);	// the beaten enemy fades out
@@ -70,6 +77,24 @@ public class BattleTests
 		World.Player.Frames(20);
 		World.Player.Tap(240, 50);
 		WaitFor(() => Application.loadedLevelName == GameSystem.SCENE_TITLE, 600);
+	}
+
+	// no tutorial done: the windows told through, the guard tutorial answered with a guard, the spark's shown; then won
+	[Fact]
+	public void TutorialBattleGuardThenSparkThenWon()
+	{
+		EnemyActBase enemy = Encounter(false);
+		EventData ev = UserData.Instance.GetEventData();
+		for (int i = 0; i < 150 && !enemy.IsDead(); i++)
+		{
+			if (EventManager.Instance.SpecifiedID == GameEventInfo.eID.eTutorialBattleDefence && Message.IsOpen)
+				Hold(470, () => ev.IsCompleted(GameEventInfo.eID.eTutorialBattleDefence));
+			else if (Message.IsOpen) World.Player.Tap(240, 160);
+			else Swipe(enemy, i);
+		}
+		Assert.True(ev.IsCompleted(GameEventInfo.eID.eTutorialBattleSpark));
+		Assert.True(enemy.IsDead());
+		WaitFor(() => Gs.GetMode() == GameSystem.eMode.eMode_BattleResult, 600);
 	}
 
 	// two fingers held down at x (the shield follows the rightmost) until done, then lifted

@@ -1,7 +1,7 @@
 // Issue 12: on a field floor the menu opens: the status page shows the player's data, the equip page equips
 // another weapon, the item page uses a potion, the help pages through a tutorial, the key items page lists a key
 // item, the option page raises the message speed, the menu closes to the field and opens again, the system page saves into
-// the slot (which then shows date, play time, level and place) and goes back to the title.
+// the slot (which then shows date, play time, level and place), loads it back onto the floor and goes back to the title.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -114,6 +114,13 @@ public class MenuTests
 		Assert.NotNull(Shown("GAMETIME: 00:0"));
 		Assert.NotNull(Shown(MapData.GetLocationName(GameFieldInfo.eFieldID.eField_00_lv1fl1)));
 		Assert.True(UserData.Instance.IsContinue());
+		Tap(-150, -4);		// load: back on the floor where it was saved
+		Yes();
+		WaitFor(() => gs.GetMode() == GameSystem.eMode.eMode_Field);
+		Assert.Equal(GameSystem.GetFieldSceneName(GameFieldInfo.eFieldID.eField_00_lv1fl1), Application.loadedLevelName);
+		World.OpenMenu();
+		WaitFor(() => Row("Param0") != null);
+		Page(MenuCtrl.eMenu.eSystem);
 		Tap(-150, -44);
 		Yes();
 		WaitFor(() => Application.loadedLevelName == GameSystem.SCENE_TITLE && gs.GetMode() == GameSystem.eMode.eMode_Title);

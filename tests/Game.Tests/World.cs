@@ -29,10 +29,12 @@ public static class World
 		Player.Frames(1);
 	}
 
-	// no objects, a new data folder, the example's scenes
+	// no objects, a new data folder, the example's scenes; no field objects' save data kept from another test (the
+	// game holds them in a static FieldObjectManager for the program's life)
 	public static void Fresh()
 	{
 		Host.Reset();
+		typeof(FieldObjectManager).GetField("m_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		Player.OnMessage = null;	// a test that wants the window's texts sets it after the start
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(Application.persistentDataPath);

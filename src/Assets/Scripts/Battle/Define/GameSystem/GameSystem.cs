@@ -94,6 +94,7 @@ public class GameSystem : MonoBehaviour
 			gs.m_FieldID = (GameFieldInfo.eFieldID)m_iParam[1];
 			gs.m_LabyrinthID = (GameLabyrinthInfo.eID)m_iParam[2];
 			gs.m_RecoveryLife = m_fParam[0];
+			gs.m_TutorialBattle = ( m_iParam[3] != 0 );
 		}
 	}
 
@@ -329,6 +330,9 @@ public class GameSystem : MonoBehaviour
 				m_BtlEnemyDesc = null;
 				m_TutorialBattle = false;
 				m_Mode = eMode.eMode_Field;
+				if( m_Fog != null ) {
+					m_Fog.Show();
+				}
 				if( EventManager.Instance.Check( GameEventInfo.eSituationType.eBattleEnd ) ) {
 					StartEvent( GameEventInfo.eSituationType.eBattleEnd );		// ボス戦後のイベント
 				}
@@ -393,7 +397,8 @@ public class GameSystem : MonoBehaviour
 			|| m_Mode == eMode.eMode_BattleToField || m_Mode == eMode.eMode_BattleResult;
 	}
 
-	public bool TutorialBattle { get { return m_TutorialBattle; } }
+	// チュートリアルの最後（スパーク）を終えたら、普通の戦闘として続く
+	public bool TutorialBattle { get { return m_TutorialBattle && !UserData.Instance.GetEventData().IsCompleted( GameEventInfo.eID.eTutorialBattleSpark ); } }
 
 	// ワールドが止まっているときは 0
 	public float GameSpeed { get { return IsPaused( ePause.eWorld ) ? 0f : 1f; } }
@@ -515,6 +520,9 @@ public class GameSystem : MonoBehaviour
 			m_Player.StartBattle();
 		}
 
+		if( m_Fog != null ) {
+			m_Fog.Hide();
+		}
 		if( m_BattleCamera != null ) {
 			m_BattleCamera.Activate();
 			m_BattleCamera.StartIn();
@@ -685,6 +693,13 @@ public class GameSystem : MonoBehaviour
 			// セーブデータを読み込み、保存したモードの場所から再開
 			m_LoadedMode = eMode.eMode_Village;
 			UserData.Instance.GameDataLoad();
+			// サーバーからの返却アイテム（タイトルのコンティニューで受け取ったもの）を一度だけ渡す
+			if( m_ReturnItemArray != null ) {
+				foreach( MakeReturnItem.DatElement e in m_ReturnItemArray ) {
+					UserData.Instance.GetItemData().AddItem( e.m_ItemID, e.m_Num );
+				}
+				m_ReturnItemArray = null;
+			}
 			if( m_LoadedMode == eMode.eMode_Field && GameFieldInfo.IsLabyrinth( m_FieldID ) ) {
 				m_NextSceneName = GetFieldSceneName( m_FieldID );
 			} else {
@@ -925,8 +940,6 @@ public class GameSystem : MonoBehaviour
 		return m_TreasureBoxArray;
 	}
 
-	public MakeReturnItem.DatElement[] GetReturnItem() { return m_ReturnItemArray; }
-
 	private static T[] FindAll<T>() where T : Component
 	{
 		Object[] objs = Object.FindObjectsOfType( typeof( T ) );
@@ -965,5 +978,6 @@ public class GameSystem : MonoBehaviour
 	public void NoteOnCancel() { GameSound.Instance.NoteOnCancel(); }
 	public void NoteOnNext() { GameSound.Instance.NoteOnNext(); }
 
-	eMode GetSaveMode() { return IsFieldMode() ? eMode.eMode_Field : eMode.eMode_Village; }
+	// メニューを開いているときは、開いたときのモードで
+	eMode GetSaveMode() { return ( IsFieldMode() || ( m_Mode == eMode.eMode_MenuOpen && m_ModeBack == eMode.eMode_Field ) ) ? eMode.eMode_Field : eMode.eMode_Village; }
 }
