@@ -1,4 +1,4 @@
-// The village scenes: the hub (Village) and the facilities it loads additively (VillageShop, VillageBar,
+// The village scenes: the hub (Village, with the menu's backgrounds) and the facilities it loads additively (VillageShop, VillageBar,
 // VillageQuest, VillageOut), each under its own /VillageController, and the field BGM (BGM_field).
 using UnityEngine;
 
@@ -9,6 +9,8 @@ public static partial class Scenes
 		Common();
 		Make("/GameCommon/FieldUI/FieldCtrl", typeof(UIMap));
 		SpriteMgr("Village/SpriteManagerBase");
+		// the menu's backgrounds (hero, heroine): MenuCtrl draws a 798 x 320 picture from one of them
+		foreach (string bg in new[] { "Village/SpriteManagerMB", "Village/SpriteManagerFB" }) AddSpriteManager(Make(bg), 1024, 512);
 		Make("Village/VillageCtrl", typeof(VillageMain));
 		Bgm("Village/BGM");
 	}

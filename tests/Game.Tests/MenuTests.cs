@@ -1,7 +1,8 @@
 // Issue 12: on a field floor the menu opens: the status page shows the player's data, the equip page equips
 // another weapon, the item page uses a potion, the help pages through a tutorial, the key items page lists a key
 // item, the option page raises the message speed, the menu closes to the field and opens again, the system page saves into
-// the slot (which then shows date, play time, level and place) and goes back to the title.
+// the slot (which then shows date, play time, level and place) and goes back to the title. In the village the
+// menu opens on its status page too.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -117,5 +118,17 @@ public class MenuTests
 		Tap(-150, -44);
 		Yes();
 		WaitFor(() => Application.loadedLevelName == GameSystem.SCENE_TITLE && gs.GetMode() == GameSystem.eMode.eMode_Title);
+	}
+
+	[Fact]
+	public void MenuInTheVillage_StatusPage()
+	{
+		World.StartAt("Village");
+		UserData.Instance.NewGame();
+		GameSystem gs = GameSystem.Instance;
+		WaitFor(() => gs.GetMode() == GameSystem.eMode.eMode_Event);
+		for (int i = 0; i < 60 && gs.GetMode() != GameSystem.eMode.eMode_Village; i++) World.Player.Tap(240, 160);	// the village's event
+		World.OpenMenu();
+		WaitFor(() => Row("Param8") == UserData.Instance.GetPlayerData().GetMoney().ToString());	// the page's rows down to the money
 	}
 }
