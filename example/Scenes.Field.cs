@@ -7,8 +7,14 @@
 //   poison area at x=4 and recovery crystal at x=8 on z=11, slip strip x 4.5..6.5 / z 13..20, warp at
 //   (5.5, 23) to the next floor's StartPoint, stairs at (-6, 3), enemy symbols wandering in far corners (one
 //   for the tutorial's forced encounter), the controls tutorial window.
+// Behind the start, what the game's tables place on that floor: in a boss room the boss symbol at z=-16 and the
+// touches that start its battle at z=-8 (x 0, -5, -10: normal, hard, super hard); the event touches in a row at
+// z=-3 from x=6, 3 apart; the quests' enemy and item symbols in a column at x=-30 from z=10, 8 apart. Each
+// touch and quest symbol is named after its event or quest.
 using System;
 using UnityEngine;
+using EV = GameEventInfo.eID;
+using FL = GameFieldInfo.eFieldID;
 
 public static partial class Scenes
 {
@@ -99,7 +105,66 @@ public static partial class Scenes
 		for (int i = 0; i < 2; i++) EnemySym("EnemySymbol" + i, new Vector3(-30f + i * 8f, 0f, -30f), GameEnemyInfo.eEnemyID.eEnemy1 + i);
 		// the tutorial's forced encounter (EventManager starts its battle)
 		EnemySym("EnemySymbolForce", new Vector3(30f, 0f, -30f), GameEnemyInfo.eEnemyID.eEnemy1).m_PopType = EnemySymbol.ePopType.eEventForceBattleOnce;
+
+		// a boss room: its boss, and a touch per difficulty that leads the player before it, runs the event, starts the battle
+		foreach (var room in BOSS_ROOMS)
+		{
+			if (room.floor != id) continue;
+			EnemySymbol boss = EnemySym("BossSymbol", new Vector3(0f, 0f, -16f), room.boss, room.type);
+			boss.m_Type = EnemySymbol.eType.eBoss;
+			for (int i = 0; i < room.events.Length; i++)
+			{
+				BossBattleEventTouch touch = Touch(room.events[i].ToString(), new Vector3(-5f * i, 0f, -8f), new Vector3(2f, 0.2f, 2f)).AddComponent<BossBattleEventTouch>();
+				touch.m_EvID = room.events[i];
+				touch.m_BossSymbol = boss;
+			}
+		}
+		// the events started by a touch
+		foreach (var touches in EVENT_TOUCHES)
+			if (touches.floor == id)
+				for (int i = 0; i < touches.events.Length; i++)
+					Touch(touches.events[i].ToString(), new Vector3(6f + 3f * i, 0f, -3f), new Vector3(2f, 0.2f, 2f)).AddComponent<EventTouch>().m_EvID = touches.events[i];
+		// the quests' own symbols (GameQuest): an enemy to beat on its floors, an item to find on its floor
+		int n = 0;
+		for (int q = 0; q < GameQuest.QUEST_MAX; q++)
+		{
+			GameQuest.QuestInfo quest = GameQuest.GetQuestInfo((GameQuest.eID)q);
+			GameQuest.QuestInfo_BeatEnemy beat = quest as GameQuest.QuestInfo_BeatEnemy;
+			GameQuest.QuestInfo_GetItem find = quest as GameQuest.QuestInfo_GetItem;
+			Vector3 at = new Vector3(-30f, 0f, 10f + 8f * n);
+			if (beat != null && beat.m_bQuestSymbol && beat.m_MinFldID <= id && id <= beat.m_MaxFldID)
+				EnemySym(quest.m_ID.ToString(), at, beat.m_EnemyID, beat.m_EnemyMdlID, quest.m_ID).m_Type = EnemySymbol.eType.eQuest;
+			else if (find != null && find.m_FldID == id)
+				ItemSym(quest.m_ID.ToString(), at, find.m_Item, quest.m_ID);
+			else continue;
+			n++;
+		}
 	}
+
+	// the boss rooms: GameEnemyInfo's bosses (no table names a room's: Boss1 and Boss2 in turn, rising in type, Boss3 for
+	// the final bout) and the events before each battle (GameEventInfo: normal, hard, super hard)
+	static readonly (FL floor, GameEnemyInfo.eEnemyID boss, GameEnemyInfo.eEneMdlType type, EV[] events)[] BOSS_ROOMS = {
+		(FL.eField_00_lv1bsrm0, GameEnemyInfo.eEnemyID.eBoss1, GameEnemyInfo.eEneMdlType.eType1, new[] { EV.eLevel1BossBattle, EV.eHardLv1Boss, EV.eSuperHardLv1Boss }),
+		(FL.eField_00_lv2bsrm0, GameEnemyInfo.eEnemyID.eBoss2, GameEnemyInfo.eEneMdlType.eType1, new[] { EV.eLevel2BossBattle, EV.eHardLv2Boss, EV.eSuperHardLv2Boss }),
+		(FL.eField_00_lv3bsrm0, GameEnemyInfo.eEnemyID.eBoss1, GameEnemyInfo.eEneMdlType.eType2, new[] { EV.eLevel3BossBattle, EV.eHardLv3Boss, EV.eSuperHardLv3Boss }),
+		(FL.eField_00_lv4bsrm0, GameEnemyInfo.eEnemyID.eBoss2, GameEnemyInfo.eEneMdlType.eType2, new[] { EV.eBootLv4Boss1Ev, EV.eHardBootLv4Boss1, EV.eSuperHardBootLv4Boss1 }),
+		(FL.eField_00_lv4bsrm1, GameEnemyInfo.eEnemyID.eBoss1, GameEnemyInfo.eEneMdlType.eType3, new[] { EV.eBootLv4Boss2Ev, EV.eHardBootLv4Boss2, EV.eSuperHardBootLv4Boss2 }),
+		(FL.eField_00_lv4bsrm2, GameEnemyInfo.eEnemyID.eBoss3, GameEnemyInfo.eEneMdlType.eType1, new[] { EV.eBootLv4Boss3Ev, EV.eHardBootLv4Boss3, EV.eSuperHardBootLv4Boss3 }),
+	};
+
+	// the other events of GameEventInfo started by a touch on the field (eFieldTouch; not those a chain starts or the
+	// scripts start themselves), on the floor of the EventFieldInfo they follow, else the one their name gives; the
+	// field tutorials and the imp's sales (named by neither) on the first floor
+	static readonly (FL floor, EV[] events)[] EVENT_TOUCHES = {
+		(FL.eField_00_lv1fl1, new[] { EV.eTutorialField, EV.eTutorialImp, EV.eTutorialStatus, EV.eTutorialEncount, EV.eTutorialForceEncount,
+			EV.eImpSalesInSolientesTower, EV.eImpSalesInSolientesTowerHard, EV.eImpSalesInSolientesTowerSuperHard }),
+		(FL.eField_00_lv1fl2, new[] { EV.eReviewLv1Fl2 }),
+		(FL.eField_00_lv1fl4, new[] { EV.eAchieveLv1Fl4 }),
+		(FL.eField_00_lv1bsrm0, new[] { EV.eLevel1ReturnToVillage }),
+		(FL.eField_00_lv2bsrm0, new[] { EV.eLevel2ReturnToVillage }),
+		(FL.eField_00_lv3bsrm0, new[] { EV.eLevel3ReturnToVillage }),
+		(FL.eField_00_lv4bsrm2, new[] { EV.eControlSymtem, EV.eFinalAnswerInSolyentTower }),
+	};
 
 	// a field object's touch area: a trigger on the FieldTouch layer that PlayerAct finds under its feet
 	static GameObject Touch(string path, Vector3 position, Vector3 size)
@@ -123,7 +188,8 @@ public static partial class Scenes
 		return go;
 	}
 
-	static EnemySymbol EnemySym(string name, Vector3 position, GameEnemyInfo.eEnemyID enemy)
+	static EnemySymbol EnemySym(string name, Vector3 position, GameEnemyInfo.eEnemyID enemy,
+		GameEnemyInfo.eEneMdlType type = GameEnemyInfo.eEneMdlType.eType1, GameQuest.eID quest = GameQuest.eID.eInvalid)
 	{
 		GameObject go = Make(name);
 		go.tag = "EnemySymbol";
@@ -140,10 +206,23 @@ public static partial class Scenes
 		{
 			GameEnemyInfo.EnemyDescriptor desc = (GameEnemyInfo.EnemyDescriptor)Activator.CreateInstance(typeof(GameEnemyInfo.EnemyDescriptor), true);
 			desc.m_EneID = enemy;
-			desc.m_EneMdlType = GameEnemyInfo.eEneMdlType.eType1;
-			sym.m_InfoArray[i] = new EnemySymbol.Info { m_EneDesc = desc };
+			desc.m_EneMdlType = type;
+			sym.m_InfoArray[i] = new EnemySymbol.Info { m_EneDesc = desc, m_GameQuestID = quest };
 		}
 		return sym;
+	}
+
+	// a quest's item on the floor: the two rolls its script turns
+	static void ItemSym(string name, Vector3 position, GameItem.eID item, GameQuest.eID quest)
+	{
+		GameObject go = Make(name);
+		go.transform.position = position;
+		go.AddComponent<SphereCollider>();
+		Make(name + "/itemLRoll", typeof(MeshRenderer));
+		Make(name + "/itemRRoll", typeof(MeshRenderer));
+		ItemSymbol sym = go.AddComponent<ItemSymbol>();
+		sym.m_ItemID = item;
+		sym.m_GameQuestID = quest;
 	}
 
 	// an enemy symbol's look (also boss 3's energy ball): the aura (its material named as the scripts look for it) and the core

@@ -1,6 +1,8 @@
 // Issue 13: the events of GameEventInfo run through EventManager where the game starts them (GameSystem.StartEvent,
 // as the event touches, the village and the battles call it), page their messages by touch, take their answers
 // on the window's buttons and are marked in EventData; the last answer leads to the ending's staff roll and the title.
+// Issue 19: by play on a floor: a boss room's touch runs its event and starts the battle with its boss; on the last
+// floor the final bout, then the control system's and the last answer's touches lead to the ending.
 using UnityEngine;
 using Xunit;
 using static World;
@@ -20,6 +22,21 @@ public class EventTests
 			World.Player.Tap(240, 220);
 		}
 		Assert.Null(until);
+	}
+
+	// the stick pushed toward a named object (an event touch) until the game leaves the field or the player is on it
+	static void WalkTo(string name)
+	{
+		Vector3 target = GameObject.Find(name).transform.position;
+		for (int i = 0; i < 40 && Gs.IsFieldMode(); i++)
+		{
+			Transform t = Gs.GetPlayer().GetTransform();
+			Vector3 rel = target - t.position;
+			if (new Vector2(rel.x, rel.z).magnitude < 0.5f) break;
+			Vector2 stick = new Vector2(Vector3.Dot(rel, t.right), Vector3.Dot(rel, t.forward)).normalized * 100f;
+			World.Player.Drag(120, 160, 120 + stick.x, 160 + stick.y, 10);
+		}
+		WaitFor(() => Gs.GetMode() == GameSystem.eMode.eMode_Event);
 	}
 
 	[Fact]
@@ -67,7 +84,7 @@ public class EventTests
 		foreach (GameEventInfo.eID id in new[] { GameEventInfo.eID.eBootLv4Boss1Ev, GameEventInfo.eID.eBorhterCrisys, GameEventInfo.eID.eFinalBoutEnd })
 			Events.SetCompleted(id, true);		// the level 4 chain seen, the last boss beaten: the chain can be replayed
 
-		Gs.StartEvent(GameEventInfo.eID.eAchieveLv1Fl4);
+		WalkTo(GameEventInfo.eID.eAchieveLv1Fl4.ToString());	// its touch on the floor
 		Page();
 		Assert.True(Events.IsCompleted(GameEventInfo.eID.eAchieveLv1Fl4));
 		WaitFor(() => Gs.GetMode() == GameSystem.eMode.eMode_Event && Application.loadedLevelName == "Village");
@@ -81,18 +98,41 @@ public class EventTests
 	}
 
 	[Fact]
+	public void BossRoomTouch_EventThenBattleWithItsBoss()
+	{
+		OnFloor(GameFieldInfo.eFieldID.eField_00_lv1bsrm0, GameEventInfo.eID.eTutorialBattle, GameEventInfo.eID.eTutorialBattleSpark);
+		WalkTo(GameEventInfo.eID.eLevel1BossBattle.ToString());
+		Page();
+		Assert.True(Events.IsCompleted(GameEventInfo.eID.eLevel1BossBattle));
+		WaitFor(() => Gs.GetMode() == GameSystem.eMode.eMode_Battle);
+		Assert.Equal("BossSymbol", Gs.GetBattleEnemySymbol().name);
+		Assert.IsType<Boss1Act>(Gs.GetBattleEnemy());
+	}
+
+	[Fact]
 	public void LastBossToEnding_StaffRollThenTitle()
 	{
-		OnFloor(GameFieldInfo.eFieldID.eField_00_lv4bsrm2);
-		Events.SetCompleted(GameEventInfo.eID.eFinalBout, true);		// the last battle began
+		OnFloor(GameFieldInfo.eFieldID.eField_00_lv4bsrm2, GameEventInfo.eID.eTutorialBattle, GameEventInfo.eID.eTutorialBattleSpark);
 
-		// the battle's end in its room, then the control system and the last question: yes
-		Gs.StartEvent(GameEventInfo.eSituationType.eBattleEnd);
+		// the boss room's touch: Nero appears, the battle begins with the final bout's event
+		WalkTo(GameEventInfo.eID.eBootLv4Boss3Ev.ToString());
+		Page();
+		WaitFor(() => Gs.GetMode() == GameSystem.eMode.eMode_Event);
+		Page();
+		Assert.True(Events.IsCompleted(GameEventInfo.eID.eFinalBout));
+
+		// the fight shortened (the boss's HP taken at once), the result closed, the battle's end in its room
+		EnemyActBase boss = Gs.GetBattleEnemy();
+		int accepted;
+		for (int i = 0; i < 20 && !boss.IsDead(); i++) { boss.Damage(out accepted, boss.GetHpMax()); World.Player.Frames(5); }
+		for (int i = 0; i < 40 && Gs.GetMode() != GameSystem.eMode.eMode_Event; i++) { World.Player.Frames(15); World.Player.Tap(240, 160); }
 		Page();
 		Assert.True(Events.IsCompleted(GameEventInfo.eID.eFinalBoutEnd));
-		Gs.StartEvent(GameEventInfo.eID.eControlSymtem);
+
+		// the control system's touch, then the last question's: yes
+		WalkTo(GameEventInfo.eID.eControlSymtem.ToString());
 		Page();
-		Gs.StartEvent(GameEventInfo.eID.eFinalAnswerInSolyentTower);
+		WalkTo(GameEventInfo.eID.eFinalAnswerInSolyentTower.ToString());
 		Page(GameMessage.Get(GameMessage.eID.eMsgScenarioFinalAnswerInSolyentTower));
 		World.Player.Tap(200, 146);
 		WaitFor(() => Application.loadedLevelName == "Ending");
