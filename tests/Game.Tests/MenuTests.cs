@@ -2,6 +2,7 @@
 // another weapon, the item page uses a potion, the help pages through a tutorial, the key items page lists a key
 // item, the option page raises the message speed, the menu closes to the field and opens again, the system page saves into
 // the slot (which then shows date, play time, level and place), loads it back onto the floor and goes back to the title.
+// In the village the menu opens on its status page too.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -124,5 +125,17 @@ public class MenuTests
 		Tap(-150, -44);
 		Yes();
 		WaitFor(() => Application.loadedLevelName == GameSystem.SCENE_TITLE && gs.GetMode() == GameSystem.eMode.eMode_Title);
+	}
+
+	[Fact]
+	public void MenuInTheVillage_StatusPage()
+	{
+		World.StartAt("Village");
+		UserData.Instance.NewGame();
+		GameSystem gs = GameSystem.Instance;
+		WaitFor(() => gs.GetMode() == GameSystem.eMode.eMode_Event);
+		for (int i = 0; i < 60 && gs.GetMode() != GameSystem.eMode.eMode_Village; i++) World.Player.Tap(240, 160);	// the village's event
+		World.OpenMenu();
+		WaitFor(() => Row("Param8") == UserData.Instance.GetPlayerData().GetMoney().ToString());	// the page's rows down to the money
 	}
 }
