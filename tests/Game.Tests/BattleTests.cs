@@ -16,16 +16,34 @@ public class BattleTests
 	{
 		World.OnFloor(GameFieldInfo.eFieldID.eField_00_lv1fl1, GameEventInfo.eID.eTutorialBattle, GameEventInfo.eID.eTutorialBattleSpark);
 		Transform symbol = GameObject.Find("EnemySymbol1").transform;
-		for (int i = 0; i < 20 && Gs.IsFieldMode(); i++)
-		{
-			Transform t = Gs.GetPlayer().GetTransform();
-			Vector3 rel = symbol.position - t.position;
-			Vector2 stick = new Vector2(Vector3.Dot(rel, t.right), Vector3.Dot(rel, t.forward)).normalized * 100f;
-			World.Player.Drag(120, 160, 120 + stick.x, 160 + stick.y, 30);
-		}
+		Walk(symbol, Vector3.zero, () => !Gs.IsFieldMode());
 		Assert.Same(symbol.GetComponent<EnemySymbol>(), Gs.GetBattleEnemySymbol());
 		WaitFor(() => Gs.GetMode() == GameSystem.eMode.eMode_Battle, 600);
 		return Gs.GetBattleEnemy();
+	}
+
+	// on a field, the stick pushed toward a point beside a symbol (moving as it moves) until done
+	internal static void Walk(Transform symbol, Vector3 offset, Func<bool> done)
+	{
+		for (int i = 0; i < 20 && !done(); i++)
+		{
+			Transform t = Gs.GetPlayer().GetTransform();
+			Vector3 rel = symbol.position + offset - t.position;
+			Vector2 stick = new Vector2(Vector3.Dot(rel, t.right), Vector3.Dot(rel, t.forward)).normalized * 100f;
+			World.Player.Drag(120, 160, 120 + stick.x, 160 + stick.y, 30);
+		}
+	}
+
+	// long strokes across the enemy, to and fro, until it is down
+	internal static void Strike(EnemyActBase enemy)
+	{
+		for (int i = 0; i < 80 && !enemy.IsDead(); i++)
+		{
+			float y = Gs.GetBattleCamera().GetCamera().WorldToScreenPoint(enemy.GetLookAtPos()).y;
+			float dir = i % 2 == 0 ? 1f : -1f;
+			World.Player.Drag(240 - 220 * dir, y + 10, 240 + 220 * dir, y - 10, 8);
+		}
+		Assert.True(enemy.IsDead());
 	}
 
 	[Fact]
@@ -37,14 +55,7 @@ public class BattleTests
 		uint exp = pd.GetExp(), gold = pd.GetMoney();
 		int level = pd.GetLevel();
 
-		// long strokes across the enemy, to and fro
-		for (int i = 0; i < 80 && !enemy.IsDead(); i++)
-		{
-			float y = Gs.GetBattleCamera().GetCamera().WorldToScreenPoint(enemy.GetLookAtPos()).y;
-			float dir = i % 2 == 0 ? 1f : -1f;
-			World.Player.Drag(240 - 220 * dir, y + 10, 240 + 220 * dir, y - 10, 8);
-		}
-		Assert.True(enemy.IsDead());
+		Strike(enemy);
 		WaitFor(() => Gs.GetMode() == GameSystem.eMode.eMode_BattleResult, 600);
 		Assert.Equal(exp + (uint)enemy.GetExp(), pd.GetExp());
 		Assert.Equal(gold + (uint)enemy.GetGold(), pd.GetMoney());

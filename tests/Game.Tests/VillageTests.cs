@@ -2,6 +2,8 @@
 // takes a request and its report, and the player sets out for the labyrinth's first floor; the menu's coin shop
 // (paid items, repair) gives nothing while the GREE billing answers unpaid; the enchant shop, with no photos on the
 // device, says so and enchants nothing; the bar lists the GREE friends and lends a friend's bomb.
+// Issue 17: the board posts a quest only once its floor or tower is reached; battles won count for a quest to beat
+// that enemy; timed quests: one at a time, their time runs in the labyrinth and, run out, drops them.
 using System;
 using UnityEngine;
 using Xunit;
@@ -58,6 +60,18 @@ public class VillageTests
 		Tap(175, -87);
 	}
 
+	// a request's plate on the quest board, scrolled to and touched
+	static void Plate(GameQuest.QuestInfo q)
+	{
+		for (int i = 0; i < 20 && TextAt(q.GetName()) == null; i++)
+		{
+			World.Player.Drag(240, 60, 240, 260, 10);
+			World.Player.Frames(5);
+		}
+		Vector2 plate = TextAt(q.GetName()).Value;
+		Tap(plate.x, plate.y - 20);
+	}
+
 	[Fact]
 	public void ShopQuestBoardAndSettingOut()
 	{
@@ -96,19 +110,15 @@ public class VillageTests
 		Tap(60, -140);
 		CloseMessage();
 		GameQuest.QuestInfo food = GameQuest.GetQuestInfo(GameQuest.eID.eQuest_FoodStuff);
-		for (int i = 0; i < 20 && TextAt(food.GetName()) == null; i++)
-		{
-			World.Player.Drag(240, 60, 240, 260, 10);
-			World.Player.Frames(5);
-		}
-		Vector2 plate = TextAt(food.GetName()).Value;
-		Tap(plate.x, plate.y - 20);
+		Plate(food);
 		Yes();
 		Assert.True(UserData.Instance.GetQuestData().GetAccept(GameQuest.eID.eQuest_FoodStuff));
+		// not posted on a new game: a quest of a later floor, one of the Hard tower
+		foreach (GameQuest.eID later in new[] { GameQuest.eID.eQuest_Boss1Type2_2, GameQuest.eID.eQuest_AlrauneRoot })
+			Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType(typeof(GUIText)), g => ((GUIText)g).text == GameQuest.GetQuestInfo(later).GetName());
 		CloseMessage();
 		WaitFor(() => TextAt(food.GetName()) != null);
-		plate = TextAt(food.GetName()).Value;
-		Tap(plate.x, plate.y - 20);
+		Plate(food);
 		CloseMessage();
 		Assert.True(UserData.Instance.GetQuestData().GetComplete(GameQuest.eID.eQuest_FoodStuff));
 		Assert.Equal(0, it.GetItemCount(GameItem.eID.eBadMeat));
@@ -123,6 +133,89 @@ public class VillageTests
 		Tap(54, -90);
 		Yes();
 		WaitFor(() => Application.loadedLevelName == GameSystem.GetFieldSceneName(GameFieldInfo.GetGoOutFieldID(0)));
+	}
+
+	// the board's request to beat kobolds (Enemy1), taken on the board: each battle won against a kobold on the first floor
+	// counts, and back in the village the board pays its reward
+	[Fact]
+	public void BeatQuestCountsBattlesWon()
+	{
+		World.StartAt("Village");
+		UserData.Instance.NewGame();
+		Prologue();
+		UserData.Instance.GetEventData().SetCompleted(GameEventInfo.eID.eTutorialBattle, true);
+		UserData.Instance.GetEventData().SetCompleted(GameEventInfo.eID.eTutorialBattleSpark, true);
+		ItemData it = UserData.Instance.GetItemData();
+		GameQuest.QuestInfo_BeatEnemy kobolds = (GameQuest.QuestInfo_BeatEnemy)GameQuest.GetQuestInfo(GameQuest.eID.eQuest_Ene1Type1_2);
+		GameItem.eID reward = (GameItem.eID)kobolds.m_Garantee0;
+		int held = it.GetItemCount(reward);
+		Tap(60, -140);
+		CloseMessage();
+		Plate(kobolds);
+		Yes();
+		CloseMessage();
+		Tap(198, 90);
+		WaitFor(() => GameObject.Find("/VillageController") == null);
+
+		GameSystem gs = GameSystem.Instance;
+		gs.OutVillage(GameFieldInfo.eFieldID.eField_00_lv1fl1);
+		WaitFor(() => gs.GetMode() == GameSystem.eMode.eMode_Field);
+		// toward the kobold's symbol (far off, until it is back, after each win); each battle met is won, a kobold's counts
+		QuestData.ActiveQuestWork work = UserData.Instance.GetQuestData().Get(0);
+		EnemySymbol symbol = GameObject.Find("EnemySymbol0").GetComponent<EnemySymbol>();
+		for (int n = 0, left = kobolds.m_BeatNum; n < 8 && left > 0; n++)
+		{
+			BattleTests.Walk(symbol.transform, new Vector3(0f, 0f, -50f), symbol.IsAlive);
+			BattleTests.Walk(symbol.transform, Vector3.zero, () => !gs.IsFieldMode());
+			WaitFor(() => gs.GetMode() == GameSystem.eMode.eMode_Battle, 600);
+			left -= gs.GetBtlEnemyDesc().GetEnemyType() == kobolds.m_EnemyID ? 1 : 0;
+			BattleTests.Strike(gs.GetBattleEnemy());
+			for (int i = 0; i < 30 && !gs.IsFieldMode(); i++) { World.Player.Frames(15); World.Player.Tap(240, 160); }
+			Assert.Equal(left, work.m_IParam[1]);
+		}
+		gs.SceneChange(true);
+		WaitFor(() => gs.GetMode() == GameSystem.eMode.eMode_Village);
+		World.Player.Frames(60);	// the village fades in
+		Tap(60, -140);
+		CloseMessage();
+		Plate(kobolds);
+		CloseMessage();
+		Assert.True(UserData.Instance.GetQuestData().GetComplete(kobolds.m_ID));
+		Assert.Equal(held + kobolds.m_Garantee1, it.GetItemCount(reward));
+	}
+
+	// timed requests (slimes and kobolds hunted before): the board shows the limit and takes one at a time; the time runs
+	// in the labyrinth, not in the village, and when it has run out the request is dropped
+	[Fact]
+	public void OneTimedQuestAtATimeAndItsTimeRunsOut()
+	{
+		World.StartAt("Village");
+		UserData.Instance.NewGame();
+		QuestData qd = UserData.Instance.GetQuestData();
+		qd.SetComplete(GameQuest.eID.eQuest_Ene5Type1_2, true);
+		qd.SetComplete(GameQuest.eID.eQuest_Ene1Type1_2, true);
+		Prologue();
+		GameQuest.QuestInfo_BeatEnemy slimes = (GameQuest.QuestInfo_BeatEnemy)GameQuest.GetQuestInfo(GameQuest.eID.eQuest_Ene5Type1_5);
+		Tap(60, -140);
+		CloseMessage();
+		Plate(slimes);
+		WaitFor(() => Message.IsOpen);
+		Assert.EndsWith(GameMessage.Get(GameMessage.eID.eMsgTimeLimit) + "2:00", World.Player.Message);
+		Yes();
+		CloseMessage();
+		Plate(GameQuest.GetQuestInfo(GameQuest.eID.eQuest_Ene1Type1_5));
+		Yes();
+		WaitFor(() => Message.IsOpen);
+		Assert.Equal(GameMessage.Get(GameMessage.eID.eWarnCantAcceptTimeLimitQuest), World.Player.Message);
+		Assert.False(qd.GetAccept(GameQuest.eID.eQuest_Ene1Type1_5));
+		CloseMessage();
+		World.Player.Frames(60);
+		Assert.Equal(slimes.m_TimerSec, qd.Get(qd.Begin()).m_FParam[0]);
+
+		GameSystem gs = GameSystem.Instance;
+		gs.OutVillage(GameFieldInfo.eFieldID.eField_00_lv1fl1);
+		WaitFor(() => !qd.GetAccept(slimes.m_ID), (slimes.m_TimerSec + 5) * Frame.GAME_FPS);
+		Assert.True(qd.IsEnded(qd.Begin()));
 	}
 
 	// the field menu's coin shop, signed in to GREE: the billing answers unpaid, so neither the item nor the repair is given

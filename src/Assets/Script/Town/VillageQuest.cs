@@ -173,7 +173,9 @@ public class VillageQuest : MonoBehaviour
 		GameQuest.QuestInfo info = GameQuest.GetQuestInfo(id);
 		ListHide();
 		if(m_Qd.GetAccept(id) == false){
-			m_Message.Open(info.GetName() + "\n" + info.GetExplanation() + "\n" + m_Quest[m_Select].m_Garantee, TextAnchor.UpperLeft, MessageWindow.eButton.eYesNo);
+			GameQuest.QuestInfo_BeatEnemy beat = info as GameQuest.QuestInfo_BeatEnemy;
+			string limit = (beat != null && beat.m_TimerSec >= 0) ? "\n" + GameMessage.Get(GameMessage.eID.eMsgTimeLimit) + beat.m_TimerSec / 60 + ":" + (beat.m_TimerSec % 60).ToString("00") : "";
+			m_Message.Open(info.GetName() + "\n" + info.GetExplanation() + "\n" + m_Quest[m_Select].m_Garantee + limit, TextAnchor.UpperLeft, MessageWindow.eButton.eYesNo);
 			m_Phase = ePhase.eAccept;
 		}
 		else if(IsAchieved(id) == true){
@@ -187,7 +189,16 @@ public class VillageQuest : MonoBehaviour
 
 	void Accept(GameQuest.eID id)
 	{
-		if(m_Qd.Accept(id) == true){
+		// 時間制限のある依頼は一度にひとつ
+		GameQuest.QuestInfo_BeatEnemy beat = GameQuest.GetQuestInfo(id) as GameQuest.QuestInfo_BeatEnemy;
+		bool timed = false;
+		for(int i = m_Qd.Begin(); !m_Qd.IsEnded(i); i = m_Qd.Next(i)){
+			timed |= m_Qd.Get(i).m_FParam[0] >= 0f;
+		}
+		if(beat != null && beat.m_TimerSec >= 0 && timed){
+			m_Message.Open(GameMessage.Get(GameMessage.eID.eWarnCantAcceptTimeLimitQuest), TextAnchor.UpperLeft, MessageWindow.eButton.eClose);
+		}
+		else if(m_Qd.Accept(id) == true){
 			m_Message.Open(GameMessage.Get(GameMessage.eID.eQuestReceipt), TextAnchor.UpperLeft, MessageWindow.eButton.eClose);
 		}
 		else{
@@ -246,13 +257,18 @@ public class VillageQuest : MonoBehaviour
 		return m_Qd.GetAccept(id) && !m_Qd.GetComplete(id) && GetRest(id) == 0;
 	}
 
-	// 掲示する依頼：未達成で、受注中か前の依頼を達成済み
+	// 掲示する依頼：未達成で、受注中か、前の依頼を達成済みで迷宮が開き（難易度の選択と同じイベント）その階まで踏破済み
 	bool IsOpened(GameQuest.QuestInfo info)
 	{
 		if(m_Qd.GetComplete(info.m_ID) == true){
 			return false;
 		}
-		return m_Qd.GetAccept(info.m_ID) || info.m_CompletedID == GameQuest.eID.eInvalid || m_Qd.GetComplete(info.m_CompletedID);
+		EventData ev = UserData.Instance.GetEventData();
+		GameLabyrinthInfo.eID laby = info.m_CompletedLabyID;
+		bool reached = UserData.Instance.GetLabyrinthData().GetSolientesTowerData()[Mathf.Max(0, (int)laby)].m_AchieveFldID >= info.m_CompletedFloorID
+			&& (laby != GameLabyrinthInfo.eID.eSolientesTower_Hard || ev.IsCompleted(GameEventInfo.eID.eFinalBoutEnd))
+			&& (laby != GameLabyrinthInfo.eID.eSolientesTower_SuperHard || ev.IsCompleted(GameEventInfo.eID.eHardLv4Boss3End));
+		return m_Qd.GetAccept(info.m_ID) || reached && (info.m_CompletedID == GameQuest.eID.eInvalid || m_Qd.GetComplete(info.m_CompletedID));
 	}
 
 	//---------------

@@ -124,6 +124,16 @@ public sealed class QuestData {
 		SetComplete(id, true);
 	}
 
+	//!< @brief	制限時間を進める（討伐し終えた依頼は止まる）：時間切れの依頼は外れ、受注し直せる
+	public void UpdateTimer(float sec) {
+		for (int i = Begin(); !IsEnded(i); i = Next(i)) {
+			if (m_Work[i].m_FParam[0] >= 0.0f && m_Work[i].m_IParam[1] > 0 && (m_Work[i].m_FParam[0] -= sec) <= 0.0f) {
+				SetAccept(m_Work[i].m_QuestID, false);
+				m_Work[i].Clear();
+			}
+		}
+	}
+
 	//!< @brief	進行中の依頼を取得
 	public ActiveQuestWork Get(int idx) {
 		return m_Work[idx];

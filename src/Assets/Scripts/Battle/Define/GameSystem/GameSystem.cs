@@ -237,6 +237,11 @@ public class GameSystem : MonoBehaviour
 			}
 		}
 
+		// 時間制限のある依頼: 迷宮にいる間、時間が進む
+		if( GameFieldInfo.IsLabyrinth( m_FieldID ) ) {
+			UserData.Instance.GetQuestData().UpdateTimer( Time.deltaTime );
+		}
+
 		switch( m_Mode ) {
 		case eMode.eMode_Field:
 			if( FieldObjectManager.Instance != null && m_Player != null ) {
@@ -959,6 +964,18 @@ public class GameSystem : MonoBehaviour
 	{
 		if( m_BattleEnemySymbol != null && m_BattleEnemySymbol.IsQuestType() ) {
 			m_BattleEnemySymbol.BeatedQuestEnemy();
+		}
+		// 討伐依頼: 倒した敵（迷宮・階の範囲内。依頼シンボルの依頼はそのシンボル）を数える
+		QuestData qd = UserData.Instance.GetQuestData();
+		for( int i = qd.Begin(); !qd.IsEnded( i ); i = qd.Next( i ) ) {
+			QuestData.ActiveQuestWork work = qd.Get( i );
+			GameQuest.QuestInfo_BeatEnemy beat = GameQuest.GetQuestInfo( work.m_QuestID ) as GameQuest.QuestInfo_BeatEnemy;
+			if( beat != null && work.m_IParam[1] > 0 && ( beat.m_bQuestSymbol
+				? m_BattleEnemySymbol != null && m_BattleEnemySymbol.IsQuestType() && m_BattleEnemySymbol.GetQuestID() == beat.m_ID
+				: m_BtlEnemyDesc.GetEnemyType() == beat.m_EnemyID && m_BtlEnemyDesc.GetEnemyModelType() == beat.m_EnemyMdlID
+				  && m_LabyrinthID == beat.m_LabyrinthID && m_FieldID >= beat.m_MinFldID && m_FieldID <= beat.m_MaxFldID ) ) {
+				work.m_IParam[1]--;
+			}
 		}
 	}
 	public void NoteOnDecide() { GameSound.Instance.NoteOnDecide(); }
