@@ -24,18 +24,10 @@ public class EventTests
 		Assert.Null(until);
 	}
 
-	// the stick pushed toward a named object (an event touch) until the game leaves the field or the player is on it
+	// the stick pushed toward a named object (an event touch) until the game leaves the field
 	static void WalkTo(string name)
 	{
-		Vector3 target = GameObject.Find(name).transform.position;
-		for (int i = 0; i < 40 && Gs.IsFieldMode(); i++)
-		{
-			Transform t = Gs.GetPlayer().GetTransform();
-			Vector3 rel = target - t.position;
-			if (new Vector2(rel.x, rel.z).magnitude < 0.5f) break;
-			Vector2 stick = new Vector2(Vector3.Dot(rel, t.right), Vector3.Dot(rel, t.forward)).normalized * 100f;
-			World.Player.Drag(120, 160, 120 + stick.x, 160 + stick.y, 10);
-		}
+		BattleTests.Walk(GameObject.Find(name).transform, Vector3.zero, () => !Gs.IsFieldMode());
 		WaitFor(() => Gs.GetMode() == GameSystem.eMode.eMode_Event);
 	}
 

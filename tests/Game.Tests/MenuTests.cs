@@ -12,16 +12,6 @@ using static World;
 
 public class MenuTests
 {
-	// the Yes button of an open question, where it is shown
-	static void Yes()
-	{
-		WaitFor(() => Message.IsOpen);
-		World.Player.Frames(20);
-		Vector2 yes = World.YesButton();
-		Tap(yes.x, yes.y);
-		WaitFor(() => !Message.IsOpen);
-	}
-
 	// a shown text (the first that starts so)
 	static GUIText Shown(string text) { return World.Shown(g => g.text != null && g.text.StartsWith(text)); }
 

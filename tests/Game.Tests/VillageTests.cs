@@ -18,16 +18,6 @@ public class VillageTests
 		WaitFor(() => !Message.IsOpen);
 	}
 
-	// the Yes button of an open question, where it is shown
-	static void Yes()
-	{
-		WaitFor(() => Message.IsOpen);
-		World.Player.Frames(5);
-		Tap(-120, 60);	// the whole text at once
-		Vector2 yes = YesButton();
-		Tap(yes.x, yes.y);
-	}
-
 	// where a shown text is, in the UI's coordinates (null when not shown)
 	static Vector2? TextAt(string text)
 	{

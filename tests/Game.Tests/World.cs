@@ -79,11 +79,15 @@ public static class World
 	// a tap at the UI's coordinates (origin at the screen's centre)
 	public static void Tap(float x, float y) { Player.Tap(x + 240, y + 160); }
 
-	// the Yes button of the open question, in the UI's coordinates
-	public static Vector2 YesButton()
+	// Yes (the window's first button) on the open question, its whole text shown at once first
+	public static void Yes()
 	{
+		WaitFor(() => Message.IsOpen);
+		Player.Frames(5);
+		Tap(-120, 60);
 		object[] buttons = (object[])typeof(MessageWindow).GetField("m_button", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Message);
-		return ((Rect)buttons[0].GetType().GetProperty("rect").GetValue(buttons[0])).center;
+		Vector2 yes = ((Rect)buttons[0].GetType().GetProperty("rect").GetValue(buttons[0])).center;
+		Tap(yes.x, yes.y);
 	}
 
 	// the first shown GUIText that matches (null: none)
