@@ -106,18 +106,17 @@ public static partial class Scenes
 		// the tutorial's forced encounter (EventManager starts its battle)
 		EnemySym("EnemySymbolForce", new Vector3(30f, 0f, -30f), GameEnemyInfo.eEnemyID.eEnemy1).m_PopType = EnemySymbol.ePopType.eEventForceBattleOnce;
 
-		// a boss room: its boss, and a touch per difficulty that leads the player before it, runs the event, starts the battle
+		// a boss room: its boss, and the touch of the tower being played that leads the player before it, runs the
+		// event, starts the battle
 		foreach (var room in BOSS_ROOMS)
 		{
 			if (room.floor != id) continue;
 			EnemySymbol boss = EnemySym("BossSymbol", new Vector3(0f, 0f, -16f), room.boss, room.type);
 			boss.m_Type = EnemySymbol.eType.eBoss;
-			for (int i = 0; i < room.events.Length; i++)
-			{
-				BossBattleEventTouch touch = Touch(room.events[i].ToString(), new Vector3(-5f * i, 0f, -8f), new Vector3(2f, 0.2f, 2f)).AddComponent<BossBattleEventTouch>();
-				touch.m_EvID = room.events[i];
-				touch.m_BossSymbol = boss;
-			}
+			EV ev = room.events[(int)GameSystem.Instance.GetDifficulty()];
+			BossBattleEventTouch touch = Touch(ev.ToString(), new Vector3(0f, 0f, -8f), new Vector3(2f, 0.2f, 2f)).AddComponent<BossBattleEventTouch>();
+			touch.m_EvID = ev;
+			touch.m_BossSymbol = boss;
 		}
 		// the events started by a touch
 		foreach (var touches in EVENT_TOUCHES)
@@ -216,6 +215,7 @@ public static partial class Scenes
 	static void ItemSym(string name, Vector3 position, GameItem.eID item, GameQuest.eID quest)
 	{
 		GameObject go = Make(name);
+		go.tag = "ItemSymbol";
 		go.transform.position = position;
 		go.AddComponent<SphereCollider>();
 		Make(name + "/itemLRoll", typeof(MeshRenderer));

@@ -15,7 +15,7 @@ namespace UnityEngine
 		string m_Name = "";
 
 		public virtual string name { get { return m_Name; } set { m_Name = value ?? ""; } }
-		public override string ToString() { return name + " (" + GetType().Name + ")"; }
+		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 		public override bool Equals(object o) { return this == (o as Object); }
 		public override int GetHashCode() { return m_InstanceID; }
 

@@ -3,6 +3,7 @@
 // on the window's buttons and are marked in EventData; the last answer leads to the ending's staff roll and the title.
 // Issue 19: by play on a floor: a boss room's touch runs its event and starts the battle with its boss; on the last
 // floor the final bout, then the control system's and the last answer's touches lead to the ending.
+// Issue 23: a boss room holds only the touch of the tower being played.
 using UnityEngine;
 using Xunit;
 using static World;
@@ -93,6 +94,8 @@ public class EventTests
 	public void BossRoomTouch_EventThenBattleWithItsBoss()
 	{
 		OnFloor(GameFieldInfo.eFieldID.eField_00_lv1bsrm0, GameEventInfo.eID.eTutorialBattle, GameEventInfo.eID.eTutorialBattleSpark);
+		Assert.Null(GameObject.Find(GameEventInfo.eID.eHardLv1Boss.ToString()));	// the normal tower's room: not the other towers' touches
+		Assert.Null(GameObject.Find(GameEventInfo.eID.eSuperHardLv1Boss.ToString()));
 		WalkTo(GameEventInfo.eID.eLevel1BossBattle.ToString());
 		Page();
 		Assert.True(Events.IsCompleted(GameEventInfo.eID.eLevel1BossBattle));

@@ -4,6 +4,7 @@
 // device, says so and enchants nothing; the bar lists the GREE friends and lends a friend's bomb, and its info ends.
 // Issue 17: the board posts a quest only once its floor or tower is reached; battles won count for a quest to beat
 // that enemy; timed quests: one at a time, their time runs in the labyrinth and, run out, drops them.
+// Issue 23: a find-quest's item is picked up on its floor; a quest symbol comes back until its wins are done.
 using System;
 using UnityEngine;
 using Xunit;
@@ -206,6 +207,59 @@ public class VillageTests
 		gs.OutVillage(GameFieldInfo.eFieldID.eField_00_lv1fl1);
 		WaitFor(() => !qd.GetAccept(slimes.m_ID), (slimes.m_TimerSec + 5) * Frame.GAME_FPS);
 		Assert.True(qd.IsEnded(qd.Begin()));
+	}
+
+	// a new game with the given requests taken (the battle tutorials done), out to their floor
+	static void TakenOnFloor(GameFieldInfo.eFieldID floor, params GameQuest.eID[] quests)
+	{
+		OnFloor(floor, GameEventInfo.eID.eTutorialBattle, GameEventInfo.eID.eTutorialBattleSpark);
+		foreach (GameQuest.eID q in quests) Assert.True(UserData.Instance.GetQuestData().Accept(q));
+		GameSystem.Instance.OutVillage(floor);
+		WaitFor(() => GameSystem.Instance.GetMode() == GameSystem.eMode.eMode_Field);
+	}
+
+	// on a field, the stick pushed from the start by (-10, -2) (clear of the stairs), then into a quest's symbol until done
+	static void WalkInto(GameQuest.eID quest, Func<bool> done)
+	{
+		Transform symbol = GameObject.Find(quest.ToString()).transform;
+		Transform player = GameSystem.Instance.GetPlayer().GetTransform();
+		BattleTests.Walk(symbol, new Vector3(-10f, 0f, -2f) - symbol.position, () => (player.position - new Vector3(-10f, 0f, -2f)).magnitude < 1.5f);
+		BattleTests.Walk(symbol, Vector3.zero, done);
+		Assert.True(done());
+	}
+
+	// the request to find a keepsake: walked into on its floor, the item is picked up and counted
+	[Fact]
+	public void FindQuestItemPickedUpOnItsFloor()
+	{
+		TakenOnFloor(GameFieldInfo.eFieldID.eField_00_lv1fl1, GameQuest.eID.eQuest_KeepSake);
+		WalkInto(GameQuest.eID.eQuest_KeepSake, () => Message.IsOpen);
+		Assert.Equal(1, UserData.Instance.GetItemData().GetItemCount(GameItem.eID.eKeepSake));
+	}
+
+	// the kobold warrior's symbol beaten for its first request; the follow-up's symbol (three wins) beaten once: back on
+	// the floor the first is gone for good, the follow-up's stands with two wins to go
+	[Fact]
+	public void QuestSymbolComesBackUntilItsWinsAreDone()
+	{
+		GameQuest.eID first = GameQuest.eID.eQuest_Symbol_Ene1Type3_1, again = GameQuest.eID.eQuest_Symbol_Ene1Type3_2;
+		TakenOnFloor(GameFieldInfo.eFieldID.eField_00_lv1fl5, first, again);
+		GameSystem gs = GameSystem.Instance;
+		foreach (GameQuest.eID q in new[] { first, again })
+		{
+			WalkInto(q, () => !gs.IsFieldMode());
+			WaitFor(() => gs.GetMode() == GameSystem.eMode.eMode_Battle, 600);
+			EnemyActBase enemy = gs.GetBattleEnemy();
+			int accepted;
+			for (int i = 0; i < 20 && !enemy.IsDead(); i++) { enemy.Damage(out accepted, enemy.GetHpMax()); World.Player.Frames(5); }	// the fight shortened
+			for (int i = 0; i < 30 && !gs.IsFieldMode(); i++) { World.Player.Frames(15); World.Player.Tap(240, 160); }
+		}
+		gs.OutVillage(GameFieldInfo.eFieldID.eField_00_lv1fl5);
+		WaitFor(() => gs.GetMode() == GameSystem.eMode.eMode_Field);
+		Assert.Null(GameObject.Find(first.ToString()));
+		Assert.True(GameObject.Find(again.ToString()).GetComponent<EnemySymbol>().IsAlive());
+		QuestData qd = UserData.Instance.GetQuestData();
+		Assert.Equal(2, qd.Get(qd.Next(qd.Begin())).m_IParam[1]);
 	}
 
 	// the field menu's coin shop, signed in to GREE: the billing answers unpaid, so neither the item nor the repair is given

@@ -975,9 +975,6 @@ public class GameSystem : MonoBehaviour
 	//! 戦闘結果のクエスト更新（UIBattleResult.cs から）: 探索対象の敵を倒した
 	public void UpdateQuest( GameItem.eID itemID )
 	{
-		if( m_BattleEnemySymbol != null && m_BattleEnemySymbol.IsQuestType() ) {
-			m_BattleEnemySymbol.BeatedQuestEnemy();
-		}
 		// 討伐依頼: 倒した敵（迷宮・階の範囲内。依頼シンボルの依頼はそのシンボル）を数える
 		QuestData qd = UserData.Instance.GetQuestData();
 		for( int i = qd.Begin(); !qd.IsEnded( i ); i = qd.Next( i ) ) {
@@ -988,6 +985,8 @@ public class GameSystem : MonoBehaviour
 				: m_BtlEnemyDesc.GetEnemyType() == beat.m_EnemyID && m_BtlEnemyDesc.GetEnemyModelType() == beat.m_EnemyMdlID
 				  && m_LabyrinthID == beat.m_LabyrinthID && m_FieldID >= beat.m_MinFldID && m_FieldID <= beat.m_MaxFldID ) ) {
 				work.m_IParam[1]--;
+				// 依頼シンボルは残りがなくなってから倒したことにする（それまでは復活する）
+				if( beat.m_bQuestSymbol && work.m_IParam[1] == 0 ) m_BattleEnemySymbol.BeatedQuestEnemy();
 			}
 		}
 	}
