@@ -51,6 +51,19 @@ public class BattleTests
 		Assert.True(enemy.IsDead());
 	}
 
+	// the fight shortened: the enemy's own Damage with its whole life until it is down
+	internal static void Down(EnemyActBase enemy)
+	{
+		int accepted;
+		for (int i = 0; i < 20 && !enemy.IsDead(); i++) { enemy.Damage(out accepted, enemy.GetHpMax()); World.Player.Frames(5); }
+	}
+
+	// the result touched through until the field is back
+	internal static void ResultToField()
+	{
+		for (int i = 0; i < 30 && !Gs.IsFieldMode(); i++) { World.Player.Frames(15); World.Player.Tap(240, 160); }
+	}
+
 	[Fact]
 	public void WinAddsExperienceGoldAndLevels()
 	{
@@ -68,7 +81,7 @@ public class BattleTests
 		Assert.Equal(gold + (uint)enemy.GetGold(), pd.GetMoney());
 
 		// the result counts up (levelling up on the way) and a touch closes it
-		for (int i = 0; i < 30 && !Gs.IsFieldMode(); i++) { World.Player.Frames(15); World.Player.Tap(240, 160); }
+		ResultToField();
 		Assert.True(Gs.IsFieldMode());
 		Assert.False(fog.hidden);
 		Assert.True(pd.GetLevel() > level);

@@ -118,8 +118,7 @@ public class EventTests
 
 		// the fight shortened (the boss's HP taken at once), the result closed, the battle's end in its room
 		EnemyActBase boss = Gs.GetBattleEnemy();
-		int accepted;
-		for (int i = 0; i < 20 && !boss.IsDead(); i++) { boss.Damage(out accepted, boss.GetHpMax()); World.Player.Frames(5); }
+		BattleTests.Down(boss);
 		for (int i = 0; i < 40 && Gs.GetMode() != GameSystem.eMode.eMode_Event; i++) { World.Player.Frames(15); World.Player.Tap(240, 160); }
 		Page();
 		Assert.True(Events.IsCompleted(GameEventInfo.eID.eFinalBoutEnd));

@@ -161,7 +161,7 @@ public class VillageTests
 			WaitFor(() => gs.GetMode() == GameSystem.eMode.eMode_Battle, 600);
 			left -= gs.GetBtlEnemyDesc().GetEnemyType() == kobolds.m_EnemyID ? 1 : 0;
 			BattleTests.Strike(gs.GetBattleEnemy());
-			for (int i = 0; i < 30 && !gs.IsFieldMode(); i++) { World.Player.Frames(15); World.Player.Tap(240, 160); }
+			BattleTests.ResultToField();
 			Assert.Equal(left, work.m_IParam[1]);
 		}
 		gs.SceneChange(true);
@@ -249,10 +249,8 @@ public class VillageTests
 		{
 			WalkInto(q, () => !gs.IsFieldMode());
 			WaitFor(() => gs.GetMode() == GameSystem.eMode.eMode_Battle, 600);
-			EnemyActBase enemy = gs.GetBattleEnemy();
-			int accepted;
-			for (int i = 0; i < 20 && !enemy.IsDead(); i++) { enemy.Damage(out accepted, enemy.GetHpMax()); World.Player.Frames(5); }	// the fight shortened
-			for (int i = 0; i < 30 && !gs.IsFieldMode(); i++) { World.Player.Frames(15); World.Player.Tap(240, 160); }
+			BattleTests.Down(gs.GetBattleEnemy());
+			BattleTests.ResultToField();
 		}
 		gs.OutVillage(GameFieldInfo.eFieldID.eField_00_lv1fl5);
 		WaitFor(() => gs.GetMode() == GameSystem.eMode.eMode_Field);
