@@ -170,8 +170,6 @@ public class Boss3Anim : EnemyAnimBase
 		null,
 		// -
 		null,
-		// -
-		null,
 
 		// attack01_act_loop01 
 		new SndEvent[]{
@@ -230,6 +228,9 @@ public class Boss3Anim : EnemyAnimBase
 
 		// -
 		null,
+
+		// -
+		null,
 		// -
 		null,
 		// -
@@ -253,7 +254,7 @@ public class Boss3Anim : EnemyAnimBase
 
 	protected override void UpdateBefore()
 	{
-		base.UpdateAfter();
+		base.UpdateBefore();
 	}
 
 	protected override void UpdateAfter()
