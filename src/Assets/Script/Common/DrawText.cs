@@ -19,7 +19,7 @@ public class DrawText {
 		GUIText font = GameMessage.GetActiveLanguageFont();
 		if ( font != null ) {
 			m_TextObject.guiText.font = font.font;
-			m_TextObject.guiText.material = font.font.material;
+			m_TextObject.guiText.material = new Material( font.font.material );
 		}
 
 		SetPosition(pos);
