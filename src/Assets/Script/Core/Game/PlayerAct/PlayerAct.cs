@@ -1163,7 +1163,7 @@ public class PlayerAct :
 			else if( m_ActID != eActionID.eActionWarp)
 			{
 				// ダメージ時間を設定.
-				m_BlowFrameLeft = m_BlowTime * Mathf.Min( 1.0f, damage / DAMAGE_LV_TBL[ 0]);
+				m_BlowFrameLeft = m_BlowTime * Mathf.Min( 1.0f, damage / ( GetHpMax() * DAMAGE_LV_TBL[ 0]));
 
 				// ダメージアクション.
 				UpdateAction( eActionID.eActionDamage);
@@ -2880,7 +2880,7 @@ public class PlayerAct :
 				}
 				else
 				{
-					SetAp( GetAp() + GetApMax() / 90 * Frame.delta);
+					SetAp( GetAp() + GetApMax() / 90f * Frame.delta);
 				}
 				
 				// APが回復しきったら意識状態に戻る
@@ -3277,11 +3277,11 @@ public class PlayerAct :
 	// ダメージ量によってSEを鳴らす.
 	public void NoteOnDmgSE( float dmg)
 	{
-		if( dmg >= DAMAGE_LV_TBL[ (int)eLvType.eLarge])
+		if( dmg >= GetHpMax() * DAMAGE_LV_TBL[ (int)eLvType.eLarge])
 		{
 			NoteOn( eSE_ID.eDmgL);
 		}
-		else if( dmg >= DAMAGE_LV_TBL[ (int)eLvType.eMiddle])
+		else if( dmg >= GetHpMax() * DAMAGE_LV_TBL[ (int)eLvType.eMiddle])
 		{
 			NoteOn( eSE_ID.eDmgM);
 		}
