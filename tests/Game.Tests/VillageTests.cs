@@ -1,4 +1,4 @@
-// Issue 11: in the village, the shop buys and sells for gold (not beyond the gold held), the quest board
+// Issue 11: in the village, the shop buys and sells for gold (not beyond the gold held; nothing by its hidden buttons on the inn's screen), the quest board
 // takes a request and its report, and the player sets out for the labyrinth's first floor; the menu's coin shop
 // (paid items, repair) gives nothing while the GREE billing answers unpaid; the enchant shop, with no photos on the
 // device, says so and enchants nothing; the bar lists the GREE friends and lends a friend's bomb, and its info ends.
@@ -93,6 +93,14 @@ public class VillageTests
 		Trade(GameItem.eID.eBadMeat);
 		Assert.Equal(5, it.GetItemCount(GameItem.eID.eBadMeat));
 		Assert.Equal((uint)it.GetSelling(GameItem.eID.eBadMeat), pd.GetMoney());
+		// the inn, with another piece marked for sale: a night's stay, and the hidden sell button sells nothing
+		Vector2 meat = TextAt(ItemName(GameItem.eID.eBadMeat)).Value;
+		Tap(meat.x + 235, meat.y - 14);
+		Tap(120, -140);
+		Yes();
+		CloseMessage();
+		Tap(175, -87);
+		Assert.Equal(5, it.GetItemCount(GameItem.eID.eBadMeat));
 		Tap(198, 90);
 		WaitFor(() => GameObject.Find("/VillageController") == null);
 

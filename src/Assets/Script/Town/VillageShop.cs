@@ -647,7 +647,7 @@ public class VillageShop : MonoBehaviour
 			}
 		}
 		
-		if( m_Phase != ePhase.eEnchant ){
+		if( m_Phase != ePhase.eEnchant && m_Select != eShop.eInn ){
 			ShopController();
 		}
 	}
