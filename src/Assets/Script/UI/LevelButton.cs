@@ -11,6 +11,7 @@ public class LevelButton {
 	private Vector3			m_Pos;
 	private bool			m_Enabled;
 	private int				m_Num;
+	private float			m_Height;
 	//コンストラクタ
 	public	LevelButton(SpriteManager sp, GameObject go, int width, int height, int texu, int texv)
 	{
@@ -19,6 +20,7 @@ public class LevelButton {
 		m_Button = m_Spm.AddSpriteBB( m_Go, width, height, texu, texv, width, height, false);
 		m_Pos = Vector3.zero;
 		m_Rect  =new Rect(m_Pos.x-width/2,m_Pos.y-height/2,width,height);
+		m_Height = height;
 		m_Push = false;
 		m_Enabled = true;
 		m_Spm.MoveToFront(m_Button);
@@ -74,7 +76,7 @@ public class LevelButton {
 			m_Button.Transform();
 			if (m_Text!=null) { m_Text.clientTransform.position = m_Pos + new Vector3(45, 4); ;m_Text.Transform(); }
 			if (m_Level!=null) { m_Level.clientTransform.position = m_Pos + new Vector3(-4, 4); ; m_Level.Transform(); }
-			m_Rect = new Rect(m_Pos.x - m_Rect.width/2f,m_Pos.y - m_Rect.height/2f,m_Rect.width,m_Rect.height + 8f);
+			m_Rect = new Rect(m_Pos.x - m_Rect.width/2f,m_Pos.y - m_Height/2f,m_Rect.width,m_Height + 8f);
 		}
 		get { return m_Pos; }
 	}
