@@ -141,6 +141,7 @@ public class QuestPlate
 		for (int i=0; i<3; i++)
 		{
 			m_Spm.RemoveSprite(m_Plate[i]);
+			m_Spm.RemoveSprite(m_Selecter[i]);
 		}
 		Object.Destroy(m_GUITextName.gameObject);
 		Object.Destroy(m_GUITextDesc.gameObject);
