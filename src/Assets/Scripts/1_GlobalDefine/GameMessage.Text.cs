@@ -168,6 +168,8 @@ public static partial class GameMessage
 		{
 			case SystemLanguage.Japanese:	return eLanguage.eJapanese;
 			case SystemLanguage.Chinese:	return eLanguage.eChinese;
+			case SystemLanguage.ChineseSimplified:	return eLanguage.eChinese;
+			case SystemLanguage.ChineseTraditional:	return eLanguage.eChinese;
 			default:						return eLanguage.eEnglish;
 		}
 	}
