@@ -88,7 +88,7 @@ public class FieldCamera : MonoBehaviour
 		Vector3 start = pl_tf.position;
 		Vector3 goal = targetPosE;
 		goal.y += 0.1f;
-		start.y += goal.y;
+		start.y = goal.y;
 		Vector3 dir = goal - start;
 		float distance = MathFunc.Magnitude(ref dir);
 		dir /= distance;
@@ -102,7 +102,7 @@ public class FieldCamera : MonoBehaviour
 
 		distance = Mathf.Min( distance, m_BaseXZProximitiy );
 
-		m_XZProximity = Mathf.Lerp( m_XZProximity, distance, 0.5f * Frame.delta ) * m_ProximityCoeffForExternal;
+		m_XZProximity = Mathf.Lerp( m_XZProximity, distance * m_ProximityCoeffForExternal, 0.5f * Frame.delta );
 
 		m_ThisTransform.position = MathFunc.Lerp( ref targetPosC, ref targetPosE, m_XZProximity / m_BaseXZProximitiy );
 	}
