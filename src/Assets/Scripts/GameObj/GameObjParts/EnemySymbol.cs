@@ -216,8 +216,8 @@ public class EnemySymbol : FieldObject
         Matrix4x4 monoRotMat = Matrix4x4.identity;
         monoRotMat.SetTRS( Vector3.zero, m_InitRotation, Vector3.one);
         Vector3 size = monoRotMat.MultiplyPoint( area.size);
-        size.x = Mathf.Abs( size.x);
-        size.z = Mathf.Abs( size.z);
+        size.x = Mathf.Abs( monoRotMat.m00) * area.size.x + Mathf.Abs( monoRotMat.m01) * area.size.y + Mathf.Abs( monoRotMat.m02) * area.size.z;
+        size.z = Mathf.Abs( monoRotMat.m20) * area.size.x + Mathf.Abs( monoRotMat.m21) * area.size.y + Mathf.Abs( monoRotMat.m22) * area.size.z;
         //中心から最小と最大
         m_MoveArea[0] = m_InitPos - size / 2.0f;
         m_MoveArea[1] = m_InitPos + size / 2.0f;
