@@ -587,7 +587,7 @@ public class Title : MonoBehaviour
                     if (m_LoginStart && m_BBGree.IsSync() ) 
                     {
                         // ログインしていない場合ログインを要求する
-                        if( !m_BBGree.IsLogin() )
+                        if( !m_BBGree.IsLogin() && m_LoginRetryCnt == 0 )
                         {
                             m_BBGree.Login();
                             m_LoginRetryCnt++;
