@@ -144,7 +144,7 @@ public class Boss1Anim : EnemyAnimBase
 	protected override void UpdateBefore()
 	{
 		// アニメーションブレンド処理.
-		base.UpdateAfter();
+		base.UpdateBefore();
 	}
 	
 	//-------------------.
