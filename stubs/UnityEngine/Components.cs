@@ -34,6 +34,36 @@ namespace UnityEngine
 			m_Pixels = new Color[width * height];
 		}
 		public Color GetPixel(int x, int y) { return x >= 0 && y >= 0 && x < m_Width && y < m_Height ? m_Pixels[y * m_Width + x] : Color.clear; }
+		// reads the active render texture back into the pixels
+		public void ReadPixels(Rect source, int destX, int destY)
+		{
+			RenderTexture rt = RenderTexture.active;
+			for (int y = 0; y < (int)source.height; y++)
+				for (int x = 0; x < (int)source.width; x++)
+					if (destX + x < m_Width && destY + y < m_Height)
+						m_Pixels[(destY + y) * m_Width + destX + x] = rt == null ? Color.clear : rt.GetPixel((int)source.x + x, (int)source.y + y);
+		}
+	}
+
+	// what the GPU holds: a texture's pixels, copied in by Graphics.Blit
+	public partial class RenderTexture : Texture
+	{
+		internal Color[] m_Pixels;
+		public static RenderTexture active;
+		public static RenderTexture GetTemporary(int width, int height) { RenderTexture rt = new RenderTexture(); rt.m_Width = width; rt.m_Height = height; rt.m_Pixels = new Color[width * height]; return rt; }
+		public static void ReleaseTemporary(RenderTexture temp) { }
+		internal Color GetPixel(int x, int y) { return x >= 0 && y >= 0 && x < m_Width && y < m_Height ? m_Pixels[y * m_Width + x] : Color.clear; }
+	}
+
+	public static partial class Graphics
+	{
+		public static void Blit(Texture source, RenderTexture dest)
+		{
+			Texture2D tex = source as Texture2D;
+			for (int y = 0; y < dest.height; y++)
+				for (int x = 0; x < dest.width; x++)
+					dest.m_Pixels[y * dest.width + x] = tex == null ? Color.clear : tex.GetPixel(x * tex.width / dest.width, y * tex.height / dest.height);
+		}
 	}
 
 	public partial class Material : Object

@@ -507,6 +507,13 @@ public class EnchantShop : MonoBehaviour
 	private Color GetAveColor()
 	{
 		Texture2D tex2d = (Texture2D)this.m_SpriteEnchant[m_PhotoSelect].material.mainTexture;
+		RenderTexture rt = RenderTexture.GetTemporary(PHOTO_SIZE, PHOTO_SIZE);
+		Graphics.Blit(tex2d, rt);
+		RenderTexture prevRT = RenderTexture.active;
+		RenderTexture.active = rt;
+		tex2d.ReadPixels(new Rect(0, 0, PHOTO_SIZE, PHOTO_SIZE), 0, 0);
+		RenderTexture.active = prevRT;
+		RenderTexture.ReleaseTemporary(rt);
 		int cnt = 64*64;
 		Color col = new Color(0.0f, 0.0f, 0.0f, 0.0f);
 		for(int y=0; y<PHOTO_SIZE; y++)
