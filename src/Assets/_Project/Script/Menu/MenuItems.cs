@@ -125,6 +125,8 @@ public class MenuItems : ItemListBase {
 							BlinkStart( m_ItemNum );
 							m_Phase = ePhase.eMain;
 						}
+					} else {
+						m_Phase = ePhase.eMain;
 					}
 				} else {
 					m_Phase = ePhase.eMain;
