@@ -549,6 +549,7 @@ public class AttackTrace : MonoBehaviour
 	public void Deactivate()
 	{
 		Halt();
+		m_bActive = false;
 	}
 	
 	// タッチ開始
