@@ -258,6 +258,10 @@ public class BBwww : MonoBehaviour
 					m_WWW = new WWW(SERVER_URL + m_API + paramStr2);
 				}
 			}
+			else
+			{
+				m_WWW = new WWW(SERVER_URL + m_API);
+			}
 			m_WWW.threadPriority = THREAD_PRIO;
 			yield return m_WWW;
 			if (m_WWW.error == null)
