@@ -273,7 +273,7 @@ public class MessageWindow : MonoBehaviour
 					m_FrameCount += Frame.delta;
 					if(m_FrameCount >= m_Frame)
 					{
-						if(m_Nickplate[m_NameCount].m_IsName && m_TextCount == m_Nickplate[m_NameCount].m_Count)
+						if(m_NameCount < NAME_MAX && m_Nickplate[m_NameCount].m_IsName && m_TextCount == m_Nickplate[m_NameCount].m_Count)
 						{
 							DrawName(m_NameCount);
 							m_NameCount++;
@@ -577,6 +577,7 @@ public class MessageWindow : MonoBehaviour
 	public void NameFilter()
 	{
 		m_NameCount = 0;
+		for(int i=0; i<NAME_MAX; i++) m_Nickplate[i].m_IsName = false;
 		m_NickName = GameSystem.Instance.GetNicknameTexture();
 		if(m_NickName != null)
 		{
@@ -596,11 +597,11 @@ public class MessageWindow : MonoBehaviour
 					index = lineStr[line].IndexOf("<UserName>");
 					if(index >= 0 && m_NameCount < NAME_MAX) {
 						m_Nickplate[m_NameCount].m_IsName = true;
-						m_Nickplate[m_NameCount].m_Count  = m_Message.IndexOf("<UserName>", iStart);
+						m_Nickplate[m_NameCount].m_Count  = message.Length + index;
 						iStart = m_Nickplate[m_NameCount].m_Count + 1;
 						m_Nickplate[m_NameCount].m_Word   = index;
 						m_Nickplate[m_NameCount].m_Line   = line;
-						lineStr[line] = lineStr[line].Replace("<UserName>", space);
+						lineStr[line] = lineStr[line].Substring(0, index) + space + lineStr[line].Substring(index + "<UserName>".Length);
 						m_NameCount++;
 					}
 					else {
