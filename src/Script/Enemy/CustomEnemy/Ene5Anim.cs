@@ -179,7 +179,7 @@ public class Ene5Anim : EnemyAnimBase
 
 	protected override void UpdateBefore()
 	{
-		base.UpdateAfter();
+		base.UpdateBefore();
 	}
 
 	protected override void UpdateAfter()
