@@ -92,7 +92,7 @@ public class UICombo {
 		
     //もしコンボが増えていたら
     if( m_ComboCnt != combo ) {
-      if( combo == 2 ) {
+      if( combo == 2 || ( combo > 2 && m_ComboHideTimer > 0f ) ) {
 	Show();
       }
       if( combo >= 2 ) {
