@@ -148,6 +148,7 @@ public class Guillotine : FieldObject {
 					m_AnimFrame += Frame.delta;
 					if (m_AnimFrame > m_CycleAppearFrame + m_CyclePrepareFrame + m_CycleAttackFrame) {
 						m_CycleState = eCycleState.eCycleBack;
+						m_bAttacking = false;
 					}
 					break;
 				case eCycleState.eCycleBack:
