@@ -216,7 +216,7 @@ public class Ene1Anim : EnemyAnimBase
 
 	protected override void UpdateBefore()
 	{
-		base.UpdateAfter();
+		base.UpdateBefore();
 	}
 
 	protected override void UpdateAfter()

@@ -137,7 +137,7 @@ public class Ene4Anim : EnemyAnimBase
 
 	protected override void UpdateBefore()
 	{
-		base.UpdateAfter();
+		base.UpdateBefore();
 	}
 
 	protected override void UpdateAfter()

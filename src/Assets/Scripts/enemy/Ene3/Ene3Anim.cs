@@ -184,7 +184,7 @@ public class Ene3Anim : EnemyAnimBase {
 	/// 前処理.
 	/// </summary>
 	protected override void UpdateBefore() {
-		base.UpdateAfter();
+		base.UpdateBefore();
 	}
 	
 	/// <summary>

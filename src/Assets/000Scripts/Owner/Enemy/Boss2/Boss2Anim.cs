@@ -115,7 +115,7 @@ public class Boss2Anim : EnemyAnimBase {
 	}
 
 	protected override void UpdateBefore() {
-		base.UpdateAfter();
+		base.UpdateBefore();
 	}
 
 	protected override void UpdateAfter() {
