@@ -216,7 +216,7 @@ public static partial class GameMessage
 				continue;
 			}
 			text.font = font.font;
-			text.material = font.font.material;
+			text.material = new Material(font.font.material);
 		}
 	}
 
