@@ -1,4 +1,4 @@
-// Issue 10: on a field the player walks into an enemy symbol; the battle is fought with drags across the
+// On a field the player walks into an enemy symbol; the battle is fought with drags across the
 // enemy until it is down (the field's fog hidden meanwhile), and the result adds experience (levels when due) and gold; or the enemy wins and
 // the game over screen leads back to the title. In a battle the player also guards with the shield plate (two
 // fingers), drinks a potion, throws the bomb and runs away with a run-away ball, each through its icon. A new game's

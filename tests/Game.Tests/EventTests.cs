@@ -1,9 +1,9 @@
-// Issue 13: the events of GameEventInfo run through EventManager where the game starts them (GameSystem.StartEvent,
+// The events of GameEventInfo run through EventManager where the game starts them (GameSystem.StartEvent,
 // as the event touches, the village and the battles call it), page their messages by touch, take their answers
 // on the window's buttons and are marked in EventData; the last answer leads to the ending's staff roll and the title.
-// Issue 19: by play on a floor: a boss room's touch runs its event and starts the battle with its boss; on the last
+// By play on a floor: a boss room's touch runs its event and starts the battle with its boss; on the last
 // floor the final bout, then the control system's and the last answer's touches lead to the ending.
-// Issue 23: a boss room holds only the touch of the tower being played.
+// A boss room holds only the touch of the tower being played.
 using UnityEngine;
 using Xunit;
 using static World;

@@ -1,4 +1,4 @@
-// Issue 7: the title's continue signs in through BBGreeObject and gets, from the game's server, the return items
+// The title's continue signs in through BBGreeObject and gets, from the game's server, the return items
 // that the debug console (MakeReturnItem) wrote for that user into the loaded item data, once, or none for a user
 // without a file; a GREE payment comes back unpaid.
 using System;

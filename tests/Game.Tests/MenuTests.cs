@@ -1,4 +1,4 @@
-// Issue 12: on a field floor the menu opens: the status page shows the player's data, the equip page equips
+// On a field floor the menu opens: the status page shows the player's data, the equip page equips
 // another weapon, the item page uses a potion, the help pages through a tutorial, the key items page lists a key
 // item, the option page raises the message speed, the menu closes to the field and opens again, the system page saves into
 // the slot (which then shows date, play time, level and place), loads it back onto the floor and goes back to the title.

@@ -1,4 +1,4 @@
-// Issue 4: the message window answers a yes/no by touch; issue 13: each debug scene runs once.
+// The message window answers a yes/no by touch; each debug scene runs once.
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;

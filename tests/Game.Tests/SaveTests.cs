@@ -1,4 +1,4 @@
-// Issue 5: a game saved with changed gold, level and options loads back into a fresh UserData; a save made
+// A game saved with changed gold, level and options loads back into a fresh UserData; a save made
 // on another device (auth id) loads nothing.
 using UnityEngine;
 using Xunit;

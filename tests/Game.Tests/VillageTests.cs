@@ -1,10 +1,10 @@
-// Issue 11: in the village, the shop buys and sells for gold (not beyond the gold held; nothing by its hidden buttons on the inn's screen), the quest board
+// In the village, the shop buys and sells for gold (not beyond the gold held; nothing by its hidden buttons on the inn's screen), the quest board
 // takes a request and its report, and the player sets out for the labyrinth's first floor; the menu's coin shop
 // (paid items, repair) gives nothing while the GREE billing answers unpaid; the enchant shop, with no photos on the
 // device, says so and enchants nothing; the bar lists the GREE friends and lends a friend's bomb, and its info ends.
-// Issue 17: the board posts a quest only once its floor or tower is reached; battles won count for a quest to beat
+// The board posts a quest only once its floor or tower is reached; battles won count for a quest to beat
 // that enemy; timed quests: one at a time, their time runs in the labyrinth and, run out, drops them.
-// Issue 23: a find-quest's item is picked up on its floor; a quest symbol comes back until its wins are done.
+// A find-quest's item is picked up on its floor; a quest symbol comes back until its wins are done.
 using System;
 using UnityEngine;
 using Xunit;
