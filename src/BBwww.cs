@@ -192,8 +192,7 @@ public class BBwww : MonoBehaviour
 				m_WWWForm = new WWWForm();
 				if (m_Method == eMethod.ePost)
 				{
-					HttpParam[] paramArray = m_ParamArray;
-					foreach (HttpParam param in paramArray)
+					foreach (HttpParam param in m_ParamArray)
 					{
 						switch (param.GetTypeOfValue())
 						{
@@ -207,21 +206,11 @@ public class BBwww : MonoBehaviour
 							m_WWWForm.AddField(param.GetParamName(), param.GetIntValue());
 							break;
 						case HttpParam.eType_Value.eUlong:
-						{
-							WWWForm wWWForm3 = m_WWWForm;
-							string paramName3 = param.GetParamName();
-							ulong ulongValue = param.GetUlongValue();
-							wWWForm3.AddField(paramName3, ulongValue.ToString());
+							m_WWWForm.AddField(param.GetParamName(), param.GetUlongValue().ToString());
 							break;
-						}
 						case HttpParam.eType_Value.eLong:
-						{
-							WWWForm wWWForm2 = m_WWWForm;
-							string paramName2 = param.GetParamName();
-							long longValue = param.GetLongValue();
-							wWWForm2.AddField(paramName2, longValue.ToString());
+							m_WWWForm.AddField(param.GetParamName(), param.GetLongValue().ToString());
 							break;
-						}
 						}
 					}
 					m_WWW = new WWW(SERVER_URL + m_API, m_WWWForm);
@@ -229,33 +218,31 @@ public class BBwww : MonoBehaviour
 				else
 				{
 					StringBuilder stringBuilder = new StringBuilder();
-					HttpParam[] paramArray2 = m_ParamArray;
-					foreach (HttpParam param3 in paramArray2)
+					foreach (HttpParam param in m_ParamArray)
 					{
 						stringBuilder.Append((stringBuilder.Length == 0) ? "?" : "&");
-						stringBuilder.Append(param3.GetParamName());
+						stringBuilder.Append(param.GetParamName());
 						stringBuilder.Append("=");
-						switch (param3.GetTypeOfValue())
+						switch (param.GetTypeOfValue())
 						{
 						case HttpParam.eType_Value.eNone:
 							stringBuilder.Append(string.Empty);
 							break;
 						case HttpParam.eType_Value.eString:
-							stringBuilder.Append(WWW.EscapeURL(param3.GetStrValue(), Encoding.UTF8));
+							stringBuilder.Append(WWW.EscapeURL(param.GetStrValue(), Encoding.UTF8));
 							break;
 						case HttpParam.eType_Value.eInt:
-							stringBuilder.Append(param3.GetIntValue());
+							stringBuilder.Append(param.GetIntValue());
 							break;
 						case HttpParam.eType_Value.eUlong:
-							stringBuilder.Append(param3.GetUlongValue());
+							stringBuilder.Append(param.GetUlongValue());
 							break;
 						case HttpParam.eType_Value.eLong:
-							stringBuilder.Append(param3.GetLongValue());
+							stringBuilder.Append(param.GetLongValue());
 							break;
 						}
 					}
-					string paramStr2 = stringBuilder.ToString();
-					m_WWW = new WWW(SERVER_URL + m_API + paramStr2);
+					m_WWW = new WWW(SERVER_URL + m_API + stringBuilder.ToString());
 				}
 			}
 			else
