@@ -89,12 +89,12 @@ public class VillageOut : MonoBehaviour
 			m_LvButton[i] = new LevelButton(spriteManager, base.gameObject, 128, 24, 144, 120);
 			m_LvButton[i].AddText(i + 1);
 		}
-		int num = 0;
-		int num2 = -90;
-		m_LvButton[0].position = new Vector3(num - 10 + 64, num2, 0f);
-		m_LvButton[1].position = new Vector3(num + 10 - 64, num2 + 45, 0f);
-		m_LvButton[2].position = new Vector3(num - 20 + 64, num2 + 110, 0f);
-		m_LvButton[3].position = new Vector3(num + 40 - 64, num2 + 170, 0f);
+		int x = 0;
+		int y = -90;
+		m_LvButton[0].position = new Vector3(x - 10 + 64, y, 0f);
+		m_LvButton[1].position = new Vector3(x + 10 - 64, y + 45, 0f);
+		m_LvButton[2].position = new Vector3(x - 20 + 64, y + 110, 0f);
+		m_LvButton[3].position = new Vector3(x + 40 - 64, y + 170, 0f);
 		m_ChkPtButton = new UIButton[3];
 		m_ChkPtButtonBack = new Sprite[3];
 		for (int j = 0; j < 3; j++)
@@ -179,47 +179,46 @@ public class VillageOut : MonoBehaviour
 		case ePhase.eChangeOut:
 		{
 			m_FrameCount += Frame.delta;
-			float num3 = m_FrameCount / (m_Frame / 2f);
-			if (num3 >= 1f)
+			float rate = m_FrameCount / (m_Frame / 2f);
+			if (rate >= 1f)
 			{
-				num3 = 1f;
+				rate = 1f;
 				m_Phase = ePhase.eChangeIn;
 				m_FrameCount = 0f;
 				CheckLevel();
 			}
-			float num4 = 1f - num3;
-			m_Image.alpha = num4;
+			float alpha = 1f - rate;
+			m_Image.alpha = alpha;
 			for (int i = 0; i < m_LvButton.Length; i++)
 			{
-				m_LvButton[i].alpha = num4;
+				m_LvButton[i].alpha = alpha;
 			}
 			for (int j = 0; j < m_ChkPtButton.Length; j++)
 			{
-				m_ChkPtButton[j].alpha = num4;
-				m_ChkPtButtonBack[j].alpha = num4;
+				m_ChkPtButton[j].alpha = alpha;
+				m_ChkPtButtonBack[j].alpha = alpha;
 			}
 			break;
 		}
 		case ePhase.eChangeIn:
 		{
 			m_FrameCount += Frame.delta;
-			float num = m_FrameCount / (m_Frame / 2f);
-			if (num >= 1f)
+			float alpha = m_FrameCount / (m_Frame / 2f);
+			if (alpha >= 1f)
 			{
-				num = 1f;
+				alpha = 1f;
 				m_Phase = ePhase.eMain;
 				SetName();
 			}
-			float alpha2 = num;
-			m_Image.alpha = alpha2;
+			m_Image.alpha = alpha;
 			for (int k = 0; k < m_LvButton.Length; k++)
 			{
-				m_LvButton[k].alpha = alpha2;
+				m_LvButton[k].alpha = alpha;
 			}
 			for (int l = 0; l < m_ChkPtButton.Length; l++)
 			{
-				m_ChkPtButton[l].alpha = alpha2;
-				m_ChkPtButtonBack[l].alpha = alpha2;
+				m_ChkPtButton[l].alpha = alpha;
+				m_ChkPtButtonBack[l].alpha = alpha;
 			}
 			break;
 		}
@@ -253,14 +252,14 @@ public class VillageOut : MonoBehaviour
 		else if (!m_Message.IsOpen && m_Defocus)
 		{
 			m_Defocus = false;
-			for (int num2 = 0; num2 < m_LvButton.Length; num2++)
+			for (int i = 0; i < m_LvButton.Length; i++)
 			{
-				m_LvButton[num2].SetColor(Color.white);
+				m_LvButton[i].SetColor(Color.white);
 			}
-			for (int num3 = 0; num3 < m_ChkPtButton.Length; num3++)
+			for (int j = 0; j < m_ChkPtButton.Length; j++)
 			{
-				m_ChkPtButton[num3].SetColor(Color.white);
-				m_ChkPtButtonBack[num3].SetColor(Color.white);
+				m_ChkPtButton[j].SetColor(Color.white);
+				m_ChkPtButtonBack[j].SetColor(Color.white);
 			}
 			m_BackButton.SetColor(Color.white);
 		}
@@ -343,9 +342,7 @@ public class VillageOut : MonoBehaviour
 			if (m_ChkPtButton[i].IsPush())
 			{
 				m_SelectField = GameFieldInfo.GetGoOutFieldID(i) + 3;
-				MapData.MapInfo mapInfo = MapData.GetMapInfo(m_SelectField);
-				string text = MakeGoOutString(mapInfo);
-				m_Message.Open(text, TextAnchor.UpperCenter, MessageWindow.eButton.eYesNo);
+				m_Message.Open(MakeGoOutString(MapData.GetMapInfo(m_SelectField)), TextAnchor.UpperCenter, MessageWindow.eButton.eYesNo);
 				m_Phase = ePhase.eWin;
 				m_LvButton[i].Up();
 				instance.NoteOnDecide();
@@ -367,9 +364,7 @@ public class VillageOut : MonoBehaviour
 			if (m_LvButton[j].push && status == UITouch.Status.eUp)
 			{
 				m_SelectField = GameFieldInfo.GetGoOutFieldID(j);
-				MapData.MapInfo mapInfo2 = MapData.GetMapInfo(m_SelectField);
-				string text2 = MakeGoOutString(mapInfo2);
-				m_Message.Open(text2, TextAnchor.UpperCenter, MessageWindow.eButton.eYesNo);
+				m_Message.Open(MakeGoOutString(MapData.GetMapInfo(m_SelectField)), TextAnchor.UpperCenter, MessageWindow.eButton.eYesNo);
 				m_Phase = ePhase.eWin;
 				m_LvButton[j].Up();
 				GameSystem.Instance.GetUIMap().SetMenuEnabled(false);
@@ -450,75 +445,75 @@ public class VillageOut : MonoBehaviour
 		EventData eventData = UserData.Instance.GetEventData();
 		LabyrinthData labyrinthData = ((!UserData.IsExistInstance) ? new LabyrinthData() : UserData.Instance.GetLabyrinthData());
 		LabyrinthData.SolientesTowerData[] solientesTowerData = labyrinthData.GetSolientesTowerData();
-		bool flag = false;
-		bool flag2 = false;
-		bool flag3 = false;
-		bool flag4 = false;
-		bool flag5 = false;
-		bool flag6 = false;
+		bool lv1BossEnd = false;
+		bool lv2BossEnd = false;
+		bool lv3BossEnd = false;
+		bool lv1ChkPt = false;
+		bool lv2ChkPt = false;
+		bool lv3ChkPt = false;
 		switch (m_Difficulty)
 		{
 		case GameLabyrinthInfo.eDifficulty.eNormal:
-			flag = eventData.IsCompleted(GameEventInfo.eID.eLevel1BossBattleEnd);
-			flag2 = eventData.IsCompleted(GameEventInfo.eID.eLevel2BossBattleEnd);
-			flag3 = eventData.IsCompleted(GameEventInfo.eID.eLevel3BossBattleEnd);
+			lv1BossEnd = eventData.IsCompleted(GameEventInfo.eID.eLevel1BossBattleEnd);
+			lv2BossEnd = eventData.IsCompleted(GameEventInfo.eID.eLevel2BossBattleEnd);
+			lv3BossEnd = eventData.IsCompleted(GameEventInfo.eID.eLevel3BossBattleEnd);
 			if (solientesTowerData[0].m_AchieveFldID >= GameFieldInfo.eFieldID.eLv13_UM_B)
 			{
-				flag6 = true;
+				lv3ChkPt = true;
 			}
 			if (solientesTowerData[0].m_AchieveFldID >= GameFieldInfo.eFieldID.eLv07_UM_B)
 			{
-				flag5 = true;
+				lv2ChkPt = true;
 			}
 			if (solientesTowerData[0].m_AchieveFldID >= GameFieldInfo.eFieldID.eLv04_LM_B)
 			{
-				flag4 = true;
+				lv1ChkPt = true;
 			}
 			break;
 		case GameLabyrinthInfo.eDifficulty.eHard:
-			flag = eventData.IsCompleted(GameEventInfo.eID.eHardLv1BossEnd);
-			flag2 = eventData.IsCompleted(GameEventInfo.eID.eHardLv2BossEnd);
-			flag3 = eventData.IsCompleted(GameEventInfo.eID.eHardLv3BossEnd);
+			lv1BossEnd = eventData.IsCompleted(GameEventInfo.eID.eHardLv1BossEnd);
+			lv2BossEnd = eventData.IsCompleted(GameEventInfo.eID.eHardLv2BossEnd);
+			lv3BossEnd = eventData.IsCompleted(GameEventInfo.eID.eHardLv3BossEnd);
 			if (solientesTowerData[1].m_AchieveFldID >= GameFieldInfo.eFieldID.eLv13_UM_B)
 			{
-				flag6 = true;
+				lv3ChkPt = true;
 			}
 			if (solientesTowerData[1].m_AchieveFldID >= GameFieldInfo.eFieldID.eLv07_UM_B)
 			{
-				flag5 = true;
+				lv2ChkPt = true;
 			}
 			if (solientesTowerData[1].m_AchieveFldID >= GameFieldInfo.eFieldID.eLv04_LM_B)
 			{
-				flag4 = true;
+				lv1ChkPt = true;
 			}
 			break;
 		case GameLabyrinthInfo.eDifficulty.eSuperHard:
-			flag = eventData.IsCompleted(GameEventInfo.eID.eSuperHardLv1BossEnd);
-			flag2 = eventData.IsCompleted(GameEventInfo.eID.eSuperHardLv2BossEnd);
-			flag3 = eventData.IsCompleted(GameEventInfo.eID.eSuperHardLv3BossEnd);
+			lv1BossEnd = eventData.IsCompleted(GameEventInfo.eID.eSuperHardLv1BossEnd);
+			lv2BossEnd = eventData.IsCompleted(GameEventInfo.eID.eSuperHardLv2BossEnd);
+			lv3BossEnd = eventData.IsCompleted(GameEventInfo.eID.eSuperHardLv3BossEnd);
 			if (solientesTowerData[2].m_AchieveFldID >= GameFieldInfo.eFieldID.eLv13_UM_B)
 			{
-				flag6 = true;
+				lv3ChkPt = true;
 			}
 			if (solientesTowerData[2].m_AchieveFldID >= GameFieldInfo.eFieldID.eLv07_UM_B)
 			{
-				flag5 = true;
+				lv2ChkPt = true;
 			}
 			if (solientesTowerData[2].m_AchieveFldID >= GameFieldInfo.eFieldID.eLv04_LM_B)
 			{
-				flag4 = true;
+				lv1ChkPt = true;
 			}
 			break;
 		}
 		m_LvButton[0].hidden = !CheckDifficulty();
-		m_LvButton[1].hidden = !flag;
-		m_LvButton[2].hidden = !flag2;
-		m_LvButton[3].hidden = !flag3;
-		m_ChkPtButton[0].hidden = m_LvButton[0].hidden || !flag4;
+		m_LvButton[1].hidden = !lv1BossEnd;
+		m_LvButton[2].hidden = !lv2BossEnd;
+		m_LvButton[3].hidden = !lv3BossEnd;
+		m_ChkPtButton[0].hidden = m_LvButton[0].hidden || !lv1ChkPt;
 		m_ChkPtButtonBack[0].hidden = m_ChkPtButton[0].hidden;
-		m_ChkPtButton[1].hidden = m_LvButton[1].hidden || !flag5;
+		m_ChkPtButton[1].hidden = m_LvButton[1].hidden || !lv2ChkPt;
 		m_ChkPtButtonBack[1].hidden = m_ChkPtButton[1].hidden;
-		m_ChkPtButton[2].hidden = m_LvButton[2].hidden || !flag6;
+		m_ChkPtButton[2].hidden = m_LvButton[2].hidden || !lv3ChkPt;
 		m_ChkPtButtonBack[2].hidden = m_ChkPtButton[2].hidden;
 		SetChkPtPosition();
 	}
