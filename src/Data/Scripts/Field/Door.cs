@@ -59,10 +59,9 @@ public class Door : FieldObject
 		this.m_UnderTr = null;
 		this.m_mrArray = base.GetComponentsInChildren<MeshRenderer>();
 		Transform[] componentsInChildren = base.GetComponentsInChildren<Transform>();
-		Transform[] array = componentsInChildren;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < componentsInChildren.Length; i++)
 		{
-			Transform transform = array[i];
+			Transform transform = componentsInChildren[i];
 			GameObject gameObject = transform.gameObject;
 			if (gameObject.tag.Equals("DoorUpperSide"))
 			{
@@ -81,10 +80,10 @@ public class Door : FieldObject
 		this.m_SwitchObjectName = Helper.CheckAvailableString(this.m_SwitchObjectName);
 		if (this.m_SwitchObjectName != null)
 		{
-			GameObject gameObject2 = GameObject.Find(this.m_SwitchObjectName);
-			if (gameObject2 != null)
+			GameObject switchObject = GameObject.Find(this.m_SwitchObjectName);
+			if (switchObject != null)
 			{
-				this.m_FieldSwitch = gameObject2.GetComponent<FieldSwitch>();
+				this.m_FieldSwitch = switchObject.GetComponent<FieldSwitch>();
 			}
 		}
 		this.m_OpenFrame = 0f;
@@ -153,18 +152,18 @@ public class Door : FieldObject
 				this.m_State = Door.eState.eClose;
 			}
 		}
-		bool flag = false;
+		bool bMove = false;
 		switch (this.m_State)
 		{
 		case Door.eState.eOpen:
-			if (8f > this.m_OpenFrame)
+			if (m_OpenAnimation > this.m_OpenFrame)
 			{
 				this.m_OpenFrame += Frame.delta;
-				if (this.m_OpenFrame >= 8f)
+				if (this.m_OpenFrame >= m_OpenAnimation)
 				{
-					this.m_OpenFrame = 8f;
+					this.m_OpenFrame = m_OpenAnimation;
 				}
-				flag = true;
+				bMove = true;
 			}
 			break;
 		case Door.eState.eClose:
@@ -175,24 +174,24 @@ public class Door : FieldObject
 				{
 					this.m_OpenFrame = 0f;
 				}
-				flag = true;
+				bMove = true;
 			}
 			break;
 		}
-		if (flag)
+		if (bMove)
 		{
-			float num = this.m_OpenFrame / 8f;
+			float rate = this.m_OpenFrame / m_OpenAnimation;
 			Vector3 position = Vector3.zero;
 			if (this.m_UpperTr != null)
 			{
 				position = this.m_UpperBasePos;
-				position.y += this.m_UpperMovingLength * num;
+				position.y += this.m_UpperMovingLength * rate;
 				this.m_UpperTr.position = position;
 			}
 			if (this.m_UnderTr != null)
 			{
 				position = this.m_UnderBasePos;
-				position.y -= this.m_UnderMovingLength * num;
+				position.y -= this.m_UnderMovingLength * rate;
 				this.m_UnderTr.position = position;
 			}
 			if (!this.m_SE.IsPlaying())
