@@ -77,7 +77,7 @@ public class EnchantShop : MonoBehaviour
 				m_SpriteEnchant[i] = sprite.GetComponent<SpriteManager>();
 			}
 			//--material ok.
-			m_SpriteEnchant[i].material.mainTexture	= 	((Renderer)(m_SpriteEnchant[i].renderer)).material.mainTexture = (Texture)tx;
+			m_SpriteEnchant[i].material.mainTexture	= 	m_SpriteEnchant[i].renderer.material.mainTexture = tx;
 		
 		}
 		//----
@@ -483,10 +483,8 @@ public class EnchantShop : MonoBehaviour
 				{
 					alpha = 1.0f;
 				}
-				Sprite obj = this.m_PhotoFrame[i];
-				float val = alpha;
-				this.m_Photo[i].alpha = val;
-				obj.alpha = val;
+				this.m_Photo[i].alpha = alpha;
+				this.m_PhotoFrame[i].alpha = alpha;
 			}
 			if (i != this.m_PhotoSelect && this.m_Photo[i].alpha>0.0f)
 			{
@@ -496,10 +494,8 @@ public class EnchantShop : MonoBehaviour
 				{
 					alpha = 0.0f;
 				}
-				Sprite obj = this.m_PhotoFrame[i];
-				float val = alpha;
-				this.m_Photo[i].alpha = val;
-				obj.alpha = val;
+				this.m_Photo[i].alpha = alpha;
+				this.m_PhotoFrame[i].alpha = alpha;
 			}
 		}
 	}
@@ -514,7 +510,7 @@ public class EnchantShop : MonoBehaviour
 		tex2d.ReadPixels(new Rect(0, 0, PHOTO_SIZE, PHOTO_SIZE), 0, 0);
 		RenderTexture.active = prevRT;
 		RenderTexture.ReleaseTemporary(rt);
-		int cnt = 64*64;
+		int cnt = PHOTO_SIZE*PHOTO_SIZE;
 		Color col = new Color(0.0f, 0.0f, 0.0f, 0.0f);
 		for(int y=0; y<PHOTO_SIZE; y++)
 		{
@@ -595,7 +591,7 @@ public class EnchantShop : MonoBehaviour
 	//----------------------------------------------------
 	private void TextureDraw()
 	{
-		int tx = ((Renderer)(m_SpriteEnchant[m_PhotoCount].renderer)).material.mainTexture.GetNativeTextureID();
+		int tx = m_SpriteEnchant[m_PhotoCount].renderer.material.mainTexture.GetNativeTextureID();
 		m_PluginInstance.SetPhotoTexture(m_PhotoCount, tx);
 		this.m_Photo[m_PhotoCount].lowerLeftUV(0, PHOTO_SIZE);
 		this.m_Photo[m_PhotoCount].uvDimensions(new Vector2(1.0f, 1.0f));
