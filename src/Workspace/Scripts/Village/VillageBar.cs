@@ -150,37 +150,31 @@ public class VillageBar : MonoBehaviour
 	{
 		this.m_SpriteAvatar = new SpriteManager[6];
 		this.m_SpriteName = new SpriteManager[6];
-		GameObject gameObject = GameObject.Find("/VillageController/SpriteManagerAvatar");
-		GameObject gameObject2 = GameObject.Find("/VillageController/SpriteManagerName");
+		GameObject avatarObject = GameObject.Find("/VillageController/SpriteManagerAvatar");
+		GameObject nameObject = GameObject.Find("/VillageController/SpriteManagerName");
 		for (int i = 0; i < 6; i++)
 		{
-			Texture2D image = new Texture2D(48, 48, TextureFormat.ARGB32, false);
-			Texture2D image2 = new Texture2D(256, 16, TextureFormat.ARGB32, false);
+			Texture2D avatarImage = new Texture2D(48, 48, TextureFormat.ARGB32, false);
+			Texture2D nameImage = new Texture2D(256, 16, TextureFormat.ARGB32, false);
 			if (i == 0)
 			{
-				this.m_SpriteAvatar[i] = gameObject.GetComponent<SpriteManager>();
-				this.m_SpriteName[i] = gameObject2.GetComponent<SpriteManager>();
+				this.m_SpriteAvatar[i] = avatarObject.GetComponent<SpriteManager>();
+				this.m_SpriteName[i] = nameObject.GetComponent<SpriteManager>();
 			}
 			else
 			{
-				GameObject gameObject3 = (GameObject)UnityEngine.Object.Instantiate(gameObject, new Vector3(0f, 0f, 0.6f), Quaternion.identity);
-				gameObject3.transform.parent = base.transform.parent;
-				this.m_SpriteAvatar[i] = gameObject3.GetComponent<SpriteManager>();
-				GameObject gameObject4 = (GameObject)UnityEngine.Object.Instantiate(gameObject2, new Vector3(0f, 0f, 0.6f), Quaternion.identity);
-				gameObject4.transform.parent = base.transform.parent;
-				this.m_SpriteName[i] = gameObject4.GetComponent<SpriteManager>();
+				GameObject avatarCopy = (GameObject)UnityEngine.Object.Instantiate(avatarObject, new Vector3(0f, 0f, 0.6f), Quaternion.identity);
+				avatarCopy.transform.parent = base.transform.parent;
+				this.m_SpriteAvatar[i] = avatarCopy.GetComponent<SpriteManager>();
+				GameObject nameCopy = (GameObject)UnityEngine.Object.Instantiate(nameObject, new Vector3(0f, 0f, 0.6f), Quaternion.identity);
+				nameCopy.transform.parent = base.transform.parent;
+				this.m_SpriteName[i] = nameCopy.GetComponent<SpriteManager>();
 			}
-			Material material = this.m_SpriteAvatar[i].material;
-			Texture material2 = image;
-			this.m_SpriteAvatar[i].renderer.material.mainTexture = material2;
-			material.mainTexture = material2;
-			Material material3 = this.m_SpriteName[i].material;
-			material2 = image2;
-			this.m_SpriteName[i].renderer.material.mainTexture = material2;
-			material3.mainTexture = material2;
+			this.m_SpriteAvatar[i].material.mainTexture = this.m_SpriteAvatar[i].renderer.material.mainTexture = avatarImage;
+			this.m_SpriteName[i].material.mainTexture = this.m_SpriteName[i].renderer.material.mainTexture = nameImage;
 		}
-		float num = GameScreen.ImageScale(480, 320);
-		this.m_Image = this.spriteManager.AddSpriteBB(base.gameObject, (float)(480) * num, (float)(320) * num, 0, 190, 480, 320, false);
+		float scale = GameScreen.ImageScale(480, 320);
+		this.m_Image = this.spriteManager.AddSpriteBB(base.gameObject, 480 * scale, 320 * scale, 0, 190, 480, 320, false);
 		this.m_Image.clientTransform.position = new Vector3(0f, 0f, 0f);
 		this.m_Image.Transform();
 		this.m_Title = this.spriteManager.AddSpriteBB(base.gameObject, 112f, 56f, 0, 0, 112, 56, false);
@@ -393,16 +387,16 @@ public class VillageBar : MonoBehaviour
 			{
 				if (this.m_Avatar[i].enabled && this.m_Avatar[i].alpha < 1f)
 				{
-					float num = this.m_Avatar[i].alpha;
-					num += Frame.delta / 10f;
-					if (num > 1f)
+					float alpha = this.m_Avatar[i].alpha;
+					alpha += Frame.delta / 10f;
+					if (alpha > 1f)
 					{
-						num = 1f;
+						alpha = 1f;
 					}
-					this.m_Avatar[i].alpha = num;
-					this.m_AvatarFrame[i].alpha = num;
-					this.m_AvatarBG[i].alpha = num;
-					this.m_AvatarName[i].alpha = num;
+					this.m_Avatar[i].alpha = alpha;
+					this.m_AvatarFrame[i].alpha = alpha;
+					this.m_AvatarBG[i].alpha = alpha;
+					this.m_AvatarName[i].alpha = alpha;
 				}
 			}
 			if (!this.m_Message.IsOpen)
