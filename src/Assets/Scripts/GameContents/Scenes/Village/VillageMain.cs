@@ -54,33 +54,32 @@ public class VillageMain : MonoBehaviour
 	{
 		m_Message = GameObject.Find("MessageWindow").GetComponent<MessageWindow>();
 		spriteManagerBase = GameObject.Find("/Village/SpriteManagerBase").GetComponent<SpriteManager>();
-		float num = GameScreen.ImageScale(480, 320);
-		m_Image = spriteManagerBase.AddSpriteBB(base.gameObject, (float)(480 + 0) * num, (float)(320 + 0) * num, 0, 190, 480, 320);
+		float scale = GameScreen.ImageScale(480, 320);
+		m_Image = spriteManagerBase.AddSpriteBB(base.gameObject, 480 * scale, 320 * scale, 0, 190, 480, 320);
 		m_Image.clientTransform.position = new Vector3(0f, 0f, 0f);
 		m_Image.Transform();
 		m_Title = spriteManagerBase.AddSpriteBB(base.gameObject, 176f, 56f, 0, 0, 176, 56);
 		m_Title.clientTransform.position = new Vector3(-148f, 72f, 0f);
 		m_Title.Transform();
-		int num2 = 176;
+		int textU = 176;
 		m_MenuAlpha = 0f;
 		m_MenuButton = new UIButton[4];
 		for (int i = 0; i < 4; i++)
 		{
 			m_MenuButton[i] = new UIButton(spriteManagerBase, base.gameObject, 120, 40, 0, 56);
-			m_MenuButton[i].AddText(textWidth[i], 40, num2, 0);
-			m_MenuButton[i].position = new Vector3((float)(-180 + i * 120), (float)(-GameScreen.Height / 2 + 20), 0f);
+			m_MenuButton[i].AddText(textWidth[i], 40, textU, 0);
+			m_MenuButton[i].position = new Vector3(-180 + i * 120, -GameScreen.Height / 2 + 20, 0f);
 			m_MenuButton[i].ActiveUV(120, 56);
 			m_MenuButton[i].alpha = m_MenuAlpha;
-			num2 += textWidth[i];
+			textU += textWidth[i];
 		}
 		m_Phase = ePhase.eIn;
-		GameSystem instance = GameSystem.Instance;
-		instance.EnterVillage();
-		GameObject gameObject = GameObject.FindGameObjectWithTag("BGM");
-		if ((bool)gameObject)
+		GameSystem.Instance.EnterVillage();
+		GameObject bgmObject = GameObject.FindGameObjectWithTag("BGM");
+		if (bgmObject)
 		{
-			m_BGM = gameObject.GetComponent<SndPlayer>();
-			if ((bool)m_BGM)
+			m_BGM = bgmObject.GetComponent<SndPlayer>();
+			if (m_BGM)
 			{
 				m_BGM.ReqPlay(0);
 				m_VillageBGM = true;
