@@ -196,10 +196,10 @@ public class MenuCtrl : MonoBehaviour
 			
 			// 背景画像
 			if (m_MenuBG != null) {
-				m_MenuBG.alpha = (float)(1.0f - m_FrameCount / m_Frame)  * 0.85f;
+				m_MenuBG.alpha = (1.0f - m_FrameCount / m_Frame)  * 0.85f;
 			}
 			if (m_MenuAunderlay != null) {
-				m_MenuAunderlay.alpha = (float)(1.0f - m_FrameCount / m_Frame)  * 0.85f;
+				m_MenuAunderlay.alpha = (1.0f - m_FrameCount / m_Frame)  * 0.85f;
 			}
 			m_MenuTool.SetAlpha(1.0f - m_FrameCount / m_Frame);
 			break;

@@ -182,24 +182,24 @@ public class VillageBar : MonoBehaviour
 		this.m_Title.Transform();
 		this.m_BackButton = new UIButton(this.spriteManager, base.gameObject, 72, 32, 112, 0);
 		this.m_BackButton.AddText(48, 24, 112, 32);
-		this.m_BackButton.position = new Vector3((float)(GameScreen.Width / 2 - 36 - 6), (float)(GameScreen.Height / 2 - 16 - 54), 0f);
+		this.m_BackButton.position = new Vector3(GameScreen.Width / 2 - 36 - 6, GameScreen.Height / 2 - 16 - 54, 0f);
 		this.m_BackButton.ActiveUV(184, 0);
 		this.m_BackButton.alpha = 0f;
 		for (int j = 0; j < 6; j++)
 		{
 			this.m_Avatar[j] = new UIButton(this.m_SpriteAvatar[j], base.gameObject, 48, 48, 0, 0);
-			this.m_Avatar[j].position = new Vector3((float)(-128 + j % 3 * 128), (float)(8 - j / 3 * 80), 0f);
+			this.m_Avatar[j].position = new Vector3(-128 + j % 3 * 128, 8 - j / 3 * 80, 0f);
 			this.m_Avatar[j].alpha = 0f;
 			this.m_AvatarName[j] = this.m_SpriteName[j].AddSpriteBB(base.gameObject, 256f, 16f, 0, 0, 256, 16, false);
-			this.m_AvatarName[j].clientTransform.position = new Vector3((float)(-128 + j % 3 * 128), (float)(8 - j / 3 * 80 - 38), 0f);
+			this.m_AvatarName[j].clientTransform.position = new Vector3(-128 + j % 3 * 128, 8 - j / 3 * 80 - 38, 0f);
 			this.m_AvatarName[j].Transform();
 			this.m_AvatarName[j].alpha = 0f;
 			this.m_AvatarFrame[j] = this.spriteManager.AddSpriteBB(base.gameObject, 58f, 58f, 0, 56, 58, 58, false);
-			this.m_AvatarFrame[j].clientTransform.position = new Vector3((float)(-128 + j % 3 * 128), (float)(8 - j / 3 * 80), 0f);
+			this.m_AvatarFrame[j].clientTransform.position = new Vector3(-128 + j % 3 * 128, 8 - j / 3 * 80, 0f);
 			this.m_AvatarFrame[j].Transform();
 			this.m_AvatarFrame[j].alpha = 0f;
 			this.m_AvatarBG[j] = this.spriteManager.AddSpriteBB(base.gameObject, 2f, 2f, 64, 64, 2, 2, false);
-			this.m_AvatarBG[j].clientTransform.position = new Vector3((float)(-128 + j % 3 * 128), (float)(8 - j / 3 * 80 - 36), 0f);
+			this.m_AvatarBG[j].clientTransform.position = new Vector3(-128 + j % 3 * 128, 8 - j / 3 * 80 - 36, 0f);
 			this.m_AvatarBG[j].Transform();
 			this.m_AvatarBG[j].alpha = 0f;
 		}
@@ -220,7 +220,7 @@ public class VillageBar : MonoBehaviour
 		for (int k = 0; k < this.BOMB_MAX; k++)
 		{
 			this.m_BombSlot[k].m_Slot = this.spriteManager.AddSpriteBB(base.gameObject, 32f, 32f, 58, 56, 32, 32, false);
-			this.m_BombSlot[k].m_TargetPos = (this.m_BombSlot[k].m_Pos = new Vector3((float)(-96 + k * 48), -136f, 0f));
+			this.m_BombSlot[k].m_TargetPos = (this.m_BombSlot[k].m_Pos = new Vector3(-96 + k * 48, -136f, 0f));
 			this.m_BombSlot[k].m_Slot.clientTransform.position = this.m_BombSlot[k].m_TargetPos;
 			this.m_BombSlot[k].m_Slot.Transform();
 			this.m_BombSlot[k].m_Slot.alpha = 0f;
@@ -711,7 +711,7 @@ public class VillageBar : MonoBehaviour
 		int itemID = 15;
 		this.m_BombData.SetBomb(slot, num, itemID, this.m_FriendID, this.m_FriendName);
 		this.m_BombSlot[this.m_SlotNum].m_Level = num;
-		Vector3 position = new Vector3((float)(-128 + this.m_AvatarSelect % 3 * 128), (float)(8 - this.m_AvatarSelect / 3 * 80), 0f);
+		Vector3 position = new Vector3(-128 + this.m_AvatarSelect % 3 * 128, 8 - this.m_AvatarSelect / 3 * 80, 0f);
 		this.m_BombSlot[this.m_SlotNum].m_Icon.clientTransform.position = position;
 		this.m_BombSlot[this.m_SlotNum].m_Pos = position;
 		this.m_BombSlot[this.m_SlotNum].m_Icon.Transform();
@@ -731,13 +731,13 @@ public class VillageBar : MonoBehaviour
 			this.m_PluginInstance.GetNameImage(friendName, nativeTextureID);
 			this.m_AvatarName[this.m_AvatarCount].lowerLeftUV = this.m_SpriteName[this.m_AvatarCount].PixelCoordToUVCoord(0, 0);
 			this.m_AvatarName[this.m_AvatarCount].uvDimensions = this.m_SpriteName[this.m_AvatarCount].PixelSpaceToUVSpace(nameWidth, -16);
-			this.m_AvatarName[this.m_AvatarCount].clientTransform.position = new Vector3((float)(-128 + this.m_AvatarCount % 3 * 128), (float)(8 - this.m_AvatarCount / 3 * 80 - 38), -0.6f);
+			this.m_AvatarName[this.m_AvatarCount].clientTransform.position = new Vector3(-128 + this.m_AvatarCount % 3 * 128, 8 - this.m_AvatarCount / 3 * 80 - 38, -0.6f);
 			if (nameWidth > 124)
 			{
 				nameWidth = 124;
 			}
 			this.m_AvatarName[this.m_AvatarCount].SetSizeXY((float)nameWidth, 16f);
-			this.m_AvatarBG[this.m_AvatarCount].clientTransform.position = new Vector3((float)(-128 + this.m_AvatarCount % 3 * 128), (float)(8 - this.m_AvatarCount / 3 * 80 - 36), 0f);
+			this.m_AvatarBG[this.m_AvatarCount].clientTransform.position = new Vector3(-128 + this.m_AvatarCount % 3 * 128, 8 - this.m_AvatarCount / 3 * 80 - 36, 0f);
 			this.m_AvatarBG[this.m_AvatarCount].SetSizeXY((float)nameWidth, 16f);
 			this.m_IsLoad = false;
 		}

@@ -256,7 +256,7 @@ public class VillageMain : MonoBehaviour
 
 	public void BackTitle()
 	{
-		if ((bool)m_BGM)
+		if (m_BGM)
 		{
 			m_BGM.ReqStop(15);
 		}
@@ -268,7 +268,7 @@ public class VillageMain : MonoBehaviour
 	{
 		GameSystem instance = GameSystem.Instance;
 		instance.OutVillage(fieldID);
-		if ((bool)m_BGM)
+		if (m_BGM)
 		{
 			m_BGM.ReqStop(15);
 		}

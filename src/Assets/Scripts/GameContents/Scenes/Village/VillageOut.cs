@@ -109,7 +109,7 @@ public class VillageOut : MonoBehaviour
 		m_BackButton.ActiveUV(216, 64);
 		m_BackButton.alpha = 0f;
 		m_LeftButton = new UIButton(spriteManager, base.gameObject, 48, 56, 288, 64);
-		m_LeftButton.position = new Vector3((float)(-GameScreen.Width) * 0.38f, 0f, 0f);
+		m_LeftButton.position = new Vector3(-GameScreen.Width * 0.38f, 0f, 0f);
 		m_LeftButton.ActiveUV(336, 64);
 		m_LeftButton.alpha = 0f;
 		m_RightButton = new UIButton(spriteManager, base.gameObject, 48, 56, 384, 64);
