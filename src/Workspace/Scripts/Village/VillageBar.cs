@@ -135,10 +135,10 @@ public class VillageBar : MonoBehaviour
 		this.spriteManager = GameObject.Find("/VillageController/SpriteManagerIn").GetComponent<SpriteManager>();
 		this.spriteManagerItem = GameObject.Find("/GameCommon/FieldUI/SpriteManager").GetComponent<SpriteManager>();
 		this.m_Vctrl = GameObject.Find("/VillageController").GetComponent<VillageController>();
-		this.m_Avatar = new UIButton[6];
-		this.m_AvatarFrame = new Sprite[6];
-		this.m_AvatarName = new Sprite[6];
-		this.m_AvatarBG = new Sprite[6];
+		this.m_Avatar = new UIButton[TEX_MAX];
+		this.m_AvatarFrame = new Sprite[TEX_MAX];
+		this.m_AvatarName = new Sprite[TEX_MAX];
+		this.m_AvatarBG = new Sprite[TEX_MAX];
 		this.BOMB_MAX = 5;
 		this.m_BombSlot = new VillageBar.sBomb[this.BOMB_MAX];
 		this.m_BombData = UserData.Instance.GetBombData();
@@ -148,14 +148,14 @@ public class VillageBar : MonoBehaviour
 
 	public void PageStart()
 	{
-		this.m_SpriteAvatar = new SpriteManager[6];
-		this.m_SpriteName = new SpriteManager[6];
+		this.m_SpriteAvatar = new SpriteManager[TEX_MAX];
+		this.m_SpriteName = new SpriteManager[TEX_MAX];
 		GameObject avatarObject = GameObject.Find("/VillageController/SpriteManagerAvatar");
 		GameObject nameObject = GameObject.Find("/VillageController/SpriteManagerName");
-		for (int i = 0; i < 6; i++)
+		for (int i = 0; i < TEX_MAX; i++)
 		{
-			Texture2D avatarImage = new Texture2D(48, 48, TextureFormat.ARGB32, false);
-			Texture2D nameImage = new Texture2D(256, 16, TextureFormat.ARGB32, false);
+			Texture2D avatarImage = new Texture2D(AVATAR_SIZE, AVATAR_SIZE, TextureFormat.ARGB32, false);
+			Texture2D nameImage = new Texture2D(NAME_WIDTH, NAME_HEIGHT, TextureFormat.ARGB32, false);
 			if (i == 0)
 			{
 				this.m_SpriteAvatar[i] = avatarObject.GetComponent<SpriteManager>();
@@ -185,21 +185,21 @@ public class VillageBar : MonoBehaviour
 		this.m_BackButton.position = new Vector3(GameScreen.Width / 2 - 36 - 6, GameScreen.Height / 2 - 16 - 54, 0f);
 		this.m_BackButton.ActiveUV(184, 0);
 		this.m_BackButton.alpha = 0f;
-		for (int j = 0; j < 6; j++)
+		for (int j = 0; j < TEX_MAX; j++)
 		{
-			this.m_Avatar[j] = new UIButton(this.m_SpriteAvatar[j], base.gameObject, 48, 48, 0, 0);
-			this.m_Avatar[j].position = new Vector3(-128 + j % 3 * 128, 8 - j / 3 * 80, 0f);
+			this.m_Avatar[j] = new UIButton(this.m_SpriteAvatar[j], base.gameObject, AVATAR_SIZE, AVATAR_SIZE, 0, 0);
+			this.m_Avatar[j].position = new Vector3(-AVATAR_XSPACE + j % AVATAR_COL * AVATAR_XSPACE, 8 - j / AVATAR_COL * AVATAR_YSPACE, 0f);
 			this.m_Avatar[j].alpha = 0f;
-			this.m_AvatarName[j] = this.m_SpriteName[j].AddSpriteBB(base.gameObject, 256f, 16f, 0, 0, 256, 16, false);
-			this.m_AvatarName[j].clientTransform.position = new Vector3(-128 + j % 3 * 128, 8 - j / 3 * 80 - 38, 0f);
+			this.m_AvatarName[j] = this.m_SpriteName[j].AddSpriteBB(base.gameObject, NAME_WIDTH, NAME_HEIGHT, 0, 0, NAME_WIDTH, NAME_HEIGHT, false);
+			this.m_AvatarName[j].clientTransform.position = new Vector3(-AVATAR_XSPACE + j % AVATAR_COL * AVATAR_XSPACE, 8 - j / AVATAR_COL * AVATAR_YSPACE - 38, 0f);
 			this.m_AvatarName[j].Transform();
 			this.m_AvatarName[j].alpha = 0f;
 			this.m_AvatarFrame[j] = this.spriteManager.AddSpriteBB(base.gameObject, 58f, 58f, 0, 56, 58, 58, false);
-			this.m_AvatarFrame[j].clientTransform.position = new Vector3(-128 + j % 3 * 128, 8 - j / 3 * 80, 0f);
+			this.m_AvatarFrame[j].clientTransform.position = new Vector3(-AVATAR_XSPACE + j % AVATAR_COL * AVATAR_XSPACE, 8 - j / AVATAR_COL * AVATAR_YSPACE, 0f);
 			this.m_AvatarFrame[j].Transform();
 			this.m_AvatarFrame[j].alpha = 0f;
 			this.m_AvatarBG[j] = this.spriteManager.AddSpriteBB(base.gameObject, 2f, 2f, 64, 64, 2, 2, false);
-			this.m_AvatarBG[j].clientTransform.position = new Vector3(-128 + j % 3 * 128, 8 - j / 3 * 80 - 36, 0f);
+			this.m_AvatarBG[j].clientTransform.position = new Vector3(-AVATAR_XSPACE + j % AVATAR_COL * AVATAR_XSPACE, 8 - j / AVATAR_COL * AVATAR_YSPACE - 36, 0f);
 			this.m_AvatarBG[j].Transform();
 			this.m_AvatarBG[j].alpha = 0f;
 		}
@@ -242,7 +242,7 @@ public class VillageBar : MonoBehaviour
 
 	public void PageClear()
 	{
-		for (int i = 0; i < 6; i++)
+		for (int i = 0; i < TEX_MAX; i++)
 		{
 			this.m_Avatar[i].Remove();
 			this.m_SpriteName[i].RemoveSprite(this.m_AvatarName[i]);
@@ -321,12 +321,12 @@ public class VillageBar : MonoBehaviour
 				{
 					this.m_AvatarStart = 0;
 					this.m_AvatarMax = this.m_PcMax - this.m_AvatarStart;
-					this.m_AvatarMax = ((this.m_AvatarMax <= 6) ? this.m_AvatarMax : 6);
+					this.m_AvatarMax = ((this.m_AvatarMax <= TEX_MAX) ? this.m_AvatarMax : TEX_MAX);
 				}
 				else
 				{
 					this.m_AvatarMax = this.m_PcMax - this.m_AvatarStart;
-					this.m_AvatarMax = ((this.m_AvatarMax <= 6) ? this.m_AvatarMax : 6);
+					this.m_AvatarMax = ((this.m_AvatarMax <= TEX_MAX) ? this.m_AvatarMax : TEX_MAX);
 				}
 				this.m_IsLoad = true;
 				this.m_Phase = VillageBar.ePhase.eMain;
@@ -335,10 +335,10 @@ public class VillageBar : MonoBehaviour
 			{
 				this.m_AvatarMax = this.m_BBGree.GetFriendsTotal();
 				this.m_IsNext = false;
-				if (this.m_AvatarMax > 6)
+				if (this.m_AvatarMax > TEX_MAX)
 				{
 					this.m_IsNext = true;
-					this.m_AvatarMax = 6;
+					this.m_AvatarMax = TEX_MAX;
 				}
 				if (this.m_AvatarMax > 0)
 				{
@@ -383,7 +383,7 @@ public class VillageBar : MonoBehaviour
 					}
 				}
 			}
-			for (int i = 0; i < 6; i++)
+			for (int i = 0; i < TEX_MAX; i++)
 			{
 				if (this.m_Avatar[i].enabled && this.m_Avatar[i].alpha < 1f)
 				{
@@ -560,7 +560,7 @@ public class VillageBar : MonoBehaviour
 				else if (this.m_RButton.push && status2 == UITouch.Status.eUp)
 				{
 					this.m_RButton.Up();
-					this.m_AvatarStart += 6;
+					this.m_AvatarStart += TEX_MAX;
 					this.GetAvatar();
 					instance2.NoteOnNext();
 				}
@@ -586,7 +586,7 @@ public class VillageBar : MonoBehaviour
 				else if (this.m_LButton.push && status2 == UITouch.Status.eUp)
 				{
 					this.m_LButton.Up();
-					this.m_AvatarStart -= 6;
+					this.m_AvatarStart -= TEX_MAX;
 					this.GetAvatar();
 					instance2.NoteOnNext();
 				}
@@ -639,7 +639,7 @@ public class VillageBar : MonoBehaviour
 		{
 			this.m_BBGree.GetFriends(this.m_AvatarStart + 1, 7);
 		}
-		for (int i = 0; i < 6; i++)
+		for (int i = 0; i < TEX_MAX; i++)
 		{
 			this.m_Avatar[i].enabled = false;
 			this.m_Avatar[i].alpha = 0f;
@@ -711,7 +711,7 @@ public class VillageBar : MonoBehaviour
 		int itemID = 15;
 		this.m_BombData.SetBomb(slot, num, itemID, this.m_FriendID, this.m_FriendName);
 		this.m_BombSlot[this.m_SlotNum].m_Level = num;
-		Vector3 position = new Vector3(-128 + this.m_AvatarSelect % 3 * 128, 8 - this.m_AvatarSelect / 3 * 80, 0f);
+		Vector3 position = new Vector3(-AVATAR_XSPACE + this.m_AvatarSelect % AVATAR_COL * AVATAR_XSPACE, 8 - this.m_AvatarSelect / AVATAR_COL * AVATAR_YSPACE, 0f);
 		this.m_BombSlot[this.m_SlotNum].m_Icon.clientTransform.position = position;
 		this.m_BombSlot[this.m_SlotNum].m_Pos = position;
 		this.m_BombSlot[this.m_SlotNum].m_Icon.Transform();
@@ -731,13 +731,13 @@ public class VillageBar : MonoBehaviour
 			this.m_PluginInstance.GetNameImage(friendName, nativeTextureID);
 			this.m_AvatarName[this.m_AvatarCount].lowerLeftUV = this.m_SpriteName[this.m_AvatarCount].PixelCoordToUVCoord(0, 0);
 			this.m_AvatarName[this.m_AvatarCount].uvDimensions = this.m_SpriteName[this.m_AvatarCount].PixelSpaceToUVSpace(nameWidth, -16);
-			this.m_AvatarName[this.m_AvatarCount].clientTransform.position = new Vector3(-128 + this.m_AvatarCount % 3 * 128, 8 - this.m_AvatarCount / 3 * 80 - 38, -0.6f);
+			this.m_AvatarName[this.m_AvatarCount].clientTransform.position = new Vector3(-AVATAR_XSPACE + this.m_AvatarCount % AVATAR_COL * AVATAR_XSPACE, 8 - this.m_AvatarCount / AVATAR_COL * AVATAR_YSPACE - 38, -0.6f);
 			if (nameWidth > 124)
 			{
 				nameWidth = 124;
 			}
 			this.m_AvatarName[this.m_AvatarCount].SetSizeXY((float)nameWidth, 16f);
-			this.m_AvatarBG[this.m_AvatarCount].clientTransform.position = new Vector3(-128 + this.m_AvatarCount % 3 * 128, 8 - this.m_AvatarCount / 3 * 80 - 36, 0f);
+			this.m_AvatarBG[this.m_AvatarCount].clientTransform.position = new Vector3(-AVATAR_XSPACE + this.m_AvatarCount % AVATAR_COL * AVATAR_XSPACE, 8 - this.m_AvatarCount / AVATAR_COL * AVATAR_YSPACE - 36, 0f);
 			this.m_AvatarBG[this.m_AvatarCount].SetSizeXY((float)nameWidth, 16f);
 			this.m_IsLoad = false;
 		}
