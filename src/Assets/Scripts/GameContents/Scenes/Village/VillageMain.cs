@@ -26,7 +26,7 @@ public class VillageMain : MonoBehaviour
 
 	private const int BTN_MAX = 4;
 
-	private int[] textWidth = new int[4] { 80, 64, 72, 48 };
+	private int[] textWidth = new int[BTN_MAX] { 80, 64, 72, 48 };
 
 	private ePhase m_Phase;
 
@@ -63,8 +63,8 @@ public class VillageMain : MonoBehaviour
 		m_Title.Transform();
 		int textU = 176;
 		m_MenuAlpha = 0f;
-		m_MenuButton = new UIButton[4];
-		for (int i = 0; i < 4; i++)
+		m_MenuButton = new UIButton[BTN_MAX];
+		for (int i = 0; i < BTN_MAX; i++)
 		{
 			m_MenuButton[i] = new UIButton(spriteManagerBase, base.gameObject, 120, 40, 0, 56);
 			m_MenuButton[i].AddText(textWidth[i], 40, textU, 0);
@@ -171,14 +171,14 @@ public class VillageMain : MonoBehaviour
 				m_FrameWait = 0f;
 			}
 		}
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < BTN_MAX; i++)
 		{
 			m_MenuButton[i].alpha = m_MenuAlpha;
 		}
 		if (m_Message.IsOpen && m_Phase != ePhase.eMain && !m_Defocus)
 		{
 			m_Defocus = true;
-			for (int j = 0; j < 4; j++)
+			for (int j = 0; j < BTN_MAX; j++)
 			{
 				m_MenuButton[j].SetColor(Color.gray);
 			}
@@ -186,7 +186,7 @@ public class VillageMain : MonoBehaviour
 		else if (!m_Message.IsOpen && m_Phase == ePhase.eMain && m_Defocus)
 		{
 			m_Defocus = false;
-			for (int k = 0; k < 4; k++)
+			for (int k = 0; k < BTN_MAX; k++)
 			{
 				m_MenuButton[k].SetColor(Color.white);
 			}
@@ -196,8 +196,8 @@ public class VillageMain : MonoBehaviour
 	private void Controller()
 	{
 		GameSound instance = GameSound.Instance;
-		eMenu eMenu = eMenu.none;
-		for (int i = 0; i < 4; i++)
+		eMenu push = eMenu.none;
+		for (int i = 0; i < BTN_MAX; i++)
 		{
 			UITouch.Status status = UITouch.Check(m_MenuButton[i].rect);
 			if (status == UITouch.Status.eDown)
@@ -209,7 +209,7 @@ public class VillageMain : MonoBehaviour
 			{
 				m_MenuButton[i].push = false;
 				GameSystem.Instance.GetUIMap().SetMenuEnabled(false);
-				eMenu = (eMenu)i;
+				push = (eMenu)i;
 				instance.NoteOnDecide();
 				break;
 			}
@@ -218,7 +218,7 @@ public class VillageMain : MonoBehaviour
 				m_MenuButton[i].Up();
 			}
 		}
-		switch (eMenu)
+		switch (push)
 		{
 		case eMenu.eGoOut:
 			Application.LoadLevelAdditiveAsync("VillageOut");
@@ -241,7 +241,7 @@ public class VillageMain : MonoBehaviour
 
 	public void ButtonReset()
 	{
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < BTN_MAX; i++)
 		{
 			m_MenuButton[i].Up();
 		}
