@@ -376,22 +376,22 @@ public static class GameEventInfo
 
 	public static int GetIDtoEventInfoIdx(GameEventInfo.eID id)
 	{
-		int num = -1;
-		if ((int)id < 22)
+		int idx = -1;
+		if ((int)id < FIX_START_TUTRIAL + NUMBER_OF_TUTORIAL)
 		{
-			num = (int)id;
-			num += 0;
+			idx = (int)id;
+			idx += OFFS_IDX_TO_TUTORIAL;
 		}
-		else if ((int)id < 1059)
+		else if ((int)id < FIX_START_MAIN_SCENARIO + NUMBER_OF_MAINSCENARIO)
 		{
-			num = (int)id - 1000;
-			num += 22;
+			idx = (int)id - FIX_START_MAIN_SCENARIO;
+			idx += OFFS_IDX_TO_MAINSCENARIO;
 		}
-		if (num < 0)
+		if (idx < 0)
 		{
 			return -1;
 		}
-		return num;
+		return idx;
 	}
 
 	public static GameEventInfo.EventInfo Get(int idx)
