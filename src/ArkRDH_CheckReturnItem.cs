@@ -16,17 +16,16 @@ public class ArkRDH_CheckReturnItem : ArkRDHBase
 		{
 			return;
 		}
-		string text = Helper.Decrypt(resultCode);
-		string[] array = text.Split(',');
+		string[] elements = Helper.Decrypt(resultCode).Split(',');
 		ArrayList arrayList = new ArrayList();
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < elements.Length; i++)
 		{
-			if (array[i].Length > 0 && array[i].Contains(":"))
+			if (elements[i].Length > 0 && elements[i].Contains(":"))
 			{
-				string[] array2 = array[i].Split(':');
+				string[] idAndNum = elements[i].Split(':');
 				MakeReturnItem.DatElement datElement = new MakeReturnItem.DatElement();
-				datElement.m_ItemID = (GameItem.eID)int.Parse(array2[0]);
-				datElement.m_Num = int.Parse(array2[1]);
+				datElement.m_ItemID = (GameItem.eID)int.Parse(idAndNum[0]);
+				datElement.m_Num = int.Parse(idAndNum[1]);
 				arrayList.Add(datElement);
 			}
 		}
