@@ -22,18 +22,19 @@ namespace UnityEngine
 		static int s_NativeCount;
 		int m_NativeID;
 		public int GetNativeTextureID() { if (m_NativeID == 0) m_NativeID = ++s_NativeCount; return m_NativeID; }
+		internal Color[] m_Pixels;
+		internal Color PixelAt(int x, int y) { return x >= 0 && y >= 0 && x < m_Width && y < m_Height ? m_Pixels[y * m_Width + x] : Color.clear; }
 	}
 
 	public partial class Texture2D : Texture
 	{
-		Color[] m_Pixels;
 		public Texture2D(int width, int height) : this(width, height, TextureFormat.ARGB32, false) { }
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap)
 		{
 			m_Width = width; m_Height = height;
 			m_Pixels = new Color[width * height];
 		}
-		public Color GetPixel(int x, int y) { return x >= 0 && y >= 0 && x < m_Width && y < m_Height ? m_Pixels[y * m_Width + x] : Color.clear; }
+		public Color GetPixel(int x, int y) { return PixelAt(x, y); }
 		// reads the active render texture back into the pixels
 		public void ReadPixels(Rect source, int destX, int destY)
 		{
@@ -41,18 +42,16 @@ namespace UnityEngine
 			for (int y = 0; y < (int)source.height; y++)
 				for (int x = 0; x < (int)source.width; x++)
 					if (destX + x < m_Width && destY + y < m_Height)
-						m_Pixels[(destY + y) * m_Width + destX + x] = rt == null ? Color.clear : rt.GetPixel((int)source.x + x, (int)source.y + y);
+						m_Pixels[(destY + y) * m_Width + destX + x] = rt == null ? Color.clear : rt.PixelAt((int)source.x + x, (int)source.y + y);
 		}
 	}
 
 	// what the GPU holds: a texture's pixels, copied in by Graphics.Blit
 	public partial class RenderTexture : Texture
 	{
-		internal Color[] m_Pixels;
 		public static RenderTexture active;
 		public static RenderTexture GetTemporary(int width, int height) { RenderTexture rt = new RenderTexture(); rt.m_Width = width; rt.m_Height = height; rt.m_Pixels = new Color[width * height]; return rt; }
 		public static void ReleaseTemporary(RenderTexture temp) { }
-		internal Color GetPixel(int x, int y) { return x >= 0 && y >= 0 && x < m_Width && y < m_Height ? m_Pixels[y * m_Width + x] : Color.clear; }
 	}
 
 	public static partial class Graphics
