@@ -591,14 +591,12 @@ public class MessageWindow : MonoBehaviour
 			string[] lineStr = m_Message.Split(spliter);
 			string message = string.Empty;
 			int index = 0;
-			int iStart = 0;
 			for(int line = 0; line < lineStr.Length; line++) {
 				do {
 					index = lineStr[line].IndexOf("<UserName>");
 					if(index >= 0 && m_NameCount < NAME_MAX) {
 						m_Nickplate[m_NameCount].m_IsName = true;
 						m_Nickplate[m_NameCount].m_Count  = message.Length + index;
-						iStart = m_Nickplate[m_NameCount].m_Count + 1;
 						m_Nickplate[m_NameCount].m_Word   = index;
 						m_Nickplate[m_NameCount].m_Line   = line;
 						lineStr[line] = lineStr[line].Substring(0, index) + space + lineStr[line].Substring(index + "<UserName>".Length);
